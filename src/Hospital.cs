@@ -1,0 +1,98 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class Hospital : MonoBehaviour {
+	public GameObject[] Spawnpos;
+	public int dead;
+
+	public GameObject menu;
+	public GameObject Obj_pub;
+	public GameObject[] campos;
+	public int incam ;
+	// Use this for initialization
+	IEnumerator Start () {
+		menu.SetActive (false);
+		Spawnpos = GameObject.FindGameObjectsWithTag ("Respawn");
+		int count  = 0;
+		foreach (var item in GameManager.me.perso) {
+			GameObject gj = Instantiate (item.iam , Spawnpos [UnityEngine.Random.Range (0, Spawnpos.Length)].transform.position, Quaternion.identity);
+			gj.GetComponent<Patient> ().iam = count;
+			count++;
+			if (count == 0) {
+				next_cam ();
+			}
+			yield return new WaitForSeconds (0.75f);
+		}
+		next_cam ();
+		InvokeRepeating ("win",10f,10);
+		InvokeRepeating ("save", 60f, 60);
+		Invoke ("gm",UnityEngine.Random.Range (3, 7));
+	}
+
+	public void save (){
+		GameManager.me.saveProgress ();
+	}
+
+	public void show_menu (){
+		menu.SetActive (!menu.activeSelf);
+	}
+	public void gm (){
+		GameManager.me.money = Mathf.Clamp(GameManager.me.money + Random.Range (-80, 80), 0, 9999999);
+		Invoke ("gm",UnityEngine.Random.Range (3, 7));
+	}
+	public IEnumerator showpub(){
+		yield return new WaitForSeconds (15f);
+		Obj_pub.SetActive (false);
+	}
+
+
+	public void Action () {
+
+	}
+
+	public void scan () {
+		
+	}
+
+	public void piqure () {
+		
+	}
+
+	public void win () {
+		int all_word = 0;
+
+		foreach (var item in GameManager.me.perso) {
+			
+			all_word += item.nitro;
+			all_word += item.atk;
+			all_word += item.def;
+			all_word += item.speed;
+		}
+
+		GameManager.me.money = all_word;
+	}
+
+	public void clic () {
+	}
+
+
+	public void next_cam () {
+		GameObject[] find = GameObject.FindGameObjectsWithTag ("Player");
+
+		incam = (incam + 1) % find.Length;
+		easy.me.iam = find [incam];
+		find [incam].GetComponent<Patient> ().hitme ();
+
+		Camera.main.GetComponent<follow> ().target = find [incam];
+	}
+
+	public void bonus (int bonus) {
+		easy.me.iam.GetComponent<Patient> ().ordre (bonus);
+	}
+
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

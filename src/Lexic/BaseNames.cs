@@ -1,0 +1,9 @@
+/*
+ * Declares BaseNames in Lexic as a class with no members.
+ */
+namespace Lexic
+{
+    public class BaseNames
+    {
+    }
+}

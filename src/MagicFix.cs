@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class MagicFix : MonoBehaviour {
+
+	public LayerMask canBuildLayers;
+	public float off = 1.5f;
+
+	public  void OnEnable () {
+
+		RaycastHit hit;
+
+		if (Physics.Raycast(this.transform.position, Vector3.down, out hit, Mathf.Infinity, canBuildLayers))
+		{
+			this.transform.rotation = Quaternion.FromToRotation (Vector3.up, hit.normal);
+			this.transform.position -= this.transform.up * off;
+		}
+
+	
+	
+	}
+	
+	void Start () {
+	
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+
+public class Position_by_level : MonoBehaviour {
+
+	public GameObject[] obj;
+	public Text txt;
+	int tt;
+	public bool ready;
+
+
+
+	IEnumerator Start () {
+
+		Random.InitState(GameManager.me.inlevel);
+
+
+
+		foreach (GameObject g in obj) {
+		
+
+			Vector3 p = g.transform.position;
+			p.x += Random.Range(-100,100);
+			p.y +=  Random.Range(0,0);
+			p.z += Random.Range(0,0);
+
+			g.transform.position  = p;
+
+		} 
+
+		yield return new WaitForSeconds(1);
+		tt = GameObject.FindGameObjectsWithTag ("Finish").Length;
+	}
+	public void ok(){
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	
+		int tm = GameObject.FindGameObjectsWithTag ("Finish").Length;
+		txt.text = tm.ToString() +"/"+tt.ToString();
+
+		if (tm == 0) {
+		
+			easy.me.finish ("se");
+
+		}
+
+	}
+}

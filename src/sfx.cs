@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class sfx : MonoBehaviour {
+    public GameObject obj;
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+    public void sf(){
+       GameObject o= (GameObject) GameObject.Instantiate(obj,this.transform.position,Quaternion.identity);
+       Destroy(o,3);
+    }
+}
