@@ -581,6 +581,11 @@ public class GameManager : MonoBehaviour {
         i = 0;
         foreach (Stuff p in weapon) {
             ES2.Save<bool>(p.igot, i.ToString() + "igotweapon");
+            ES2.Save<int>(p.atk, i.ToString() + "atkweapon");
+            ES2.Save<int>(p.def, i.ToString() + "defweapon");
+            ES2.Save<int>(p.speed, i.ToString() + "speedweapon");
+            ES2.Save<int>(p.level, i.ToString() + "levelweapon");
+            ES2.Save<int>(p.nitro, i.ToString() + "nitroweapon");
             i++;
             yield return new WaitForEndOfFrame();
         }

@@ -102,7 +102,7 @@ public class Sonman : MonoBehaviour
 
 	public void play_sound(Sonnore so , Vector3 pp = new Vector3())
 	{
-		if (so == Sonnore.none) {
+		if (so == Sonnore.nothing) {
 		
 			return;
 		}

@@ -306,7 +306,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
 
     }
 
-    public void Set_Iam(int i)
+    public void Set_iam(int i)
     {
         iam = i;
     }
@@ -358,7 +358,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
             easy.me.info = info;
         }
 
-        if (son_fast !=Sonnore.none)
+        if (son_fast !=Sonnore.nothing)
         {
             Sonman.me.play_sound(son_fast, transform.position);
         }

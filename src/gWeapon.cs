@@ -142,7 +142,7 @@ public class gWeapon : MonoBehaviour {
 					mir.GetComponent<gMissile> ().root = root; 
 					mir.GetComponent<gMissile> ().homming = homming;
 					if (inf != null) {
-						mir.GetComponent<gMissile> ().mono = ( system_collision ) inf;
+						mir.GetComponent<gMissile> ().mono = inf;
 					}
 				}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Use;
+using static Use;
 
 public class info : MonoBehaviour {
     public GameObject Canvas;

@@ -65,7 +65,7 @@ public class zmeca : StateMachineBehaviour
         action = animator.transform.root.GetComponentInChildren<info>();
         weapon = animator.transform.root.GetComponentInChildren<gWeapon>();
 
-        if (use_action != Paction.NOTHING)
+        if (use_action != Paction.nothing)
         {
             use_action_name = use_action.ToString().ToLower();
             foreach (var item in animator.transform.root.GetComponentsInChildren<Use>())
@@ -141,7 +141,7 @@ public class zmeca : StateMachineBehaviour
             animator.transform.root.BroadcastMessage("oneshoot", SendMessageOptions.DontRequireReceiver);
            
         }
-        if (son != Sonnore.NOTHING)
+        if (son != Sonnore.nothing)
         {
             Sonman.me.play_sound(son, animator.transform.position);
 

@@ -1,0 +1,105 @@
+// Stand-in for Unity's asset types (textures, sprites, materials, fonts, clips, curves): they store what they are given.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; set; }
+    }
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        public Material() { }
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { shader = source.shader; foreach (var v in source.values) values[v.Key] = v.Value; }
+        public Shader shader { get; set; }
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public void SetColor(string name, Color value) => values[name] = value;
+        public Color GetColor(string name) => values.TryGetValue(name, out var v) ? (Color)v : Color.white;
+        public void SetFloat(string name, float value) => values[name] = value;
+        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0f;
+        public void SetTexture(string name, Texture value) => values[name] = value;
+        public Texture GetTexture(string name) => values.TryGetValue(name, out var v) ? (Texture)v : null;
+    }
+    public class Font : Object { }
+    public class Mesh : Object
+    {
+        public List<string> blendShapes = new List<string>();
+        public int blendShapeCount => blendShapes.Count;
+        public string GetBlendShapeName(int shapeIndex) => blendShapes[shapeIndex];
+    }
+    public class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+    public class AnimationClip : Object
+    {
+        public float length { get; set; }
+    }
+
+    [Serializable]
+    public class Keyframe
+    {
+        public float time, value;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        public List<Keyframe> keys = new List<Keyframe>();
+        public WrapMode preWrapMode { get; set; }
+        public WrapMode postWrapMode { get; set; }
+        public AnimationCurve(params Keyframe[] keys) { this.keys.AddRange(keys); }
+        public int AddKey(float time, float value)
+        {
+            int i = keys.FindIndex(k => k.time > time);
+            if (i < 0) i = keys.Count;
+            keys.Insert(i, new Keyframe(time, value));
+            return i;
+        }
+        // Straight lines between keys; outside them the wrap mode repeats, mirrors or holds the curve.
+        public float Evaluate(float time)
+        {
+            if (keys.Count == 0) return 0f;
+            float start = keys[0].time, end = keys[keys.Count - 1].time, length = end - start;
+            var wrap = time < start ? preWrapMode : postWrapMode;
+            if (length > 0 && (time < start || time > end))
+            {
+                if (wrap == WrapMode.Loop) time = start + Mathf.Repeat(time - start, length);
+                else if (wrap == WrapMode.PingPong) time = start + Mathf.PingPong(time - start, length);
+            }
+            if (time <= start) return keys[0].value;
+            for (int i = 1; i < keys.Count; i++)
+                if (time <= keys[i].time)
+                    return Mathf.Lerp(keys[i - 1].value, keys[i].value, Mathf.InverseLerp(keys[i - 1].time, keys[i].time, time));
+            return keys[keys.Count - 1].value;
+        }
+    }
+
+    [Serializable]
+    public class Gradient
+    {
+        public Color start = Color.white, end = Color.white;
+        public Color Evaluate(float time) => Color.Lerp(start, end, time);
+    }
+}

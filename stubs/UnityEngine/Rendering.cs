@@ -1,0 +1,140 @@
+// Stand-in for Unity's renderers, cameras, particles and render settings: they store what they are told; nothing is drawn.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        Material[] mats = { new Material() };
+        public bool enabled { get; set; } = true;
+        public Material material { get => mats[0]; set => mats[0] = value; }
+        public Material sharedMaterial { get => mats[0]; set => mats[0] = value; }
+        public Material[] materials { get => mats; set => mats = value; }
+        public Material[] sharedMaterials { get => mats; set => mats = value; }
+        public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
+        public bool isVisible => enabled && gameObject.activeInHierarchy;
+    }
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer
+    {
+        readonly Dictionary<int, float> weights = new Dictionary<int, float>();
+        public Mesh sharedMesh { get; set; }
+        public float GetBlendShapeWeight(int index) => weights.TryGetValue(index, out var w) ? w : 0f;
+        public void SetBlendShapeWeight(int index, float value) => weights[index] = value;
+    }
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+        public Mesh sharedMesh { get; set; }
+    }
+    public class LineRenderer : Renderer
+    {
+        readonly List<Vector3> points = new List<Vector3>();
+        public int positionCount { get => points.Count; set { while (points.Count < value) points.Add(Vector3.zero); if (points.Count > value) points.RemoveRange(value, points.Count - value); } }
+        public void SetPosition(int index, Vector3 position) => points[index] = position;
+        public Vector3 GetPosition(int index) => points[index];
+    }
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public int sortingOrder { get; set; }
+    }
+    public class TextMesh : Component
+    {
+        public int fontSize { get; set; }
+        public string text { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public int emitted { get; private set; }
+        public MainModule main => new MainModule(this);
+        public void Play() => isPlaying = true;
+        public void Play(bool withChildren) => isPlaying = true;
+        public void Stop() => isPlaying = false;
+        public void Stop(bool withChildren) => isPlaying = false;
+        public void Clear() => emitted = 0;
+        public void Clear(bool withChildren) => emitted = 0;
+        public void Emit(int count) => emitted += count;
+        internal Color startColorValue = Color.white;
+        internal float startSizeValue = 1f;
+        public struct MainModule
+        {
+            readonly ParticleSystem ps;
+            internal MainModule(ParticleSystem ps) { this.ps = ps; }
+            public MinMaxGradient startColor { get => ps.startColorValue; set => ps.startColorValue = value.color; }
+            public MinMaxCurve startSize { get => ps.startSizeValue; set => ps.startSizeValue = value.constant; }
+        }
+        public struct MinMaxGradient
+        {
+            public Color color;
+            public static implicit operator MinMaxGradient(Color c) => new MinMaxGradient { color = c };
+        }
+        public struct MinMaxCurve
+        {
+            public float constant;
+            public static implicit operator MinMaxCurve(float v) => new MinMaxCurve { constant = v };
+        }
+    }
+
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+        public bool orthographic;
+        public Color backgroundColor;
+        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+        public RenderTexture targetTexture;
+        public int cullingMask = -1;
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (var go in Host.SceneObjects())
+                    if (go.activeInHierarchy && go.tag == "MainCamera")
+                        foreach (var c in go.GetComponents<Camera>()) if (c.enabled) return c;
+                return null;
+            }
+        }
+        public void Render() { }
+
+        public Ray ScreenPointToRay(Vector3 pos)
+        {
+            float aspect = (float)Screen.width / Screen.height;
+            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float x = (pos.x / Screen.width * 2f - 1f) * tan * aspect;
+            float y = (pos.y / Screen.height * 2f - 1f) * tan;
+            return new Ray(transform.position, transform.rotation * new Vector3(x, y, 1f));
+        }
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            var local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float aspect = (float)Screen.width / Screen.height;
+            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float z = local.z == 0 ? 1e-5f : local.z;
+            return new Vector3((local.x / (z * tan * aspect) + 1f) * 0.5f * Screen.width, (local.y / (z * tan) + 1f) * 0.5f * Screen.height, local.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 pos)
+        {
+            var ray = ScreenPointToRay(pos);
+            var dir = Quaternion.Inverse(transform.rotation) * ray.direction;
+            return ray.origin + ray.direction * (pos.z / dir.z);
+        }
+    }
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+    }
+
+    public static class RenderSettings
+    {
+        public static Color fogColor { get; set; }
+        public static Color ambientSkyColor { get; set; }
+        public static Material skybox { get; set; }
+    }
+}
