@@ -20,7 +20,6 @@ namespace UnityEngine
         public int shortNameHash { get; internal set; }
         public float normalizedTime { get; internal set; }
         public float length { get; internal set; }
-        public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash || Animator.StringToHash(name) == fullPathHash;
     }
 
     public class Animator : Behaviour
@@ -50,13 +49,10 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
         public void SetInteger(string name, int value) => parameters[name] = value;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
         public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters.Remove(name);
         public void Play(string stateName) => state = stateName;
         public void Play(string stateName, int layer) => state = stateName;
         public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
-        public void CrossFade(string stateName, float transitionDuration) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             string shortName = state.Contains(".") ? state.Substring(state.LastIndexOf('.') + 1) : state;

@@ -9,19 +9,12 @@ namespace UnityEngine
         public virtual int width { get; set; }
         public virtual int height { get; set; }
     }
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
     public class Sprite : Object
     {
         public Texture2D texture { get; set; }
     }
-    public class Shader : Object
-    {
-        public static Shader Find(string name) => new Shader { name = name };
-    }
+    public class Shader : Object { }
     public class Material : Object
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();

@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f, time;
-        public bool loop, mute, playOnAwake = true;
+        public bool loop;
         public AudioMixerGroup outputAudioMixerGroup;
         public bool isPlaying { get; private set; }
         public AudioClip lastPlayed { get; private set; }
@@ -18,10 +18,6 @@ namespace UnityEngine
         public void Pause() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
         public void PlayOneShot(AudioClip clip, float volumeScale) => lastPlayed = clip;
-    }
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
     }
 }
 

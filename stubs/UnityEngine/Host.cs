@@ -236,7 +236,8 @@ namespace UnityEngine
             object[] args = ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
             if (ps.Length == 1 && arg != null && !ps[0].ParameterType.IsInstanceOfType(arg))
             {
-                try { args[0] = Convert.ChangeType(arg, ps[0].ParameterType); } catch { return false; }
+                Debug.LogError("Failed to call function " + name + " of class " + m.GetType().Name + ": the parameter is not a " + ps[0].ParameterType.Name);
+                return false;
             }
             object result = null;
             Guard(() => result = method.Invoke(m, args));

@@ -15,7 +15,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string layerName) => Array.IndexOf(Names, layerName);
-        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | 1 << i);
         internal static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ground", "Player", "Enemy" };
     }
 
@@ -86,7 +85,6 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
@@ -99,9 +97,9 @@ namespace UnityEngine
             if (isKinematic) return;
             switch (mode)
             {
-                case ForceMode.Force: velocity += force * Time.fixedDeltaTime / mass; break;
+                case ForceMode.Force: velocity += force * Time.fixedDeltaTime; break;
                 case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
+                case ForceMode.Impulse: velocity += force; break;
                 default: velocity += force; break;
             }
         }
@@ -148,7 +146,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
+        const int DefaultRaycastLayers = ~(1 << 2);
         static IEnumerable<Collider> Colliders(int layerMask)
             => Object.FindObjectsOfType<Collider>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0);
 

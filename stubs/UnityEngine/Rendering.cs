@@ -8,9 +8,7 @@ namespace UnityEngine
         Material[] mats = { new Material() };
         public bool enabled { get; set; } = true;
         public Material material { get => mats[0]; set => mats[0] = value; }
-        public Material sharedMaterial { get => mats[0]; set => mats[0] = value; }
         public Material[] materials { get => mats; set => mats = value; }
-        public Material[] sharedMaterials { get => mats; set => mats = value; }
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
         public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
@@ -22,15 +20,9 @@ namespace UnityEngine
         public float GetBlendShapeWeight(int index) => weights.TryGetValue(index, out var w) ? w : 0f;
         public void SetBlendShapeWeight(int index, float value) => weights[index] = value;
     }
-    public class MeshFilter : Component
-    {
-        public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get; set; }
-    }
     public class LineRenderer : Renderer
     {
-        readonly List<Vector3> points = new List<Vector3>();
-        public int positionCount { get => points.Count; set { while (points.Count < value) points.Add(Vector3.zero); if (points.Count > value) points.RemoveRange(value, points.Count - value); } }
+        readonly Vector3[] points = new Vector3[2];
         public void SetPosition(int index, Vector3 position) => points[index] = position;
         public Vector3 GetPosition(int index) => points[index];
     }
@@ -51,7 +43,6 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public int emitted { get; private set; }
-        public MainModule main => new MainModule(this);
         public void Play() => isPlaying = true;
         public void Play(bool withChildren) => isPlaying = true;
         public void Stop() => isPlaying = false;
@@ -59,37 +50,14 @@ namespace UnityEngine
         public void Clear() => emitted = 0;
         public void Clear(bool withChildren) => emitted = 0;
         public void Emit(int count) => emitted += count;
-        internal Color startColorValue = Color.white;
-        internal float startSizeValue = 1f;
-        public struct MainModule
-        {
-            readonly ParticleSystem ps;
-            internal MainModule(ParticleSystem ps) { this.ps = ps; }
-            public MinMaxGradient startColor { get => ps.startColorValue; set => ps.startColorValue = value.color; }
-            public MinMaxCurve startSize { get => ps.startSizeValue; set => ps.startSizeValue = value.constant; }
-        }
-        public struct MinMaxGradient
-        {
-            public Color color;
-            public static implicit operator MinMaxGradient(Color c) => new MinMaxGradient { color = c };
-        }
-        public struct MinMaxCurve
-        {
-            public float constant;
-            public static implicit operator MinMaxCurve(float v) => new MinMaxCurve { constant = v };
-        }
+        public float startSize { get; set; } = 1f;
     }
-
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
-        public bool orthographic;
+        public float fieldOfView = 60f;
         public Color backgroundColor;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public RenderTexture targetTexture;
-        public int cullingMask = -1;
 
         public static Camera main
         {
@@ -126,10 +94,8 @@ namespace UnityEngine
             return ray.origin + ray.direction * (pos.z / dir.z);
         }
     }
-    public class RenderTexture : Texture
-    {
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-    }
+
+    public class RenderTexture : Texture { }
 
     public static class RenderSettings
     {

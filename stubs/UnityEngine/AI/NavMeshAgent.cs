@@ -29,15 +29,12 @@ namespace UnityEngine.AI
     {
         Vector3 dest;
         bool hasDest;
-        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance;
+        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f;
         public bool isStopped { get; set; }
-        public bool updateRotation { get; set; } = true;
         public Vector3 velocity { get; set; }
         public Vector3 destination { get => dest; set => SetDestination(value); }
-        public bool hasPath => hasDest;
         public float remainingDistance => hasDest ? Vector3.Distance(transform.position, dest) : 0f;
         public bool SetDestination(Vector3 target) { dest = target; hasDest = true; return true; }
-        public void ResetPath() => hasDest = false;
         public void Stop() => isStopped = true;
         public void Resume() => isStopped = false;
         public bool Warp(Vector3 newPosition) { transform.position = newPosition; hasDest = false; return true; }
@@ -47,9 +44,9 @@ namespace UnityEngine.AI
             velocity = Vector3.zero;
             if (!hasDest || isStopped) return;
             var to = dest - transform.position;
-            if (to.magnitude <= Mathf.Max(stoppingDistance, 1e-4f)) return;
+            if (to.magnitude <= 1e-4f) return;
             var move = Vector3.MoveTowards(transform.position, dest, speed * dt) - transform.position;
-            if (updateRotation && new Vector3(to.x, 0, to.z).sqrMagnitude > 0) transform.rotation = Quaternion.LookRotation(new Vector3(to.x, 0, to.z));
+            if (new Vector3(to.x, 0, to.z).sqrMagnitude > 0) transform.rotation = Quaternion.LookRotation(new Vector3(to.x, 0, to.z));
             transform.position += move;
             velocity = dt > 0 ? move / dt : Vector3.zero;
         }
