@@ -210,6 +210,7 @@ public class GameManager : MonoBehaviour {
     {
         IsRewardedVideoAdReady = false;
         gold_bonus = 5000;
+        money += gold_bonus;
         Give_money();
         AndroidAdMobController.Instance.LoadRewardedVideo();
     }
