@@ -118,7 +118,7 @@ namespace UnityEngine
             if (t.IsArray) return Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.Assembly == typeof(object).Assembly) return false;
-            return t.IsSerializable || t.GetCustomAttribute<SerializableAttribute>() != null;
+            return t.GetCustomAttribute<SerializableAttribute>() != null;
         }
 
         // A listener on an object inside the copied hierarchy is moved to that object's copy, as Unity does with persistent calls.
