@@ -31,7 +31,7 @@ public class Hospital : MonoBehaviour {
 	}
 
 	public void save (){
-		GameManager.me.saveProgress ();
+		GameManager.me.StartCoroutine ("saveProgress");
 	}
 
 	public void show_menu (){

@@ -32,6 +32,7 @@ public class Patient : MonoBehaviour
     public bool onetime;
     IEnumerator Start()
     {
+        nav = gameObject.AddComponent<NavMeshAgent>();
         yield return new WaitForEndOfFrame();
         NavMeshHit hit;
         if (NavMesh.SamplePosition(transform.position, out hit, 500.0f, NavMesh.AllAreas))
@@ -43,7 +44,6 @@ public class Patient : MonoBehaviour
         info = ran[Random.Range(0, ran.Length)];
         Spawnpos=GameObject.FindGameObjectsWithTag("Respawn");
         meca = gameObject.GetComponent<Animator>();
-        nav = gameObject.AddComponent<NavMeshAgent>();
         meca.runtimeAnimatorController = run;
    
         nav.speed = Random.Range(1.5f, 4f);
