@@ -3,10 +3,11 @@ using System.Collections;
 
 public class Reactive : MonoBehaviour {
     public float reac=1.5f;
-	IEnumerator Start () {
+	void Start () {
         this.gameObject.SetActive(false);
-        
-        yield return new WaitForSeconds(reac);
+        Invoke("show", reac);
+    }
+    void show () {
         this.gameObject.SetActive(true);
     }
     void Update () {

@@ -48,6 +48,7 @@ public class spawnfast : MonoBehaviour
     IEnumerator StartGame()
     {
         yield return new WaitForSeconds(3);
+        StartCoroutine("PlayGame");
 
     }
 

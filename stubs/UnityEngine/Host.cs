@@ -173,7 +173,7 @@ namespace UnityEngine
         {
             foreach (var t in Hierarchy(go.transform))
             {
-                if (!t.gameObject.activeSelf) continue;
+                if (t != go.transform && !t.gameObject.activeSelf) continue;
                 foreach (var c in t.gameObject.components.ToArray())
                     if (c is Behaviour b) { if (live) Wake(b); else Sleep(b); }
                 if (!live) coroutines.RemoveAll(c => c.owner.go == t.gameObject);

@@ -160,9 +160,8 @@ namespace UnityEngine
             foreach (var c in Colliders(layerMask))
             {
                 var b = c.bounds;
-                if (!b.IntersectRay(ray, out float d)) continue;
-                d = Mathf.Max(d, 0f);
-                if (d > maxDistance) continue;
+                // As in Unity, a ray does not hit a collider its origin is inside.
+                if (!b.IntersectRay(ray, out float d) || d < 0f || d > maxDistance) continue;
                 var p = ray.GetPoint(d);
                 hits.Add(new RaycastHit { collider = c, distance = d, point = p, normal = Normal(b, p) });
             }
