@@ -70,7 +70,7 @@ public class DriveCarMe : MonoBehaviour {
 			if (Speed > 0) {
 				Speed += -(Multiplier * Time.deltaTime);
 			}
-			if (Speed < 0) {
+			else if (Speed < 0) {
 				Speed += Multiplier * Time.deltaTime;
 			}
 			if(Speed > -0.001 && Speed < 0.001) {
