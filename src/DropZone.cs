@@ -110,6 +110,7 @@ public class DropZone : MonoBehaviour,IDropHandler, IPointerEnterHandler, IPoint
             igot[0].check_change();
         }
         if (eventData.pointerDrag.GetComponent<Item>() != null){
+            eventData.pointerDrag.transform.SetParent(this.transform);
             eventData.pointerDrag.GetComponent<Item>().drop = this;
             eventData.pointerDrag.GetComponent<Item>().check_change();
         }

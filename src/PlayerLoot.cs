@@ -21,6 +21,7 @@ public class PlayerLoot : MonoBehaviour
     public void rand()
     {
         GameObject gg = MyExtentionMethod.Rand(GameObject.FindGameObjectsWithTag(tag.ToString()));
+        randpos = gg.transform.position;
         Invoke("rand", Random.Range(1, 2));
         coll = GameObject.Find("ZONE").GetComponent<PolygonCollider2D>();
     }

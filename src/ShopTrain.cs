@@ -194,6 +194,7 @@ public class ShopTrain : MonoBehaviour
       
         bt.onClick.AddListener(() => { quit() ; });
 
+        Load();
         Debug.Log("Set");
         ready = true;
         x = 0;

@@ -111,6 +111,7 @@ public class SkillMenu : MonoBehaviour
 
     void Start()
     {
+        Load();
         int x = 0;
         foreach (GameObject item in GameObject.FindGameObjectsWithTag("Respawn"))
         {
@@ -122,8 +123,6 @@ public class SkillMenu : MonoBehaviour
 
             x++;
         }
-
-        Load();
     }
     public void Men()
     {

@@ -710,7 +710,7 @@ public class invo : MonoBehaviour {
 				cute.transform.SetParent(where);
 				cute.GetComponent<Item>().typ = typ;
 				List<GameObject> fr = get_typ(typ);
-				int lvl = go[i] % (fr.Count - 1);
+				int lvl = go[i] % fr.Count;
 				var O = fr[lvl];
 				GameObject obj = Instantiate(O, transform.position, Quaternion.identity) as GameObject;
 				obj.transform.SetParent(cute.transform);
