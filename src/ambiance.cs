@@ -196,7 +196,7 @@ public class ambiance : MonoBehaviour
 
         if (change_ambiance)
         {
-            RenderSettings.ambientSkyColor = Color.LerpUnclamped(RenderSettings.fogColor, cfog, lerp * Time.deltaTime);
+            RenderSettings.ambientSkyColor = Color.LerpUnclamped(RenderSettings.ambientSkyColor, cfog, lerp * Time.deltaTime);
         }
 
         if (lastselect != (int)decimalPart)

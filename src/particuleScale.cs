@@ -1,5 +1,5 @@
 using UnityEngine;
-using Use;
+using static Use;
 
 public class particuleScale : MonoBehaviour {
 

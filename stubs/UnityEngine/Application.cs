@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application and Screen: language from the process's culture, a data folder the host can set.
+// Stand-in for UnityEngine.Application, SystemInfo and Screen: language from the process's culture, a data folder the host can set.
 using System;
 using System.Globalization;
 using System.IO;
@@ -37,6 +37,12 @@ namespace UnityEngine
                 return Enum.TryParse(english, out SystemLanguage lang) ? lang : SystemLanguage.Unknown;
             }
         }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>The graphics device's shader model times ten; the host sets it (0: no graphics device).</summary>
+        public static int graphicsShaderLevel { get; set; }
     }
 
     public static class Screen

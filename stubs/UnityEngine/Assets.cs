@@ -14,7 +14,14 @@ namespace UnityEngine
     {
         public Texture2D texture { get; set; }
     }
-    public class Shader : Object { }
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
+        public static void SetGlobalFloat(string name, float value) => globals[name] = value;
+        public static float GetGlobalFloat(string name) => globals.TryGetValue(name, out var v) ? (float)v : 0f;
+        public static void SetGlobalTexture(string name, Texture value) => globals[name] = value;
+        public static Texture GetGlobalTexture(string name) => globals.TryGetValue(name, out var v) ? (Texture)v : null;
+    }
     public class Material : Object
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -24,6 +31,7 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public Vector2 mainTextureOffset { get => values.TryGetValue("_MainTex_ST", out var v) ? (Vector2)v : Vector2.zero; set => values["_MainTex_ST"] = value; }
         public void SetColor(string name, Color value) => values[name] = value;
         public Color GetColor(string name) => values.TryGetValue(name, out var v) ? (Color)v : Color.white;
         public void SetFloat(string name, float value) => values[name] = value;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's renderers, cameras, particles and render settings: they store what they are told; nothing is drawn.
+// Stand-in for Unity's renderers, cameras, lights, particles and render settings: they store what they are told; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -96,6 +96,11 @@ namespace UnityEngine
     }
 
     public class RenderTexture : Texture { }
+
+    public class Light : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+    }
 
     public static class RenderSettings
     {
