@@ -43,6 +43,7 @@ namespace UnityEngine
     {
         /// <summary>The graphics device's shader model times ten; the host sets it (0: no graphics device).</summary>
         public static int graphicsShaderLevel { get; set; }
+        static SystemInfo() => Host.HostReset += () => graphicsShaderLevel = 0;
     }
 
     public static class Screen

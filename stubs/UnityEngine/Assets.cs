@@ -17,6 +17,7 @@ namespace UnityEngine
     public class Shader : Object
     {
         static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
+        static Shader() => Host.HostReset += globals.Clear;
         public static void SetGlobalFloat(string name, float value) => globals[name] = value;
         public static float GetGlobalFloat(string name) => globals.TryGetValue(name, out var v) ? (float)v : 0f;
         public static void SetGlobalTexture(string name, Texture value) => globals[name] = value;

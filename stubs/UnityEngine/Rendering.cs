@@ -104,6 +104,7 @@ namespace UnityEngine
 
     public static class RenderSettings
     {
+        static RenderSettings() => Host.HostReset += () => { fogColor = ambientSkyColor = default; skybox = null; };
         public static Color fogColor { get; set; }
         public static Color ambientSkyColor { get; set; }
         public static Material skybox { get; set; }
