@@ -78,6 +78,7 @@ public static class Opening
         son.buy = Source("buy");
         son.buynot = Source("buynot");
         son.son_push_bonus = Source("push");
+        son.boost = Source("boost");
         (son.son_best, son.son_bonus, son.son_take_bonus) = (Source("best"), Source("bonus"), Source("take"));
         foreach (Sonnore kind in System.Enum.GetValues(typeof(Sonnore)))
             son.All.Add(new Sonman.all_son { typ = kind, son = new List<AudioSource> { Source(kind.ToString()) } });

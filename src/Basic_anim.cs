@@ -592,10 +592,10 @@ check_if_life();
 
 
 public void Set_bot(bool bo){
-bot = true;
+bot = bo;
 }
 public void Set_boss(bool bo){
-boss = true;
+boss = bo;
 }
 
 

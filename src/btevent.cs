@@ -1,7 +1,7 @@
 /*
  * Cooldown button: after each press, the Image fill rises from 0 to 1 over FinishTime seconds, and
  * the Button is interactable only while the fill is full. A press on a ready button starts the
- * coroutine on easy.me named after doo with argument 0 (unless doo is Nop), invokes onClick and
+ * coroutine on easy.me named after doo with argument 0 (unless doo is noting), invokes onClick and
  * plays son at the main camera.
  */
 using UnityEngine;
@@ -32,7 +32,7 @@ public class btevent : MonoBehaviour, IPointerDownHandler , IPointerUpHandler {
 		if (bt.interactable == false) {
 			return;		
 		}
-		if (doo != doEvent.Nop) {
+		if (doo != doEvent.noting) {
 			easy.me.StartCoroutine(doo.ToString (),0);
 		}
 		print ("re" + doo.ToString ());

@@ -141,6 +141,7 @@ public class gWeapon : MonoBehaviour {
 					mir.GetComponent<gMissile> ().atk = atk;
 					mir.GetComponent<gMissile> ().root = root; 
 					mir.GetComponent<gMissile> ().homming = homming;
+					mir.GetComponent<gMissile> ().target = target;
 					if (inf != null) {
 						mir.GetComponent<gMissile> ().mono = inf;
 					}
@@ -166,6 +167,7 @@ public class gWeapon : MonoBehaviour {
 
 			if (munition == 0) {
 				nextFire += timeRecharge;
+				munition = munition_max;
 			}
 		
 			if (sound.Length > 0) {

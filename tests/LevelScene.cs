@@ -40,6 +40,7 @@ public static class LevelScene
         inspector?.Invoke(e);
         e.OnBeforeSerialize();
         foreach (var team in e.team) team.unit = new List<GameObject>();
+        (e.team[0].layerMask, e.team[1].layerMask) = (1 << LayerMask.NameToLayer("Player"), 1 << LayerMask.NameToLayer("GameController"));
         var tags = new[] { e.create_player, e.create_car, e.create_boss, e.create_botag }.Where(t => t != Tagg.nothing).Distinct().ToArray();
         for (int i = 0; i < tags.Length; i++) Point(tags[i], new Vector3(i * 5, 0, 0));
         return e;
@@ -77,18 +78,60 @@ public static class LevelScene
         return prefab;
     }
 
+    static GameObject Child(string name, GameObject parent)
+    {
+        var child = new GameObject(name);
+        child.transform.SetParent(parent.transform);
+        return child;
+    }
+
+    /// <summary>A fighting unit, as the editor leaves it: Unit's collider and info, a CharacterController moved by deplace
+    /// (or Basic_anim), cible aiming at the other side's nearest unit, and a model whose Animator's right hand holds a gWeapon that fires the "Missile" prefab.</summary>
+    public static GameObject Fighter(GameObject prefab, bool basic = false)
+    {
+        if (prefab.GetComponent<cible>() != null) return prefab;
+        Unit(prefab).AddComponent<CharacterController>().center = Vector3.up;
+        if (basic) prefab.AddComponent<Basic_anim>(); else prefab.AddComponent<deplace>();
+        var cib = prefab.AddComponent<cible>();
+        (cib.tt, cib.cible_proche) = (Tagg.Untagged, true);
+        var meca = Child("model", prefab).AddComponent<Animator>();
+        var hand = Child("hand", meca.gameObject);
+        meca.SetBoneTransform(HumanBodyBones.RightHand, hand.transform);
+        var gun = Child("gun", hand).AddComponent<gWeapon>();
+        var missile = gun.missile = Host.Prefab("Missile");
+        missile.AddComponent<Rigidbody>().useGravity = false;
+        missile.AddComponent<SphereCollider>().isTrigger = true;
+        missile.AddComponent<gMissile>();
+        return prefab;
+    }
+
+    /// <summary>Opens a level where the player's hero (deplace, or Basic_anim) and one bot are fighters, with no car or boss, and
+    /// runs until both are up; `inspector` sets the hero and bot prefabs. The floating damage number is a resource.</summary>
+    public static easy Fight(Action<GameObject, GameObject> inspector = null, bool basic = false)
+    {
+        var number = Host.Prefab("txt_dmg");
+        number.AddComponent<TextMesh>().fontSize = 10;
+        number.AddComponent<txtdmg>();
+        Host.AddResource("txt_dmg", number);
+        var e = Open(x =>
+        {
+            (x.create_car, x.create_boss, x.bot_nombre) = (Tagg.nothing, Tagg.nothing, 1);
+            var hero = Fighter(GameManager.me.perso[0].iam, basic);
+            Fighter(x.bot[0]).GetComponent<deplace>().speed_rotation = 5;
+            inspector?.Invoke(hero, x.bot[0]);
+        });
+        Host.Run(2f);
+        return e;
+    }
+
+    public static info FirstBot() => UnityEngine.Object.FindObjectsOfType<info>().First(i => i.bot);
+
     /// <summary>The end screen: a canvas with Ending, its score text, three stars and a menu holding the Retry and Menu buttons.</summary>
     static GameObject EndScreen()
     {
         var prefab = Host.Prefab("Canvas_end");
         prefab.AddComponent<Canvas>();
         var end = prefab.AddComponent<Ending>();
-        GameObject Child(string name, GameObject parent)
-        {
-            var child = new GameObject(name);
-            child.transform.SetParent(parent.transform);
-            return child;
-        }
         end.fin_score = Child("score", prefab).AddComponent<Text>();
         end.txt_score = true;
         end.SuperStar = true;

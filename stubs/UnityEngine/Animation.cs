@@ -1,9 +1,11 @@
-// Stand-in for Unity's animation components: they store parameters and the state last played, and run no animation.
+// Stand-in for Unity's animation components: they store parameters, the state last played and IK goals, and run no animation.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum HumanBodyBones { Hips, Spine, Chest, Neck, Head, LeftHand, RightHand, LeftFoot, RightFoot }
+
+    public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
 
     public class RuntimeAnimatorController : Object { }
 
@@ -30,10 +32,26 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
         public bool isInitialized => isActiveAndEnabled;
-        readonly Dictionary<HumanBodyBones, Transform> bones = new Dictionary<HumanBodyBones, Transform>();
-        public void SetBoneTransform(HumanBodyBones bone, Transform t) => bones[bone] = t;
-        public Transform GetBoneTransform(HumanBodyBones humanBoneId) => bones.TryGetValue(humanBoneId, out var t) ? t : null;
+        Transform[] bones = new Transform[9]; // the avatar's bones: Instantiate points a copy's at its own transforms
+        public void SetBoneTransform(HumanBodyBones bone, Transform t) => bones[(int)bone] = t;
+        public Transform GetBoneTransform(HumanBodyBones humanBoneId) => bones[(int)humanBoneId];
         public string lastPlayed => state;
+        // Root motion: the host sets what the animation moved this frame before it calls OnAnimatorMove.
+        public Vector3 deltaPosition { get; set; }
+        Quaternion? root;
+        public Quaternion rootRotation { get => root ?? transform.rotation; set => root = value; }
+        // IK: the goals and look-at the scripts set in OnAnimatorIK are stored.
+        readonly Dictionary<AvatarIKGoal, (Vector3 position, Quaternion rotation, float positionWeight, float rotationWeight)> ik = new Dictionary<AvatarIKGoal, (Vector3, Quaternion, float, float)>();
+        public Vector3 lookAtPosition { get; private set; }
+        public float lookAtWeight { get; private set; }
+        public void SetLookAtPosition(Vector3 lookAtPosition) => this.lookAtPosition = lookAtPosition;
+        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight) => lookAtWeight = weight;
+        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ik.TryGetValue(goal, out var g); g.position = goalPosition; ik[goal] = g; }
+        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { ik.TryGetValue(goal, out var g); g.rotation = goalRotation; ik[goal] = g; }
+        public void SetIKPositionWeight(AvatarIKGoal goal, float value) { ik.TryGetValue(goal, out var g); g.positionWeight = value; ik[goal] = g; }
+        public void SetIKRotationWeight(AvatarIKGoal goal, float value) { ik.TryGetValue(goal, out var g); g.rotationWeight = value; ik[goal] = g; }
+        public Vector3 GetIKPosition(AvatarIKGoal goal) => ik.TryGetValue(goal, out var g) ? g.position : Vector3.zero;
+        public float GetIKPositionWeight(AvatarIKGoal goal) => ik.TryGetValue(goal, out var g) ? g.positionWeight : 0f;
 
         public static int StringToHash(string name)
         {

@@ -1,4 +1,5 @@
-// Stand-in for Unity's physics: colliders answer queries against their world bounds; bodies move by their velocity each fixed step.
+// Stand-in for Unity's physics: colliders answer queries against their world bounds; bodies move by their velocity each fixed step;
+// a character controller's fall stops on what is below it.
 // Contacts are the host's part: it sends OnTriggerEnter/OnCollisionEnter messages itself.
 using System;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string layerName) => Array.IndexOf(Names, layerName);
-        internal static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ground", "Player", "Enemy" };
+        internal static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ground", "Player", "Enemy", "GameController" };
     }
 
     public class Collider : Component
@@ -76,6 +77,12 @@ namespace UnityEngine
         internal override Vector3 LocalCenter => center;
         public void Move(Vector3 motion)
         {
+            // Its collisions stop a fall on the first solid collider of another body below its base.
+            var b = bounds;
+            var ground = motion.y < 0 ? Physics.RaycastAll(new Vector3(b.center.x + motion.x, b.min.y, b.center.z + motion.z), Vector3.down, -motion.y)
+                .FirstOrDefault(h => !h.collider.isTrigger && h.collider.transform.root != transform.root) : default;
+            isGrounded = ground.collider != null;
+            if (isGrounded) motion.y = -ground.distance;
             transform.position += motion;
             velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
         }
@@ -103,6 +110,7 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
+        public void AddForceAtPosition(Vector3 force, Vector3 position) => AddForce(force, ForceMode.Force);
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
             => AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force);
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)

@@ -51,6 +51,29 @@ namespace UnityEngine
         public void Clear(bool withChildren) => emitted = 0;
         public void Emit(int count) => emitted += count;
         public float startSize { get; set; } = 1f;
+        public CollisionModule collision => new CollisionModule { system = this };
+        public struct CollisionModule
+        {
+            internal ParticleSystem system;
+            public LayerMask collidesWith { get => system.collidesWith; set => system.collidesWith = value; }
+        }
+        LayerMask collidesWith = ~0;
+        readonly Dictionary<GameObject, List<ParticleCollisionEvent>> hits = new Dictionary<GameObject, List<ParticleCollisionEvent>>();
+        // Host-only: this frame's particle hits on `other`, which GetCollisionEvents reads before the host sends OnParticleCollision.
+        public void SetCollisionEvents(GameObject other, params ParticleCollisionEvent[] events) => hits[other] = new List<ParticleCollisionEvent>(events);
+        public int GetCollisionEvents(GameObject go, List<ParticleCollisionEvent> collisionEvents)
+        {
+            collisionEvents.Clear();
+            if (hits.TryGetValue(go, out var list)) collisionEvents.AddRange(list);
+            return collisionEvents.Count;
+        }
+    }
+    public struct ParticleCollisionEvent
+    {
+        // Host-only constructor: where a particle hit and how fast it went.
+        public ParticleCollisionEvent(Vector3 intersection, Vector3 velocity) { this.intersection = intersection; this.velocity = velocity; }
+        public Vector3 intersection { get; }
+        public Vector3 velocity { get; }
     }
 
     public class Camera : Behaviour
