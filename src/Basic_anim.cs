@@ -595,7 +595,7 @@ public void Set_bot(bool bo){
 bot = bo;
 }
 public void Set_boss(bool bo){
-boss = true;
+boss = bo;
 }
 
 
