@@ -116,11 +116,11 @@ public class moba : MonoBehaviour {
     }
     	public void checkend(){
     				if (easy.me.isfinish) {return;}
-    				if (team[0].unit_count == 0) {
+    				if (team[1].unit_count == 0) {
     						easy.me.youwin = true;
     						easy.me.finish(" Super End");
     				}
-    				if (team[1].unit_count == 0) {
+    				if (team[0].unit_count == 0) {
     						easy.me.finish(" Super End");
     				}
     	}
@@ -172,11 +172,12 @@ public class moba : MonoBehaviour {
         team[0].unit_count ++;
         GameObject ww = Instantiate(iam,point.transform.position,point.transform.rotation);
         ww.SendMessage("Set_Boss",t,SendMessageOptions.DontRequireReceiver);
+        ww.SendMessage("Set_Team",0,SendMessageOptions.DontRequireReceiver);
         ww.SetActive(true);
         boss_life[t] = ww;
        // Dims the matching ChangeLook image to half alpha while the boss is alive.
        change  [t].GetComponent<Image>().color = new Color(1,1,1,0.5f);
-        team[t].all.Add(ww);
+        team[0].all.Add(ww);
     }
     
     public void create_fleche(int t){

@@ -50,6 +50,9 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
+        readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
+        public void SetLayerWeight(int layerIndex, float weight) => layerWeights[layerIndex] = weight;
+        public float GetLayerWeight(int layerIndex) => layerWeights.TryGetValue(layerIndex, out var w) ? w : layerIndex == 0 ? 1f : 0f;
         public void Play(string stateName) => state = stateName;
         public void Play(string stateName, int layer) => state = stateName;
         public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
