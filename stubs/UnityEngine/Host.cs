@@ -95,6 +95,8 @@ namespace UnityEngine
         /// <summary>Empties the world: objects, time, input, scenes and resources.</summary>
         public static void Reset()
         {
+            // As when the player quits: scene objects get OnDisable/OnDestroy, so static subscriptions are dropped.
+            foreach (var go in objects.Where(o => o.transform.parent == null && o.InScene).ToArray()) DestroyNow(go);
             foreach (var go in objects.ToArray()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); resources.Clear(); scenes.Clear();
             pendingScene = null; inFrame = false; activeScene = new Scene(string.Empty, -1);
