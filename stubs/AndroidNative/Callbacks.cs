@@ -19,10 +19,6 @@ static class AndroidCallbacks
     {
         var now = pending.ToArray();
         pending.Clear();
-        foreach (var callback in now)
-        {
-            try { callback(); }
-            catch (Exception e) { Host.Errors.Add(e); Debug.LogException(e); }
-        }
+        foreach (var callback in now) Host.Guard(callback);
     }
 }

@@ -81,15 +81,20 @@ namespace DG.Tweening
         internal override void Rewind()
         {
             curLoop = -1;
+            RewindAfter(float.NegativeInfinity);
+        }
+
+        // Rewinds, last first, the started items that begin after sequence position p.
+        void RewindAfter(float p)
+        {
             for (int i = items.Count - 1; i >= 0; i--)
-                if (items[i].started && items[i].seqPos >= 0) { items[i].Rewind(); items[i].seqPos = -1; }
+                if (items[i].started && items[i].seqPos >= 0 && p < items[i].seqStart) { items[i].Rewind(); items[i].seqPos = -1; }
         }
 
         internal override void Render(float pos)
         {
             float p = duration > 0 ? Eases.Evaluate(ease, pos / duration) * duration : duration;
-            for (int i = items.Count - 1; i >= 0; i--)
-                if (items[i].started && items[i].seqPos >= 0 && p < items[i].seqStart) { items[i].Rewind(); items[i].seqPos = -1; }
+            RewindAfter(p);
             foreach (var it in items)
             {
                 if (p < it.seqStart) continue;

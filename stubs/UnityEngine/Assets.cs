@@ -10,10 +10,7 @@ namespace UnityEngine
         public virtual int height { get; set; }
     }
     public class Texture2D : Texture { }
-    public class Sprite : Object
-    {
-        public Texture2D texture { get; set; }
-    }
+    public class Sprite : Object { }
     public class Shader : Object
     {
         static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
@@ -26,19 +23,13 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; foreach (var v in source.values) values[v.Key] = v.Value; }
-        public Shader shader { get; set; }
+        T Get<T>(string name, T unset) => values.TryGetValue(name, out var v) ? (T)v : unset;
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Vector2 mainTextureOffset { get => values.TryGetValue("_MainTex_ST", out var v) ? (Vector2)v : Vector2.zero; set => values["_MainTex_ST"] = value; }
+        public Vector2 mainTextureOffset { get => Get("_MainTex_ST", Vector2.zero); set => values["_MainTex_ST"] = value; }
         public void SetColor(string name, Color value) => values[name] = value;
-        public Color GetColor(string name) => values.TryGetValue(name, out var v) ? (Color)v : Color.white;
-        public void SetFloat(string name, float value) => values[name] = value;
-        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0f;
+        public Color GetColor(string name) => Get(name, Color.white);
         public void SetTexture(string name, Texture value) => values[name] = value;
-        public Texture GetTexture(string name) => values.TryGetValue(name, out var v) ? (Texture)v : null;
+        public Texture GetTexture(string name) => Get<Texture>(name, null);
     }
     public class Font : Object { }
     public class Mesh : Object

@@ -83,9 +83,9 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(Fields))
                 {
                     if (f.IsInitOnly || f.IsNotSerialized) continue;
-                    if (!all && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (!all && !Serializable(f.FieldType) && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map, all));
+                    bool marked = f.GetCustomAttribute<SerializeField>() != null;
+                    if (!all && !marked && (!f.IsPublic || !Serializable(f.FieldType))) continue;
+                    f.SetValue(to, Copy(f.GetValue(from), map, all));
                 }
             if (!all) FillDefaults(to, 0);
         }
@@ -126,7 +126,7 @@ namespace UnityEngine
             => Delegate.Combine(d.GetInvocationList().Select(x => x.Target != null && map.TryGetValue(x.Target, out var t)
                 ? Delegate.CreateDelegate(x.GetType(), t, x.Method) : x).ToArray());
 
-        static object Copy(object value, Type declared, Dictionary<object, object> map, bool all)
+        static object Copy(object value, Dictionary<object, object> map, bool all)
         {
             if (value == null) return null;
             if (value is Object o) return map.TryGetValue(o, out var mapped) ? mapped : o;
@@ -136,13 +136,13 @@ namespace UnityEngine
             if (value is Array array)
             {
                 var copy = Array.CreateInstance(type.GetElementType(), array.Length);
-                for (int i = 0; i < array.Length; i++) copy.SetValue(Copy(array.GetValue(i), type.GetElementType(), map, all), i);
+                for (int i = 0; i < array.Length; i++) copy.SetValue(Copy(array.GetValue(i), map, all), i);
                 return copy;
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var list = (IList)Activator.CreateInstance(type);
-                foreach (var item in (IList)value) list.Add(Copy(item, type.GetGenericArguments()[0], map, all));
+                foreach (var item in (IList)value) list.Add(Copy(item, map, all));
                 return list;
             }
             if (type.IsValueType) return value;

@@ -62,7 +62,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            var m = Host.FindMethod(GetType(), methodName, value);
+            var m = Host.FindMethod(GetType(), methodName);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             var routine = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
             return routine == null ? null : Host.StartCoroutine(this, routine, methodName);

@@ -18,7 +18,6 @@ namespace UnityEngine
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static (string name, LoadSceneMode mode)? pendingScene;
-        static bool inFrame;
         internal static Scene activeScene = new Scene(string.Empty, -1);
 
         /// <summary>Exceptions the game's scripts threw; like Unity, the frame goes on after logging them.</summary>
@@ -59,8 +58,6 @@ namespace UnityEngine
             placeholder.name = path;
             return placeholder;
         }
-        internal static IEnumerable<Object> AllResources(string folder)
-            => resources.Where(r => folder == string.Empty || r.Key.StartsWith(folder.TrimEnd('/') + "/")).Select(r => r.Value);
         public static void AddScene(string name, Action build = null) => scenes.Add((name, build));
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
         internal static string SceneName(int index) => index >= 0 && index < scenes.Count ? scenes[index].name : null;
@@ -99,7 +96,7 @@ namespace UnityEngine
             foreach (var go in objects.Where(o => o.transform.parent == null && o.InScene).ToArray()) DestroyNow(go);
             foreach (var go in objects.ToArray()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); resources.Clear(); scenes.Clear();
-            pendingScene = null; inFrame = false; activeScene = new Scene(string.Empty, -1);
+            pendingScene = null; activeScene = new Scene(string.Empty, -1);
             Errors.Clear(); OpenedUrls.Clear();
             held.Clear(); down.Clear(); up.Clear(); axes.Clear(); accelerations.Clear(); MousePosition = Vector3.zero;
             Time.Reset();
@@ -113,7 +110,6 @@ namespace UnityEngine
         public static void Step(float dt = 0.02f)
         {
             if (pendingScene != null) LoadPendingScene();
-            inFrame = true;
             Time.Advance(dt);
             RunStarts();
             foreach (var b in Behaviours()) if (b.started && b.isEnabled) Call(b, "FixedUpdate");
@@ -128,7 +124,6 @@ namespace UnityEngine
             Resume(Phase.EndOfFrame);
             foreach (var d in destroys.Where(d => d.due <= Time.time).ToArray()) { destroys.Remove(d); DestroyNow(d.obj); }
             down.Clear(); up.Clear(); accelerations.Clear();
-            inFrame = false;
             if (pendingScene != null) LoadPendingScene();
         }
         /// <summary>Other stand-ins (physics bodies, navigation) advance here after FixedUpdate.</summary>
@@ -164,7 +159,7 @@ namespace UnityEngine
         {
             if (!b.onEnabled) return;
             b.onEnabled = false;
-            if (b is MonoBehaviour m) { Call(m, "OnDisable"); coroutines.RemoveAll(c => c.owner == m && !m.go.activeInHierarchy); }
+            if (b is MonoBehaviour) Call(b, "OnDisable");
         }
         internal static void EnabledChanged(Behaviour b)
         {
@@ -218,9 +213,9 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        internal static MethodInfo FindMethod(Type type, string name, object arg)
+        internal static MethodInfo FindMethod(Type type, string name)
         {
-            if (methods.TryGetValue((type, name), out var cached) && (cached == null || cached.GetParameters().Length <= 1)) return cached;
+            if (methods.TryGetValue((type, name), out var cached)) return cached;
             MethodInfo found = null;
             for (var t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
@@ -232,7 +227,7 @@ namespace UnityEngine
         static bool Call(Behaviour b, string name, object arg = null)
         {
             if (b.destroyed || !(b is MonoBehaviour m)) return false;
-            var method = FindMethod(b.GetType(), name, arg);
+            var method = FindMethod(b.GetType(), name);
             if (method == null) return false;
             var ps = method.GetParameters();
             object[] args = ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
@@ -253,7 +248,7 @@ namespace UnityEngine
             foreach (var c in go.components.OfType<MonoBehaviour>().ToArray()) got |= Call(c, name, arg);
             return got;
         }
-        static void Guard(Action a)
+        internal static void Guard(Action a)
         {
             try { a(); }
             catch (Exception e)
@@ -265,7 +260,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal enum Phase { Now, Fixed, Update, EndOfFrame }
+        internal enum Phase { Fixed, Update, EndOfFrame }
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
         {
             var co = new Coroutine(owner, routine, name);

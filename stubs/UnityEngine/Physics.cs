@@ -102,13 +102,8 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force; break;
-                default: velocity += force; break;
-            }
+            // No mass here: a force or acceleration acts over one fixed step, an impulse or velocity change at once.
+            velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
         }
         public void AddForceAtPosition(Vector3 force, Vector3 position) => AddForce(force, ForceMode.Force);
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -202,8 +197,7 @@ namespace UnityEngine
             {
                 var b = c.bounds;
                 b.Expand(radius * 2);
-                if (!b.IntersectRay(ray, out float d) || Mathf.Max(d, 0) > maxDistance) continue;
-                d = Mathf.Max(d, 0);
+                if (!b.IntersectRay(ray, out float d) || (d = Mathf.Max(d, 0)) > maxDistance) continue;
                 hits.Add(new RaycastHit { collider = c, distance = d, point = c.bounds.ClosestPoint(ray.GetPoint(d)) });
             }
             return hits.ToArray();

@@ -16,7 +16,6 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         readonly Dictionary<int, float> weights = new Dictionary<int, float>();
-        public Mesh sharedMesh { get; set; }
         public float GetBlendShapeWeight(int index) => weights.TryGetValue(index, out var w) ? w : 0f;
         public void SetBlendShapeWeight(int index, float value) => weights[index] = value;
     }
@@ -94,10 +93,13 @@ namespace UnityEngine
         }
         public void Render() { }
 
+        // The view's half-height at distance 1, and its width over height.
+        float Tan => Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+        static float Aspect => (float)Screen.width / Screen.height;
+
         public Ray ScreenPointToRay(Vector3 pos)
         {
-            float aspect = (float)Screen.width / Screen.height;
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float aspect = Aspect, tan = Tan;
             float x = (pos.x / Screen.width * 2f - 1f) * tan * aspect;
             float y = (pos.y / Screen.height * 2f - 1f) * tan;
             return new Ray(transform.position, transform.rotation * new Vector3(x, y, 1f));
@@ -105,8 +107,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             var local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float aspect = (float)Screen.width / Screen.height;
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float aspect = Aspect, tan = Tan;
             float z = local.z == 0 ? 1e-5f : local.z;
             return new Vector3((local.x / (z * tan * aspect) + 1f) * 0.5f * Screen.width, (local.y / (z * tan) + 1f) * 0.5f * Screen.height, local.z);
         }

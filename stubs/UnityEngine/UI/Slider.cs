@@ -9,7 +9,7 @@ namespace UnityEngine.UI
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
-        float minimum = 0f, maximum = 1f, current;
+        float maximum = 1f, current;
 
         public RectTransform fillRect { get; set; }
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
@@ -23,7 +23,7 @@ namespace UnityEngine.UI
 
         void Set(float input)
         {
-            float v = Mathf.Clamp(input, minimum, maximum);
+            float v = Mathf.Clamp(input, 0f, maximum);
             if (current == v) return;
             current = v;
             onValueChanged.Invoke(v);
