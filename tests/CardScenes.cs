@@ -139,8 +139,7 @@ public class Duel
     public static easy Level()
     {
         var e = new GameObject("easy").AddComponent<easy>();
-        e.OnBeforeSerialize();
-        e.team.ForEach(t => t.unit = new List<GameObject>());
+        Host.Saved(e);
         return e;
     }
 

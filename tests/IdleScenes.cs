@@ -36,7 +36,7 @@ public static class IdleScenes
         new GameObject("CheckGameManager").AddComponent<CheckGameManager>();
         At("Main Camera", camera, "MainCamera").AddComponent<Camera>();
         var e = new GameObject("easy").AddComponent<easy>();
-        e.OnBeforeSerialize();
+        Host.Saved(e);
         return e;
     }
 

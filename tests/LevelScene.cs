@@ -12,7 +12,7 @@ public static class LevelScene
 {
     public const int Ground = 8;
 
-    /// <summary>Opens the menu, then the first level; `inspector` sets easy's fields before the host's OnBeforeSerialize.</summary>
+    /// <summary>Opens the menu, then the first level; `inspector` sets easy's fields before the host saves it (Host.Saved).</summary>
     public static easy Open(Action<easy> inspector = null)
     {
         SceneManager.LoadScene("Menu");
@@ -38,8 +38,7 @@ public static class LevelScene
         e.explosion = Host.Prefab("Explosion");
         e.layer_ground = 1 << Ground;
         inspector?.Invoke(e);
-        e.OnBeforeSerialize();
-        foreach (var team in e.team) team.unit = new List<GameObject>();
+        Host.Saved(e);
         (e.team[0].layerMask, e.team[1].layerMask) = (1 << LayerMask.NameToLayer("Player"), 1 << LayerMask.NameToLayer("GameController"));
         var tags = new[] { e.create_player, e.create_car, e.create_boss, e.create_botag }.Where(t => t != Tagg.nothing).Distinct().ToArray();
         for (int i = 0; i < tags.Length; i++) Point(tags[i], new Vector3(i * 5, 0, 0));

@@ -1,29 +1,15 @@
-// Scene objects for the HUD, camera, sound and looks tests, saved as the editor saves them: strings empty,
-// arrays and lists empty and serializable classes made, unless the inspector sets them.
+// Scene objects for the HUD, camera, sound and looks tests, saved as the editor saves them (the stand-in's
+// AddComponent leaves strings, arrays and lists empty and serializable classes made, unless the inspector sets them).
 using System;
-using System.Collections;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class LookScenes
 {
+    /// <summary>LevelScene.Add with the inspector first: a scene object whose fields are set before it wakes.</summary>
     public static T Saved<T>(Action<T> inspector = null, Vector3 position = default) where T : Component
-        => LevelScene.Add<T>(position, c => { Defaults(c); inspector?.Invoke(c); });
-
-    static void Defaults(object c)
-    {
-        foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
-        {
-            var t = f.FieldType;
-            if (f.GetValue(c) != null || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
-            if (t == typeof(string)) f.SetValue(c, string.Empty);
-            else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-            else if (t.GetConstructor(Type.EmptyTypes) != null && !typeof(UnityEngine.Object).IsAssignableFrom(t)
-                && (typeof(IList).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute))))
-                f.SetValue(c, Activator.CreateInstance(t));
-        }
-    }
+        => LevelScene.Add(position, inspector);
 
     /// <summary>Sets a field the inspector shows, private ones too.</summary>
     public static void Set(object c, string field, object value)

@@ -72,6 +72,7 @@ namespace UnityEngine
                     if (c is Behaviour b) ((Behaviour)cc).isEnabled = b.isEnabled;
                     bool engine = c.GetType().Assembly == typeof(Object).Assembly;
                     CopyFields(c, cc, c.GetType(), typeof(Behaviour), map, engine);
+                    if (!engine) FillDefaults(cc, 0);
                 }
             }
             return (GameObject)map[source];
@@ -87,18 +88,25 @@ namespace UnityEngine
                     if (!all && !marked && (!f.IsPublic || !Serializable(f.FieldType))) continue;
                     f.SetValue(to, Copy(f.GetValue(from), map, all));
                 }
-            if (!all) FillDefaults(to, 0);
         }
 
-        // Unity's serializer never leaves a serialized list, array, string or plain class null.
+        // Unity's serializer never leaves a serialized list, array, string or plain class null, at any depth it serializes.
         internal static void FillDefaults(object obj, int depth)
         {
             if (depth > 7) return;
             for (var t = obj.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(Fields))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || f.GetValue(obj) != null) continue;
+                    if (f.IsInitOnly || f.IsNotSerialized) continue;
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    var value = f.GetValue(obj);
+                    if (value != null)
+                    {
+                        foreach (var nested in value is IList items ? items.Cast<object>() : new[] { value })
+                            if (nested != null && !(nested is Object) && !(nested is string) && !nested.GetType().IsValueType && Serializable(nested.GetType()))
+                                FillDefaults(nested, depth + 1);
+                        continue;
+                    }
                     var ft = f.FieldType;
                     if (ft == typeof(string)) f.SetValue(obj, string.Empty);
                     else if (ft.IsArray && Serializable(ft)) f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0));

@@ -39,6 +39,14 @@ namespace UnityEngine
         // ---- assets and scenes ----
         /// <summary>A GameObject that stands for a prefab asset: it is outside the scene and its scripts do not run.</summary>
         public static GameObject Prefab(string name) => new GameObject(name, true);
+        /// <summary>Stands an object the host set up for one the editor saved and the scene loaded: OnBeforeSerialize, the serializer's defaults, OnAfterDeserialize.</summary>
+        public static void Saved(Object obj)
+        {
+            var receiver = obj as ISerializationCallbackReceiver;
+            receiver?.OnBeforeSerialize();
+            Cloner.FillDefaults(obj, 0);
+            receiver?.OnAfterDeserialize();
+        }
         public static void AddResource(string path, Object asset)
         {
             if (asset is GameObject go) go.isAsset = true;
