@@ -87,7 +87,7 @@ public class HudTests : World
         var e = Open();
         e.super_obj = new[] { new GameObject("s0"), new GameObject("s1"), new GameObject("s2") };
         var shader = Saved<CheckShader>(c => c.txt = Text(c));
-        var tilt = Saved<Special_Input>(s => (s.t1, s.t2) = (Text(s), New<Text>("t2")));
+        var tilt = Saved<Special_Input>(s => (s.t1, s.t2) = (Text(s), BattleScenes.Make<Text>("t2")));
         Saved<FastMask>(f => f.iam = 2);
         Assert.Equal(new[] { false, false, true }, e.super_obj.Select(o => o.activeSelf));
 

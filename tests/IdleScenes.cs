@@ -28,8 +28,6 @@ public static class IdleScenes
         return go;
     }
 
-    static T Ui<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
-
     /// <summary>The GameManager check, the main camera and the level's easy.</summary>
     public static easy Level(Vector3 camera)
     {
@@ -82,9 +80,9 @@ public static class IdleScenes
         e.Canvas_info = new GameObject("Canvas_info");
         (e.super, e.explo, e.magi, e.obj_coffre, e.loot_gem) = (Prefab("super"), Prefab("explo"), Prefab("magi"), Prefab("coffre"), Prefab("gem"));
 
-        (e.decor, e.obj_backround, e.icon) = (Ui<RectTransform>("decor"), Ui<Image>("backround"), Ui<Image>("icon"));
+        (e.decor, e.obj_backround, e.icon) = (BattleScenes.Make<RectTransform>("decor"), BattleScenes.Make<Image>("backround"), BattleScenes.Make<Image>("icon"));
         e.backround.AddRange(new[] { new Sprite(), new Sprite() });
-        (e.txt_fire, e.txt_gem, e.txtlvl, e.txtvie, e.txtdef) = (Ui<Text>("fire"), Ui<Text>("gem"), Ui<Text>("lvl"), Ui<Text>("vie"), Ui<Text>("def"));
+        (e.txt_fire, e.txt_gem, e.txtlvl, e.txtvie, e.txtdef) = (BattleScenes.Make<Text>("fire"), BattleScenes.Make<Text>("gem"), BattleScenes.Make<Text>("lvl"), BattleScenes.Make<Text>("vie"), BattleScenes.Make<Text>("def"));
         e.Menu_all.AddRange(new[] { "menu_buy", "menu_craft", "menu_option" }.Select(n => new GameObject(n)));
         (e.menu_buy, e.menu_craft, e.menu_option, e.Menu_atk) = (e.Menu_all[0], e.Menu_all[1], e.Menu_all[2], new GameObject("Menu_atk"));
         for (int type = 0; type < 2; type++)
@@ -95,10 +93,10 @@ public static class IdleScenes
             slot.txt_lvl = Kid(slot.gameObject, "count").AddComponent<Text>();
             Kid(slot.gameObject, "button").AddComponent<Button>().onClick.AddListener(slot.buy);
         }
-        e.son_base.Add(Ui<AudioSource>("plop"));
-        (e.son_buy, e.son_atk, e.son_win, e.son_food) = (Ui<AudioSource>("buy"), Ui<AudioSource>("atk"), Ui<AudioSource>("win"), Ui<AudioSource>("food"));
+        e.son_base.Add(BattleScenes.Make<AudioSource>("plop"));
+        (e.son_buy, e.son_atk, e.son_win, e.son_food) = (BattleScenes.Make<AudioSource>("buy"), BattleScenes.Make<AudioSource>("atk"), BattleScenes.Make<AudioSource>("win"), BattleScenes.Make<AudioSource>("food"));
 
-        var wish = Ui<Image>("wish").gameObject.AddComponent<Iwant>();
+        var wish = BattleScenes.Make<Image>("wish").gameObject.AddComponent<Iwant>();
         (wish.img, wish.spr) = (wish.GetComponent<Image>(), Enumerable.Range(0, 5).Select(i => new Sprite()).ToArray());
         new GameObject("bank").AddComponent<Bluff>().money = 5;
         return e;
@@ -142,11 +140,11 @@ public static class IdleScenes
         }
         var map = At("Map Camera", Vector3.zero, "MainCamera").AddComponent<pays_camera>();
         map.gameObject.AddComponent<Camera>();
-        (map.Distance, map.fake_flag, map.flag) = (3, new Sprite(), Ui<Image>("flag"));
-        (map.txt_city, map.txt_pays, map.txt_gold, map.txt_atk, map.BestScore) = (Ui<Text>("city"), Ui<Text>("country"), Ui<Text>("gold"), Ui<Text>("atk"), Ui<Text>("best"));
+        (map.Distance, map.fake_flag, map.flag) = (3, new Sprite(), BattleScenes.Make<Image>("flag"));
+        (map.txt_city, map.txt_pays, map.txt_gold, map.txt_atk, map.BestScore) = (BattleScenes.Make<Text>("city"), BattleScenes.Make<Text>("country"), BattleScenes.Make<Text>("gold"), BattleScenes.Make<Text>("atk"), BattleScenes.Make<Text>("best"));
         (map.Star, map.Loading) = (new GameObject("Star"), new GameObject("Loading"));
         map.Loading.SetActive(false);
-        map.BestStart = Ui<GroupUi>("stars");
+        map.BestStart = BattleScenes.Make<GroupUi>("stars");
         map.BestStart.doo = GroupUi.Do.nothing;
         for (int i = 0; i < 3; i++) Kid(map.BestStart.gameObject, "star" + i).AddComponent<Image>();
         return map;

@@ -77,13 +77,6 @@ public static class LevelScene
         return prefab;
     }
 
-    static GameObject Child(string name, GameObject parent)
-    {
-        var child = new GameObject(name);
-        child.transform.SetParent(parent.transform);
-        return child;
-    }
-
     /// <summary>A fighting unit, as the editor leaves it: Unit's collider and info, a CharacterController moved by deplace
     /// (or Basic_anim), cible aiming at the other side's nearest unit, and a model whose Animator's right hand holds a gWeapon that fires the "Missile" prefab.</summary>
     public static GameObject Fighter(GameObject prefab, bool basic = false)
@@ -93,10 +86,10 @@ public static class LevelScene
         if (basic) prefab.AddComponent<Basic_anim>(); else prefab.AddComponent<deplace>();
         var cib = prefab.AddComponent<cible>();
         (cib.tt, cib.cible_proche) = (Tagg.Untagged, true);
-        var meca = Child("model", prefab).AddComponent<Animator>();
-        var hand = Child("hand", meca.gameObject);
+        var meca = IdleScenes.Kid(prefab, "model").AddComponent<Animator>();
+        var hand = IdleScenes.Kid(meca.gameObject, "hand");
         meca.SetBoneTransform(HumanBodyBones.RightHand, hand.transform);
-        var gun = Child("gun", hand).AddComponent<gWeapon>();
+        var gun = IdleScenes.Kid(hand, "gun").AddComponent<gWeapon>();
         var missile = gun.missile = Host.Prefab("Missile");
         missile.AddComponent<Rigidbody>().useGravity = false;
         missile.AddComponent<SphereCollider>().isTrigger = true;
@@ -131,17 +124,17 @@ public static class LevelScene
         var prefab = Host.Prefab("Canvas_end");
         prefab.AddComponent<Canvas>();
         var end = prefab.AddComponent<Ending>();
-        end.fin_score = Child("score", prefab).AddComponent<Text>();
+        end.fin_score = IdleScenes.Kid(prefab, "score").AddComponent<Text>();
         end.txt_score = true;
         end.SuperStar = true;
         end.Audio_star = prefab.AddComponent<AudioSource>();
-        var stars = Child("stars", prefab);
+        var stars = IdleScenes.Kid(prefab, "stars");
         end.GStar = stars.AddComponent<GroupUi>();
         end.GStar.doo = GroupUi.Do.nothing;
-        for (int i = 0; i < 3; i++) Child("star" + i, stars).AddComponent<Image>();
-        end.menu = Child("menu", prefab);
-        Child("Retry", end.menu).AddComponent<Button>().onClick.AddListener(end.Retry);
-        Child("Menu", end.menu).AddComponent<Button>().onClick.AddListener(end.change_scene);
+        for (int i = 0; i < 3; i++) IdleScenes.Kid(stars, "star" + i).AddComponent<Image>();
+        end.menu = IdleScenes.Kid(prefab, "menu");
+        IdleScenes.Kid(end.menu, "Retry").AddComponent<Button>().onClick.AddListener(end.Retry);
+        IdleScenes.Kid(end.menu, "Menu").AddComponent<Button>().onClick.AddListener(end.change_scene);
         return prefab;
     }
 }

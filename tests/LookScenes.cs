@@ -19,8 +19,6 @@ public static class LookScenes
     public static T On<T>(Component c, string child = null) where T : Component
         => (child == null ? c.gameObject : IdleScenes.Kid(c.gameObject, child)).AddComponent<T>();
 
-    public static T New<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
-
     public static Text Text(Component c, string text = "")
     {
         var t = On<Text>(c);

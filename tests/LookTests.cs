@@ -45,14 +45,14 @@ public class LookTests : World
         Open();
         Host.Step();
         var gm = GameManager.me;
-        var template = New<Slider>("slider");
+        var template = BattleScenes.Make<Slider>("slider");
         template.maxValue = 100;
         On<Text>(template, "label");
         template.gameObject.SetActive(false);
         var mats = Mats(3);
         var look = Saved<ChangeLook>(c => { (c.mat, c.mesh) = (mats, new Mesh { blendShapes = { "fat", "tall", "old" } }); On<SkinnedMeshRenderer>(c, "skin"); });
         look.gotmask = new GameObject("worn");
-        var bt = Saved<fast_button>(f => (f.slid, f.root, f.buymask, f.buycolor) = (template, new GameObject("root"), New<Button>("mask"), New<Button>("color")));
+        var bt = Saved<fast_button>(f => (f.slid, f.root, f.buymask, f.buycolor) = (template, new GameObject("root"), BattleScenes.Make<Button>("mask"), BattleScenes.Make<Button>("color")));
         Host.Run(0.1f);
 
         var sliders = bt.root.GetComponentsInChildren<Slider>();
@@ -100,11 +100,11 @@ public class LookTests : World
         GameManager.me.inlevel = 4;
         Host.Step();
         var fog = new[] { Color.red, Color.green, Color.blue };
-        var (sky, tex, painted, son) = (Mats(2), new[] { new Texture2D(), new Texture2D() }, Mats(2), New<AudioSource>("wind"));
+        var (sky, tex, painted, son) = (Mats(2), new[] { new Texture2D(), new Texture2D() }, Mats(2), BattleScenes.Make<AudioSource>("wind"));
         var amb = Saved<ambiance>(a =>
         {
             (a.onstart, a.use_colfog, a.colfog, a.change_fog, a.change_sky, a.change_Backround_Camera) = (true, true, fog, true, true, true);
-            (a.sky, a.TextureMat, a.mat_color, a.lighting, a.playsound) = (sky, tex.ToList(), painted, New<Light>("sun"), new Vector2(1, 2));
+            (a.sky, a.TextureMat, a.mat_color, a.lighting, a.playsound) = (sky, tex.ToList(), painted, BattleScenes.Make<Light>("sun"), new Vector2(1, 2));
             a.son.Add(son);
         });
         Host.Step();
@@ -181,7 +181,7 @@ public class LookTests : World
         for (int i = 0; i < 3; i++) { car.transform.position += Vector3.forward; Host.Step(); }
         Assert.Equal((before + 12, 1f, 50f), (car.party.emitted, car.son.volume, car.Magnitude));
 
-        var (animator, run) = (New<Animator>("hero"), new AnimationClip());
+        var (animator, run) = (BattleScenes.Make<Animator>("hero"), new AnimationClip());
         var basic = animator.runtimeAnimatorController = new RuntimeAnimatorController();
         var over = Saved<AnimationClipOverrides>();
         var entries = System.Array.CreateInstance(typeof(AnimationClipOverrides).GetNestedType("AnimationClipOverride", System.Reflection.BindingFlags.NonPublic), 1);
