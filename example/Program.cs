@@ -48,6 +48,7 @@ public static class Opening
         gm.lvl_star = new List<int>(new int[60]);
         gm.pub_type = new List<Adztype> { Adztype.admob, Adztype.unity, Adztype.charboost };
         gm.can_quit = true;
+        gm.inapp = true;
         return prefab;
     }
 

@@ -118,6 +118,13 @@ public class DropZone : MonoBehaviour,IDropHandler, IPointerEnterHandler, IPoint
         {
             itemDragged.parentToReturnTo = this.transform;
         }
+        DropUI3d card = eventData.pointerDrag.GetComponent<DropUI3d>();
+        if (card != null && card.placeholder != null)
+        {
+            card.parentToReturnTo = this.transform;
+            card.drop = this;
+            card.check_change();
+        }
         
         Debug.Log("after drop");
 	}

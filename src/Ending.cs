@@ -123,9 +123,10 @@ public class Ending : MonoBehaviour {
 	
 	IEnumerator Star(){
 		
+		int level = GameManager.me.inlevel % GameManager.me.lvl_star.Count;
 		if (easy.me.youwin) {
 
-			GameManager.me.lvl_star[GameManager.me.inlevel % GameManager.me.lvl_star.Count]++;
+			GameManager.me.lvl_star[level]++;
 
 		}
 
@@ -135,7 +136,7 @@ public class Ending : MonoBehaviour {
 
 			yield return new WaitForSeconds(0.15f);
 
-			if(GameManager.me.lvl_star[GameManager.me.inlevel % GameManager.me.lvl_star.Count] >=ii ){
+			if(GameManager.me.lvl_star[level] >=ii ){
 
 				Audio_star.Play();
 				GStar.change(ii);
@@ -197,7 +198,7 @@ public class Ending : MonoBehaviour {
 		}else{
 			Debug.Log("Change Reload");
 			
-			SceneManager.LoadScene(GameManager.me.LevelTable[GameManager.me.inlevel%GameManager.me.LevelTable.Length]);
+			SceneManager.LoadScene(GameManager.me.LevelTable[(GameManager.me.inlevel - 1)%GameManager.me.LevelTable.Length]);
 		}
 	}
 

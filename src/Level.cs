@@ -54,8 +54,6 @@ public class Level : MonoBehaviour {
 		lvl [lasti].boss = true;
 		lvl [lasti].obj = Obj_boss [UnityEngine.Random.Range (0, Obj_boss.Count)];
 		lvl [lasti].life *= 2;
-
-		InvokeRepeating ("repeat", 1, 1);
 	}
 
 	// Use this for initialization
@@ -63,6 +61,7 @@ public class Level : MonoBehaviour {
 		if (auto_generation) {
 			go ();
 		}
+		InvokeRepeating ("repeat", 1, 1);
 		yield return new WaitForSeconds (1f);
 		ready = true;
 	}

@@ -72,7 +72,7 @@ public class Menu_info : MonoBehaviour
 		}
 		else
 		{
-			txt_level.text = string.Empty + (int.Parse(base.gameObject.name) - 1);
+			txt_level.text = string.Empty + int.Parse(base.gameObject.name);
 			group.gameObject.SetActive(true);
 			group.change(GameManager.me.lvl_star[int.Parse(base.gameObject.name)]);
 			if (int.Parse(base.gameObject.name) != 1)

@@ -177,17 +177,12 @@ public class Txtevo : MonoBehaviour {
 		txt.text=((int)cost).ToString();
 
 
-		// For egg slots this replaces the currency result: the button is enabled below 50 eggs and
-		// disabled at 50 or more.
+		// For egg slots the button is also disabled at 50 eggs or more.
 		if(oeuf)
 		{
 					if(evo.me.count_oeuf>=50)
 					{
 						bb.interactable=false;
-					}
-					else
-					{
-						bb.interactable=true;
 					}
 					
 		}

@@ -75,9 +75,10 @@ public class batiement : MonoBehaviour {
 
 	public void create()
 	{
+		GameObject pick=craft;
 		if(craft_random.Length!=0)
 		{
-			craft=craft_random[Random.Range(0,craft_random.Length)];
+			pick=craft_random[Random.Range(0,craft_random.Length)];
 		}
 
 		// Both the cooldown and the gem balance must pass. cd is then reset to 1 and counts down
@@ -85,7 +86,7 @@ public class batiement : MonoBehaviour {
 		if(cd<=0)
 		if(GameManager.me.gemme>=cost)
 		{
-			craft=Instantiate(craft,pos.position,pos.rotation) as GameObject;
+			craft=Instantiate(pick,pos.position,pos.rotation) as GameObject;
 			GameManager.me.gemme-=cost;
 			cd=1;
 			if(oncreate!=null)

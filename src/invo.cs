@@ -190,6 +190,7 @@ public class invo : MonoBehaviour {
 	}
 
 	private System.Collections.IEnumerator Start() {
+		Load();
 		yield return new WaitForSeconds(0.1f);
 		if (Base_Type == bigtype.gem) {
 			all = all_gem;
@@ -220,7 +221,6 @@ public class invo : MonoBehaviour {
 			all_gem[i].GetComponent<Loot>().id = i;
 		}
 
-		Load();
 		if (Shop_bool == true) {
 			money = GameManager.me.gemme;
 			Special_shop();

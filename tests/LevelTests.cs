@@ -99,6 +99,7 @@ public class LevelTests : World
         Host.Run(1f);
         var gm = GameManager.me;
         gm.lvl[0] = 100;
+        gm.lvl_star[0] = 1;
         int money = gm.money, gems = gm.gemme;
         e.score_distance = 50;
         e.inpot[1].score = 25;
@@ -106,8 +107,8 @@ public class LevelTests : World
         Console.SetOut(console);
 
         Assert.Equal("You Win\n375\nBest: 100", end.fin_score.text);
-        Assert.Equal((375, money + 375, gems + 375, 1, 1), (gm.lvl[0], gm.money, gm.gemme, gm.lvl_star[0], gm.inlevel));
-        Assert.Equal(1, end.GStar.all.Count(s => s.color == Color.white));
+        Assert.Equal((375, money + 375, gems + 375, 2, 1), (gm.lvl[0], gm.money, gm.gemme, gm.lvl_star[0], gm.inlevel));
+        Assert.Equal(2, end.GStar.all.Count(s => s.color == Color.white));
         Assert.Equal(gm.money, ES2.Load<int>("money"));
         Assert.Contains("Unity Ads: Show", log.ToString());
         Assert.True(end.menu.activeSelf);
@@ -140,6 +141,7 @@ public class LevelTests : World
     public void TheEndButtonsReloadTheLevelOrLoadTheMenuOnceTheScreenIsReady()
     {
         var e = Open();
+        GameManager.me.inlevel = 1;
         Host.Run(1f);
         e.finish("test");
         Host.Run(0.5f);

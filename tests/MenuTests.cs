@@ -92,7 +92,8 @@ public class MenuTests : World
         Assert.Equal("1", first.txt_level.text);
         Assert.Equal(2, first.group.all.Count(i => i.color == Color.white));
         Assert.False(first.cadena.activeSelf);
-        Assert.False(map.Find("2").GetComponent<Menu_info>().cadena.activeSelf);
+        var second = map.Find("2").GetComponent<Menu_info>();
+        Assert.Equal(("2", false), (second.txt_level.text, second.cadena.activeSelf));
         var third = map.Find("3").GetComponent<Menu_info>();
         Assert.True(third.cadena.activeSelf);
         Assert.False(third.bouto.enabled);

@@ -96,11 +96,10 @@ public class SpawnTests : World
     public void GeneratedWavesComeWhenNoFlyerIsLeftAndTheLastBossEndsTheRun()
     {
         Level();
-        var gen = Add<Level_Generateur>(Vector3.zero, g => { g.lvl = new GameObject().AddComponent<Level>(); g.Spawn = new() { Host.Prefab("path") }; g.obj = new() { Flyer("Fly") }; g.Obj_boss = new() { Flyer("Queen") }; g.count = 4; });
+        var gen = Add<Level_Generateur>(Vector3.zero, g => { g.lvl = new GameObject().AddComponent<Level>(); g.Spawn = new() { Host.Prefab("path") }; g.obj = new() { Flyer("Fly") }; g.Obj_boss = new() { Flyer("Queen") }; g.count = 3; });
         gen.go();
-        Assert.Equal(new[] { "Fly", "Fly", "Fly", "Queen True 2" }, gen.lvl.lvl.Select(w => w.boss ? $"{w.obj.name} {w.boss} {w.life}" : w.obj.name));
-
-        var level = Add<Level>(Vector3.zero, l => { l.auto_generation = true; l.Spawn = gen.Spawn; l.obj = gen.obj; l.Obj_boss = gen.Obj_boss; l.countgg = 3; });
+        var level = gen.lvl;
+        Assert.Equal(new[] { "Fly", "Fly", "Queen True 2" }, level.lvl.Select(w => w.boss ? $"{w.obj.name} {w.boss} {w.life}" : w.obj.name));
         Host.Run(2.2f);
         var flyers = Object.FindObjectsOfType<bot>();
         Assert.Equal(level.lvl[1].count + 1, flyers.Length);
@@ -130,6 +129,12 @@ public class SpawnTests : World
         Object.Destroy(GameObject.Find("Soldier(Clone)"));
         Host.Run(1f);
         Assert.Equal((1, 5), (Count("Soldier(Clone)"), GameManager.me.gemme));
+        Object.Destroy(GameObject.Find("Soldier(Clone)"));
+        Host.Run(1.1f);
+        Assert.Equal(0, Count("Soldier(Clone)"));
+        GameManager.me.gemme = 25;
+        Host.Run(1.1f);
+        Assert.Equal((1, 15), (Count("Soldier(Clone)"), GameManager.me.gemme));
 
         barracks.auto_craft = false;
         barracks.canhit = true;
