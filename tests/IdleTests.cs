@@ -118,9 +118,14 @@ public class IdleTests : World
         Host.Step();
         Assert.Equal((50f, 0, 1, 3), (e.fire, e.gem, e.cost_buy[0], e.cost_buy[1]));
         Assert.Equal(("130", "lvl:1"), (slots[0].txt.text, slots[0].txt_lvl.text));
+        slots[0].oeuf = true;
+        Host.Step();
         Assert.False(slots[0].bb.interactable);
         Click(slots[0]);
         Assert.Equal(50f, e.fire);
+        (e.fire, e.count_oeuf) = (1000, 50);
+        Host.Step();
+        Assert.False(slots[0].bb.interactable);
 
         e.gem = 5;
         Host.Step();

@@ -14,12 +14,18 @@ public class InventoryTests : World
     {
         OpenMenu();
         GameManager.me.gemme = gemme;
-        ES2.Save(new List<bool>(), "ibool");
-        foreach (var kind in new[] { "gem", "food", "skill" }) ES2.Save(kind == "gem" ? saved.ToList() : new List<int>(), "igot_" + kind);
+        Save(saved);
         var s = Inventory.Build();
         s.inv.auto_open = s.inv.shop_open = true;
         Host.Run(0.3f);
         return s;
+    }
+
+    /// <summary>The gem cards a last session saved.</summary>
+    static void Save(int[] gems)
+    {
+        ES2.Save(new List<bool>(), "ibool");
+        foreach (var kind in new[] { "gem", "food", "skill" }) ES2.Save(kind == "gem" ? gems.ToList() : new List<int>(), "igot_" + kind);
     }
 
     static string[] Names(IEnumerable<Item> cards) => cards.Select(c => c.loot.rname).OrderBy(n => n).ToArray();
@@ -79,6 +85,19 @@ public class InventoryTests : World
         Host.Step();
         Assert.True(card == null);
         Assert.Equal(1000 - card.loot.cost / 2, s.inv.money);
+
+        var ui = Inventory.Ui("3d card", s.shop.transform);
+        ui.AddComponent<UnityEngine.UI.LayoutElement>();
+        ui.AddComponent<CanvasGroup>();
+        var d3 = ui.AddComponent<DropUI3d>();
+        (d3.loot, d3.lastdrop, s.inv.money) = (s.inv.all[1].GetComponent<Loot>(), s.shop, 1000);
+        Inventory.Drag(d3, s.shop, s.hand);
+        Host.Step();
+        Assert.Equal((s.hand.transform, 800f), (d3.transform.parent, s.inv.money));
+        Inventory.Drag(d3, s.hand, s.shop);
+        Host.Step();
+        Assert.True(d3 == null);
+        Assert.Equal(900f, s.inv.money);
         Assert.Empty(Host.Errors);
     }
 
@@ -120,10 +139,12 @@ public class InventoryTests : World
     {
         OpenMenu();
         GameManager.me.fakeloot = 2;
+        Save(new[] { 3 });
         var s = Inventory.Build();
         new GameObject("StartInvo").AddComponent<StartInvo>();
         Host.Run(0.3f);
-        Assert.Equal((2, 2, true), (s.Cards(s.hand).Count, GameManager.me.item_bag.Count, s.inv.Panel_loot.activeSelf));
+        Assert.Equal((3, 2, true), (s.Cards(s.hand).Count, GameManager.me.item_bag.Count, s.inv.Panel_loot.activeSelf));
+        Assert.Contains("Gem 3", Names(s.Cards(s.hand)));
         Host.Run(1.6f);
         Assert.Equal((false, 0), (s.inv.Panel_loot.activeSelf, GameManager.me.fakeloot));
         Assert.Empty(Host.Errors);

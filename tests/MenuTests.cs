@@ -144,7 +144,6 @@ public class MenuTests : World
     [Fact]
     public void PurchasesAreRefusedUnlessPaidAndAdsRewardAndCycle()
     {
-        Resources.Load<GameManager>("GameManager").inapp = true;
         using var log = new Log();
         SceneManager.LoadScene("Shop");
         Host.Run(0.1f);

@@ -67,7 +67,6 @@ public class StartTests : World
     [Fact]
     public void WithInAppsBillingConnectsAndFindsNothingBought()
     {
-        ((GameObject)Resources.Load("GameManager")).GetComponent<GameManager>().inapp = true;
         OpenMenu();
 
         Assert.True(GameManager.me._isInited);
