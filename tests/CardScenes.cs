@@ -21,6 +21,15 @@ public class Inventory
 
     public static T Ui<T>(string name, Transform parent) where T : Component => Ui(name, parent).AddComponent<T>();
 
+    /// <summary>A card that can be dragged: a UI object with its layout size and a canvas group.</summary>
+    public static GameObject Draggable(string name, Transform parent)
+    {
+        var card = Ui(name, parent);
+        card.AddComponent<LayoutElement>();
+        card.AddComponent<CanvasGroup>();
+        return card;
+    }
+
     public static GroupUi Group(string name, Transform parent, int images)
     {
         var group = Ui<GroupUi>(name, parent);

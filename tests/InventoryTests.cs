@@ -22,7 +22,7 @@ public class InventoryTests : World
     }
 
     /// <summary>The gem cards a last session saved.</summary>
-    static void Save(int[] gems)
+    static void Save(params int[] gems)
     {
         ES2.Save(new List<bool>(), "ibool");
         foreach (var kind in new[] { "gem", "food", "skill" }) ES2.Save(kind == "gem" ? gems.ToList() : new List<int>(), "igot_" + kind);
@@ -86,10 +86,7 @@ public class InventoryTests : World
         Assert.True(card == null);
         Assert.Equal(1000 - card.loot.cost / 2, s.inv.money);
 
-        var ui = Inventory.Ui("3d card", s.shop.transform);
-        ui.AddComponent<UnityEngine.UI.LayoutElement>();
-        ui.AddComponent<CanvasGroup>();
-        var d3 = ui.AddComponent<DropUI3d>();
+        var d3 = Inventory.Draggable("3d card", s.shop.transform).AddComponent<DropUI3d>();
         (d3.loot, d3.lastdrop, s.inv.money) = (s.inv.all[1].GetComponent<Loot>(), s.shop, 1000);
         Inventory.Drag(d3, s.shop, s.hand);
         Host.Step();
@@ -139,7 +136,7 @@ public class InventoryTests : World
     {
         OpenMenu();
         GameManager.me.fakeloot = 2;
-        Save(new[] { 3 });
+        Save(3);
         var s = Inventory.Build();
         new GameObject("StartInvo").AddComponent<StartInvo>();
         Host.Run(0.3f);
@@ -189,9 +186,7 @@ public class InventoryTests : World
         var zone = Inventory.Ui("Zone", Inventory.Ui("Canvas", null).transform).transform;
         GameObject Card(string name, float x)
         {
-            var c = Inventory.Ui(name, zone);
-            c.AddComponent<UnityEngine.UI.LayoutElement>();
-            c.AddComponent<CanvasGroup>();
+            var c = Inventory.Draggable(name, zone);
             c.transform.position = new Vector3(x, 0, 0);
             return c;
         }
