@@ -242,7 +242,7 @@ fake_target.name = "fake_target"+gameObject.name;
 check_target();
 if(skill != null){
 GameObject sk = Instantiate(skill,transform.position,transform.rotation);
-skill.transform.localScale = transform.localScale;
+sk.transform.localScale = transform.localScale;
 sk.transform.parent = this.transform;
 sk.SetActive(true);
 }
@@ -360,7 +360,7 @@ int lm = 1 << this.gameObject.layer;
 lm = ~lm;
 Vector3 offset = transform.position;
 offset.y+=0.35f;
-if(Physics.Raycast(offset,offset+transform.forward,out hit, 0.5f, lm)) {       // if you're close to the ground
+if(Physics.Raycast(offset,transform.forward,out hit, 0.5f, lm)) {       // if you're close to the ground
 surfaceNormal = Vector3.Lerp(surfaceNormal, hit.normal, lerpSpeed * Time.deltaTime);
 return hit.collider.gameObject; // ground hit and return gameObject
 }
@@ -538,7 +538,7 @@ Debug.Log("setboot");
 public void Jump(){
 Debug.Log("Jump");
 AnimatorStateInfo currentState = meca.GetCurrentAnimatorStateInfo(0);
-float t = currentState.normalizedTime % currentState.length;
+float t = currentState.normalizedTime % 1;
 Vector3 tem = transform.position;
 jump_me = Jump_curve.Evaluate(t);
 tem.y = control.jump_start+jump_me;
@@ -731,15 +731,18 @@ fear = true;
 Target_now = easy.me.loin(new List<GameObject>(GameObject.FindGameObjectsWithTag("Respawn")),Target_fear.transform.position);
 }
 }
+if(Target==null){
 check_target();
+}
 if(Target!=null){
 Target_now = Target;
 }
 if(Vector3.Distance(transform.position,Target_now.transform.position) < bot_action.zone_aggro){
 Target_now = Target_move;
 }
-target_distance = Vector3.Distance(transform.position,Target.transform.position);
-Vector3 posVect = (Target.transform.position);
+GameObject aim = Target!=null ? Target : Target_now;
+target_distance = Vector3.Distance(transform.position,aim.transform.position);
+Vector3 posVect = (aim.transform.position);
 Startpos = transform.position;
 posVect.y=0;
 bv = 1;
@@ -797,7 +800,7 @@ RaycastHit hit;
 int lm = 1 << this.gameObject.layer;
 lm = ~lm;
 Debug.DrawLine(transform.position +(transform.up*5), transform.position-(transform.up*5),Color.green,1); 
-if(Physics.Raycast(transform.position +(transform.up*5), transform.position-(transform.up*5), out hit, 100)) {       // if you're close to the ground
+if(Physics.Raycast(transform.position +(transform.up*5), -transform.up, out hit, 100, lm)) {       // if you're close to the ground
 hit_ground_distance = hit.distance;
 if(hit.distance > hit_ground_distance_set_bool){
 OnGroud = false;  // near ground test

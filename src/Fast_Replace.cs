@@ -55,6 +55,10 @@ public class Fast_Replace : MonoBehaviour {
 			use.after_hit();
 		}
 		GameObject [] t= GameObject.FindGameObjectsWithTag(tt.ToString() ); 
+		if (t.Length == 0 && Last_Pos != null)
+			t = new GameObject[] { Last_Pos };
+		if (t.Length == 0)
+			return;
 		// With bylvl the level number wraps over the spawn points, so level 7 with three points
 		// picks index 1.
 		int i =Random.Range(0, t.Length);
@@ -71,8 +75,8 @@ public class Fast_Replace : MonoBehaviour {
 			t[i].SetActive(false);
 		}
 		// FindGameObjectsWithTag returns only active objects, so with hide_spawn the point just
-		// used can't be picked again. The previous point is shown again before the new one is
-		// recorded.
+		// used can't be picked again while another is left. The previous point is shown again
+		// before the new one is recorded.
 		if (Last_Pos != null) {
 			Last_Pos.SetActive(true);
 		}

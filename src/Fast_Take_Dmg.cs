@@ -14,7 +14,8 @@ public class Fast_Take_Dmg : MonoBehaviour {
 	public void takethis(float dd)
 	{
 		Life -= dd;
-		if (Life <= 0) {
+		if (Life <= 0 && !dead) {
+			dead = true;
 			Transform tt =  transform;
 			
 			GameObject g  =  (GameObject)Instantiate(obj, tt.position, Quaternion.identity) as GameObject  ;

@@ -82,6 +82,7 @@ public class Mobu : MonoBehaviour {
          if (meca != null) {meca.SetBool("dead",false);}
         isdead = false;
         nav.Resume();
+        CancelInvoke("Change");
         Change();
     }
     public void takexplosion(int dmg){

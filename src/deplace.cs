@@ -196,10 +196,10 @@ public class deplace : MonoBehaviour
 
                 return;
             }
-            bv = 1;
+            bh = 1;
             if (cc.target_distance < zone_aggro)
             {
-                bv = 0;
+                bh = 0;
             }
 
             float sensitivity_automatique = 5;
@@ -212,10 +212,10 @@ public class deplace : MonoBehaviour
 #pragma warning restore CS0219 // Variable is assigned but its value is never used
             float testego = (normalizedOffsetX * Mathf.Sign(zz));
 
-            bh = testego;
+            bv = -testego;
             if (cc.target_distance < zone_aggro)
             {
-                bh = 0;
+                bv = 0;
             }
         }
         else

@@ -846,7 +846,7 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
         Vector3 posH = obj.transform.position;
         int layermasque = 1 << obj.layer;
         layermasque = ~layermasque;
-        if (Physics.Raycast(obj.transform.position, obj.transform.position - obj.transform.up * .5f, out ray, 100, layermasque))
+        if (Physics.Raycast(obj.transform.position, -obj.transform.up, out ray, 100, layermasque))
         {
             posH = ray.point;
         }

@@ -77,7 +77,7 @@ public class gMissile : MonoBehaviour
 		if(useY)
 		 y = curvey.Evaluate(Mathf.Clamp01(tt));
 
-		Vector3 tempVelocity = transform.forward * speed * Time.deltaTime;
+		Vector3 tempVelocity = transform.forward * speed;
 		if(useY) tempVelocity.y = y;
 
 		rig.velocity = tempVelocity;	

@@ -61,7 +61,8 @@ public class gWeapon : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if ( gameObject.GetComponent<AudioSource>() != null ) {
+		audiosion = gameObject.GetComponent<AudioSource>();
+		if ( audiosion == null ) {
 			audiosion = gameObject.AddComponent<AudioSource>();
 		}
 		if ( GetComponent<LineRenderer>() != null ) {

@@ -210,7 +210,8 @@ public class moba : MonoBehaviour {
     }
     public void BossDead(){
         foreach(ChangeLook item in change){
-            if (item == null) {
+            if (item == null) {continue;}
+            if (boss_life[System.Array.IndexOf(change, item)] == null) {
                 item.GetComponent<Image>().color = new Color(1,1,1,1);
             }else{
                 item.GetComponent<Image>().color = new Color(1,1,1,0.5f);

@@ -210,7 +210,7 @@ public class rpg : MonoBehaviour {
 				
 				
 				
-				int aa = Mathf.Abs(atk-target.def)+ UnityEngine.Random.Range(1,3);
+				int aa = Mathf.Max(atk-target.def, 0)+ UnityEngine.Random.Range(1,3);
 				
 				TT.text = aa.ToString();
 				
@@ -265,7 +265,7 @@ public void shoot(List<rpg> target_all){
 			
 
 			
-			int aa = Mathf.Abs(atk-target.def)+ UnityEngine.Random.Range(1,3);
+			int aa = Mathf.Max(atk-target.def, 0)+ UnityEngine.Random.Range(1,3);
 			
 			TT.text = aa.ToString();
 			

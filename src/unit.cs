@@ -115,7 +115,7 @@ public class unit : MonoBehaviour {
 
         Vector3 randPos = transform.position;
         Vector2 rand2 = Random.insideUnitCircle * 2.5f;
-        randPos += new Vector3(rand2.x, rand2.y, randPos.z);
+        randPos += new Vector3(rand2.x, rand2.y, 0);
         randPos = zone.ClosestPointOnBounds(randPos);
         if (lvl != 4)
             gopos = randPos;
@@ -142,7 +142,7 @@ public class unit : MonoBehaviour {
 
 
         velocity = (transform.position - lastpos) / Time.deltaTime;
-        if (canmove || gameObject != evo.me.Select)
+        if (canmove && gameObject != evo.me.Select)
         {
             transform.position = Vector3.MoveTowards(transform.position, gopos, Time.deltaTime * speed);
         }

@@ -45,6 +45,7 @@ public class CombatTests : World
     {
         Level((hero, b) => b.GetComponent<deplace>().zone_aggro = 5);
         Assert.Same(player.gameObject, bot.cib.Target);
+        bot.transform.position = Vector3.right * 20;
         Host.Run(3f);
         var still = bot.transform.position;
         Host.Run(1f);
@@ -54,6 +55,34 @@ public class CombatTests : World
         Level((hero, b) => b.AddComponent<NavMeshAgent>());
         Host.Run(3f);
         Assert.InRange(Vector3.Distance(player.transform.position, bot.transform.position), 0, 0.1f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ABasicAnimBotKeepsOneTargetOrWandersToARespawnPointAndGroundRaysLookDown()
+    {
+        var e = BattleScenes.Level();
+        var spot = Point(Tagg.Respawn, new Vector3(0, 0, 20));
+        var (a, b) = (BattleScenes.Hero(0, "A", new Vector3(-30, 20, 0)), BattleScenes.Hero(0, "B", new Vector3(10, 0, 0)));
+        (b.skill, b.transform.localScale) = (Host.Prefab("Aura"), Vector3.one * 2);
+        Basic_anim Bot(Tagg aim, Vector3 at)
+        {
+            var bot = BattleScenes.Hero(1, "Bot", at);
+            bot.gameObject.AddComponent<CharacterController>().center = Vector3.up;
+            (bot.bot, bot.bot_action.auto_target) = (true, aim);
+            return bot;
+        }
+        var (hunter, walker) = (Bot(Tagg.Player, Vector3.zero), Bot(Tagg.nothing, Vector3.forward * 5));
+        Host.Step();
+        var first = hunter.Target;
+        for (int i = 0; i < 20; i++, Host.Step()) Assert.Same(first, hunter.Target);
+        Assert.Equal((true, 25f), (a.OnGroud, a.hit_ground_distance));
+        Host.Run(1f);
+        Assert.InRange(Vector3.Distance(walker.transform.position, spot.transform.position), 0, 1);
+        Assert.Equal((Vector3.one, 2f), (b.skill.transform.localScale, b.transform.Find("Aura(Clone)").lossyScale.x));
+        var probe = new GameObject("probe");
+        probe.transform.position = new Vector3(20, 3, 0);
+        Assert.Equal(new Vector3(20, 0, 0), e.hit_the_ground(probe));
         Assert.Empty(Host.Errors);
     }
 
@@ -151,7 +180,8 @@ public class CombatTests : World
         Level((hero, b) =>
         {
             var gun = Gun(hero);
-            (gun.CanUse, gun.speed, gun.homming, gun.fireRate, gun.munition_max, gun.timeRecharge) = (true, 500, true, 0.1f, 2, 1);
+            gun.sound = new[] { new AudioClip() };
+            (gun.CanUse, gun.speed, gun.homming, gun.fireRate, gun.munition_max, gun.timeRecharge) = (true, 10, true, 0.1f, 2, 1);
             gun.missile.GetComponent<gMissile>().prefab_destroy = Host.Prefab("Boom");
             (Gun(b).TryUse, b.GetComponent<deplace>().zone_aggro, b.GetComponent<deplace>().enabled, b.GetComponent<info>().life) = (true, 10, false, 50);
         });
@@ -161,7 +191,7 @@ public class CombatTests : World
         Host.Step();
         ETCInput.SetButton("fire", false);
         var missile = Shots(player)[0];
-        Assert.Equal((player.gameObject, bot.gameObject, 1), (missile.root, missile.target, missile.atk));
+        Assert.Equal((player.gameObject, bot.gameObject, 1, true), (missile.root, missile.target, missile.atk, Gun(player.gameObject).GetComponent<AudioSource>().isPlaying));
         Host.Run(0.3f);
         Assert.Equal(3, missile.transform.position.z, 0);
         for (int i = 0; i < 50 && !bot.GetComponent<Collider>().bounds.Intersects(missile.GetComponent<Collider>().bounds); i++) Host.Step();
@@ -192,7 +222,7 @@ public class CombatTests : World
         Level((hero, b) =>
         {
             var m = Gun(hero).missile.GetComponent<gMissile>();
-            (m.Explode_After, m.Explo_send_takedmg, Gun(hero).atk) = (0.5f, true, 3);
+            (m.Explode_After, m.Explo_send_takedmg, Gun(hero).atk, Gun(hero).speed) = (0.5f, true, 3, 4);
             (b.AddComponent<Rigidbody>().useGravity, b.GetComponent<info>().life, b.GetComponent<deplace>().enabled) = (false, 50, false);
         });
         var body = bot.GetComponent<Rigidbody>();

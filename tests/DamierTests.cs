@@ -44,6 +44,18 @@ public class DamierTests : World
     }
 
     [Fact]
+    public void AHigherDefenceThanAttackLetsOnlyTheRandomPointsThrough()
+    {
+        var d = Damier();
+        d.bot_Ia.GetComponent<rpg>().def = 50;
+        var hits = new HashSet<string>();
+        for (int i = 0; i < 600 && hits.Count == 0; i++, Host.Step(0.05f))
+            hits.UnionWith(Object.FindObjectsOfType<TextMesh>().Where(t => t.color == Color.red).Select(t => t.text));
+        Assert.Subset(new HashSet<string> { "1", "2" }, hits);
+        Assert.NotEmpty(hits);
+    }
+
+    [Fact]
     public void ATouchSelectsAHeroAndMovesItAndAWinLevelsUpTheSurvivors()
     {
         var d = Damier();

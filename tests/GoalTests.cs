@@ -190,6 +190,11 @@ public class GoalTests : World
         root.transform.position = e.iam.transform.position + Vector3.forward * 51;
         Host.Step();
         Assert.Equal(Vector3.left, root.transform.position);
+        spots[1].SetActive(false);
+        spots[2].SetActive(false);
+        root.transform.position = Vector3.zero;
+        fr.OnTriggerEnter(player);
+        Assert.Equal(Vector3.left, root.transform.position);
     }
 
     [Fact]

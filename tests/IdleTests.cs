@@ -63,6 +63,9 @@ public class IdleTests : World
 
         Assert.Equal(new[] { 5, 5 }, Dinos(1).Select(u => u.iam));
         Assert.Equal(5, Dinos(2).Single().iam);
+        var young = e.create_dino(5, 2, Vector3.right * 3);
+        Host.Run(1f);
+        Assert.Equal(Vector3.right * 3, young.transform.position);
         Assert.Empty(Host.Errors);
     }
 

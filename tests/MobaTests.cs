@@ -99,6 +99,8 @@ public class MobaTests : World
         var boss = m.boss_life[1].GetComponent<Mobu>();
         Assert.Equal((1, 4, 999, -20f, 0.5f), (Count("Giant(Clone)"), m.team[0].unit_count, m.team[0].money, boss.transform.position.x, m.change[1].GetComponent<Image>().color.a));
         Assert.Contains(boss.gameObject, m.team[0].all);
+        m.BossDead();
+        Assert.Equal((1f, 0.5f), (m.change[0].GetComponent<Image>().color.a, m.change[1].GetComponent<Image>().color.a));
         Host.Run(6f, 0.05f);
         Assert.Equal((0, "PLAYER"), (boss.team, boss.Goal.name));
         m.checkend();
@@ -106,6 +108,20 @@ public class MobaTests : World
         m.team[0].unit_count = 0;
         m.checkend();
         Assert.Equal((true, false), (easy.me.isfinish, easy.me.youwin));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AUnitKilledAgainAndAgainKeepsOneRetargetingLoop()
+    {
+        var m = Still();
+        m.CancelInvoke("botshoot");
+        var knight = Army(m, 0)[0];
+        for (int i = 0; i < 5; i++) { knight.Set_Dead(); Host.Run(3.1f); }
+        var (changes, last) = (0, knight.nav.destination);
+        for (int i = 0; i < 200; i++, Host.Step(0.05f))
+            if (knight.nav.destination != last) (changes, last) = (changes + 1, knight.nav.destination);
+        Assert.InRange(changes, 2, 4);
         Assert.Empty(Host.Errors);
     }
 
