@@ -125,7 +125,7 @@ public class ChangeLook : MonoBehaviour {
 			MeshRender.material = mat[Select%mat.Length];
 		}
 
-		if(obj_mask.Length!=0 && inweapon){
+		if(obj_mask.Length!=0 && inweapon && GameManager.me.inweapon != -1){
 		obj_mask[(GameManager.me.inweapon)%obj_mask.Length].SetActive(true);
 		}
 
@@ -162,7 +162,7 @@ public class ChangeLook : MonoBehaviour {
 				set_this_sprite(spr[GameManager.me.inperso % spr.Length]);
 			}
 			
-			if(inweapon){
+			if(inweapon && GameManager.me.inweapon != -1){
 				set_this_sprite(spr[GameManager.me.inweapon % spr.Length]);           
 			}
 			
@@ -240,7 +240,7 @@ public class ChangeLook : MonoBehaviour {
 		
 		onetime=true;
 		
-		for(int i = 0; (i<mesh.blendShapeCount -1); i++){
+		for(int i = 0; (i<mesh.blendShapeCount); i++){
 			blend.Add(0);
 			
 			GameObject insta = (GameObject)Instantiate(slide.gameObject);
@@ -266,7 +266,7 @@ public class ChangeLook : MonoBehaviour {
 		
 		blend = GameManager.me.custom_skin;
 		
-		for (int i = 0; (i<mesh.blendShapeCount -1); i++){
+		for (int i = 0; (i<mesh.blendShapeCount); i++){
 			
 			skin.SetBlendShapeWeight(i, blend[i]);
 		}

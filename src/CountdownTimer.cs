@@ -46,11 +46,11 @@ public class CountdownTimer : MonoBehaviour
 	public void Grow(){
 		if (m_startTimer && m_totalmiliseconds >= 0) {
 		
-			// Rollover happens when the hundredths reach 100: seconds go up, or, once seconds
-			// reach 60, minutes go up and seconds reset to 0.
+			// Rollover happens when the hundredths reach 100: seconds go up, or, when seconds
+			// would reach 60, minutes go up and seconds reset to 0.
 			if (m_miliseconds >= 100) {
 			
-				if (m_seconds >= 60) {
+				if (m_seconds >= 59) {
 				
 					m_mins++;
 					m_seconds = 0.0f;
@@ -96,10 +96,10 @@ public class CountdownTimer : MonoBehaviour
 	}
 	public void down(){
 		
-		if (m_startTimer) {
+		if (m_startTimer && m_totalmiliseconds > 0) {
 			
 			// When the hundredths run out, a second is borrowed, or a minute when seconds are at
-			// zero (seconds become 59), and the hundredths refill to 99.
+			// zero (seconds become 59), and the hundredths refill to 100.
 			if (m_miliseconds <= 0) {
 				
 				if (m_seconds <= 0) {
@@ -110,12 +110,12 @@ public class CountdownTimer : MonoBehaviour
 					m_seconds--;
 					
 				}
-				m_miliseconds = 99.0f;
+				m_miliseconds = 100.0f;
 			}
 			
 			
 			// Example: after Init(2) the total is 12000, so the first frame borrows to 1:59 with
-			// 99 minus deltaTime * 100 hundredths left.
+			// 100 minus deltaTime * 100 hundredths left.
 			m_miliseconds -= Time.deltaTime * 100;
 			m_totalmiliseconds -= Time.deltaTime * 100;
 			
@@ -151,10 +151,10 @@ public class CountdownTimer : MonoBehaviour
 	
 	public void  Init (float p_startingTime)
 	{
-		// Minutes times 60 s times 100: 1.5 gives 9000 hundredths, while m_mins holds 1.5 as
-		// given.
+		// Minutes times 60 s times 100: 1.5 gives 9000 hundredths, 1 minute and 30 seconds.
 		this.m_totalmiliseconds = p_startingTime * 60 * 100;
-		this.m_mins = p_startingTime;
+		this.m_mins = Mathf.Floor (p_startingTime);
+		this.m_seconds = Mathf.Round ((p_startingTime - m_mins) * 60);
 		this.m_startTimer = true;
 		
 	}

@@ -245,7 +245,7 @@ public class Ending : MonoBehaviour {
 			
 			if(easy.me.youwin){
 				
-				easy.me.score += ((int)Random.Range(Random_Bonus.x,Random_Bonus.y));
+				score += ((int)Random.Range(Random_Bonus.x,Random_Bonus.y));
 				
 				base_text = "You Win";	
 				

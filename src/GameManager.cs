@@ -545,6 +545,9 @@ public class GameManager : MonoBehaviour {
         fakeloot = ES2.Load<int>("fakeloot");
 
         inlevel = ES2.Load<int>("inlevel");
+        inperso = ES2.Load<int>("inperso");
+        incar = ES2.Load<int>("incar");
+        inweapon = ES2.Load<int>("inweapon");
         Debug.Log("LOAD FINISH");
     }
 

@@ -520,7 +520,7 @@ public class Menu : MonoBehaviour
                     if (GameManager.me.car[GameManager.me.incar].atk != max_boost)
                     {
                         GameManager.me.car[GameManager.me.incar].atk += 1;
-                        return_money_type(-Cost_boost);
+                        GameManager.me.money -= Cost_boost;
                     }
                     else
                     {

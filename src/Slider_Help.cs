@@ -75,7 +75,7 @@ public class Slider_Help : MonoBehaviour {
 			slide.value = (float)GameManager.me.perso [GameManager.me.inperso].def;
 		} 
 		else if ( doo == Do.perso_lvl) {
-			slide.value = (float)GameManager.me.perso[GameManager.me.inperso].speed;
+			slide.value = (float)GameManager.me.perso[GameManager.me.inperso].level;
 		}else if (doo == Do.perso_nitro) {
 			slide.value = (float)GameManager.me.perso [GameManager.me.inperso].nitro;
 		}else if (doo == Do.perso_speed) {

@@ -287,22 +287,22 @@ public class Txt_Help_gui : MonoBehaviour {
 		}
 		
 		if ( last != temp ) {
-			if ( instantaner ){
+			if ( instantaner && last != string.Empty && temp != string.Empty ){
 				if ( int.Parse(last) > int.Parse(temp)+10 ){
-					txt.text = (int.Parse(last) + 10).ToString();
-					last = temp;
+					txt.text = (int.Parse(last) - 10).ToString();
+					last = txt.text;
 				}
 				if ( int.Parse(last) < int.Parse(temp)-10 ){
-					txt.text = (int.Parse(last) - 10).ToString();
-					last = temp;
+					txt.text = (int.Parse(last) + 10).ToString();
+					last = txt.text;
 				}
 				if ( int.Parse(last) > int.Parse(temp) ){
-					txt.text = (int.Parse(last) + 1).ToString();
-					last = temp;
+					txt.text = (int.Parse(last) - 1).ToString();
+					last = txt.text;
 				}
 				if ( int.Parse(last) < int.Parse(temp) ){
-					txt.text = (int.Parse(last) - 1).ToString();
-					last = temp;
+					txt.text = (int.Parse(last) + 1).ToString();
+					last = txt.text;
 				}
 			}else{
 				string magic = temp;

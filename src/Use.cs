@@ -494,7 +494,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
 
         if (GameManager.me.car.Count != 0)
         {
-            iam = GameManager.me.incar;
+            int iam = GameManager.me.incar;
 
             GameManager.me.car[iam].atk = Mathf.Clamp(GameManager.me.car[iam].atk + bonus.car_atk, 0, 10);
             GameManager.me.car[iam].def = Mathf.Clamp(GameManager.me.car[iam].def + bonus.car_def, 0, 10);
@@ -662,7 +662,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
         {
             GameManager.me.lastscene = SceneManager.GetActiveScene().name;
 
-            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+            SceneManager.LoadScene(scene);
         }
 
         if (destroy != -1)
@@ -764,7 +764,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        if (gameObject.GetComponent<Button>().IsInteractable())
+        if (gameObject.GetComponent<Button>() == null || gameObject.GetComponent<Button>().IsInteractable())
         {
             hitme();
         }

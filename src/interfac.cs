@@ -28,12 +28,12 @@ public class interfac : MonoBehaviour
         for (int x = 0; x < op.Count; x++)
         {
             wow = old_target.GetComponentInChildren<work>();
+            op[x].bb.onClick.RemoveAllListeners();
             if (wow.op.Count > x)
             {
                 int a = x;
                 Debug.Log(a + " do " + wow.op[a].invo);
                 op[a].img.sprite = wow.op[a].img;
-                op[a].bb.onClick.RemoveAllListeners();
                 op[a].bb.onClick.AddListener(delegate { Debug.Log(a); });
                 op[a].bb.onClick.AddListener(delegate { wow.setdo(a); });
                 op[a].bb.onClick.AddListener(delegate { wow.Invoke(wow.op[a].invo.ToString(), 0f); });

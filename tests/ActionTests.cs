@@ -131,6 +131,23 @@ public class ActionTests : World
     }
 
     [Fact]
+    public void AUseKeepsItsHeroRunsOnReleaseWithoutAButtonAndLoadsItsScene()
+    {
+        Fight();
+        var gm = GameManager.me;
+        var hero = Add<Use>(Vector3.zero, u => (u.iam, u.bonus.perso_atk) = (1, 1));
+        var (atk0, atk1) = (gm.perso[0].atk, gm.perso[1].atk);
+        hero.after_hit();
+        hero.after_hit();
+        Assert.Equal((atk0, atk1 + 2), (gm.perso[0].atk, gm.perso[1].atk));
+        var door = Add<Use>(Vector3.zero, u => u.scene = "Menu");
+        ((IPointerUpHandler)door).OnPointerUp(null);
+        Host.Run(0.1f);
+        Assert.Equal("Menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void StateBehavioursAndBotAttacksDriveTheUnit()
     {
         var e = Fight((hero, b) =>

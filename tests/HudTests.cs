@@ -24,6 +24,7 @@ public class HudTests : World
         var money = Txt(Txt_Help_gui.Do.Money, t => (t.str_before, t.use_special_string) = ("$", true));
         var dps = Txt(Txt_Help_gui.Do.dps, t => (t.str_after, t.active_at_end) = ("/s", false));
         var bar = Txt(Txt_Help_gui.Do.car_atk, t => t.use_convert_string_to_BAR = true);
+        var counter = Txt(Txt_Help_gui.Do.Money, t => t.instantaner = true);
         var life = Saved<Slider_Help>(s => { Slider(s, 2); (s.doo, s.Grad.start, s.Grad.end) = (Slider_Help.Do.player_life, Color.green, Color.red); });
         var pips = Saved<GroupUi>(g => { g.doo = GroupUi.Do.life; for (int i = 0; i < 5; i++) On<Image>(g, "pip" + i); });
         (gm.money, e.dps, gm.car[gm.incar].atk, e.scriptplayer.life) = (12500, 2500000, 3, 4);
@@ -32,6 +33,12 @@ public class HudTests : World
         Assert.Equal(("$12.5 K", "2.50 M/s", "111"), (money.txt.text, dps.txt.text, bar.txt.text));
         Assert.Equal((4f, 4f, Color.Lerp(Color.green, Color.red, 0.04f)), (life.slide.value, life.slide.maxValue, life.fill.color));
         Assert.Equal(new[] { 1f, 1, 1, 1, 0 }, pips.all.Select(i => i.color.a));
+        Assert.Equal("12500", counter.txt.text);
+        gm.money = 12525;
+        Host.Run(0.16f);
+        Assert.InRange(int.Parse(counter.txt.text), 12501, 12524);
+        Host.Run(1f);
+        Assert.Equal("12525", counter.txt.text);
         e.finish("won");
         Host.Run(0.2f);
         Assert.Equal((false, true), (dps.gameObject.activeSelf, money.gameObject.activeSelf));

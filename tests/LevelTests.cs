@@ -103,11 +103,12 @@ public class LevelTests : World
         int money = gm.money, gems = gm.gemme;
         e.score_distance = 50;
         e.inpot[1].score = 25;
+        ((GameObject)Resources.Load("Canvas_end")).GetComponent<Ending>().Random_Bonus = Vector2.one * 25;
         var end = End(e, true, 300);
         Console.SetOut(console);
 
-        Assert.Equal("You Win\n375\nBest: 100", end.fin_score.text);
-        Assert.Equal((375, money + 375, gems + 375, 2, 1), (gm.lvl[0], gm.money, gm.gemme, gm.lvl_star[0], gm.inlevel));
+        Assert.Equal("You Win\n400\nBest: 100", end.fin_score.text);
+        Assert.Equal((400, money + 400, gems + 400, 2, 1), (gm.lvl[0], gm.money, gm.gemme, gm.lvl_star[0], gm.inlevel));
         Assert.Equal(2, end.GStar.all.Count(s => s.color == Color.white));
         Assert.Equal(gm.money, ES2.Load<int>("money"));
         Assert.Contains("Unity Ads: Show", log.ToString());
@@ -175,6 +176,10 @@ public class LevelTests : World
         Host.Run(0.1f, 0.05f);
         Assert.Equal(0.6f, img.fillAmount, 3);
         Host.Run(1.5f, 0.05f);
-        Assert.Equal((0f, "0:58:39", "0:1:60"), (img.fillAmount, down.m_timerLabel.text, up.m_timerLabel.text));
+        Assert.Equal((0f, "0:58:40", "0:1:60"), (img.fillAmount, down.m_timerLabel.text, up.m_timerLabel.text));
+        Host.Run(58.2f, 0.05f);
+        Assert.Equal("0:0:20", down.m_timerLabel.text);
+        Host.Run(1.3f, 0.05f);
+        Assert.Equal(("0:0:00", "1:1:10"), (down.m_timerLabel.text, up.m_timerLabel.text));
     }
 }

@@ -56,7 +56,7 @@ public class LookTests : World
         Host.Run(0.1f);
 
         var sliders = bt.root.GetComponentsInChildren<Slider>();
-        Assert.Equal(new[] { "0", "1" }, sliders.Select(s => s.name));
+        Assert.Equal(new[] { "0", "1", "2" }, sliders.Select(s => s.name));
         Assert.Equal("tall", sliders[1].GetComponentInChildren<Text>().text);
         sliders[1].value = 40;
         Assert.Equal((40f, 40), (look.skin.GetBlendShapeWeight(1), gm.custom_skin[1]));
@@ -69,6 +69,9 @@ public class LookTests : World
         Assert.Equal((1, mats[1]), (gm.inperso, look.skin.material));
         MenuScenes.Click(bt.buymask.gameObject);
         Assert.Equal((-1, 0), (gm.inweapon, Count("worn")));
+        var armed = Saved<ChangeLook>(c => (c.inweapon, c.obj_mask, c.spr, c.img) = (true, Hidden(2), new[] { new Sprite() }, On<Image>(c)));
+        Host.Run(0.1f);
+        Assert.Equal((false, null), (armed.obj_mask.Any(o => o.activeSelf), armed.img.sprite));
         Assert.Empty(Host.Errors);
     }
 

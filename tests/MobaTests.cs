@@ -135,6 +135,7 @@ public class MobaTests : World
         }
         Press(barracks, 0);
         Press(farm, 0);
+        panel.op[1].bb.onClick.Invoke();
         Assert.Equal((farm.op[0].img, 1, 1), (panel.op[0].img.sprite, Count("Peon(Clone)"), Count("Cow(Clone)")));
 
         var aim = barracks.GetComponent<cible>();

@@ -20,6 +20,8 @@ public class SaveTests : World
         gm.weapon[1].igot = true;
         gm.weapon[1].atk = 5;
         gm.weapon[1].nitro = 6;
+        gm.perso[2].igot = true;
+        (gm.incar, gm.inperso, gm.inweapon) = (1, 2, 1);
         gm.StartCoroutine(gm.saveProgress());
         Host.Run(1f);
 
@@ -38,6 +40,7 @@ public class SaveTests : World
         Assert.True(gm.weapon[1].igot);
         Assert.Equal(5, gm.weapon[1].atk);
         Assert.Equal(6, gm.weapon[1].nitro);
+        Assert.Equal((1, 2, 1), (gm.incar, gm.inperso, gm.inweapon));
         Assert.Empty(Host.Errors);
     }
 }

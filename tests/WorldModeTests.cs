@@ -70,6 +70,7 @@ public class WorldModeTests : World
         {
             ETCInput.SetButton(button, true);
             Host.Step();
+            Host.Step();
             ETCInput.SetButton(button, false);
             Host.Step();
             Assert.Equal(city, map.txt_city.text);
