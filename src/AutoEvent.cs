@@ -52,7 +52,7 @@ public class AutoEvent : MonoBehaviour
 		// The next cycle starts now and waits on its own, while this run goes on to finish the
 		// spawn.
 		StartCoroutine ("routine",wait);
-		if (op[wait].obj != null) {
+		if (op[wait].obj != null && op[wait].obj.Length != 0) {
 
 			// The tag searched is the enum member's name, so the scene's tags must be spelled the
 			// same.

@@ -93,15 +93,15 @@ public class DriveCarMe : MonoBehaviour {
 		Turning = false;
 		if(Input.GetKey("a") || ETCInput.GetButton("gauche")) {
 		Turning = true;
-			// When Speed is positive, both the speed-scaled turn and the else branch's fixed
-			// one-degree turn apply. In reverse, the direction of the turn flips.
+			// When Speed is positive, both the speed-scaled turn and the fixed one-degree turn
+			// apply. In reverse, the direction of the turn flips. Standing still, the car does not turn.
 			if(Speed > 0) {
 				transform.Rotate(0, (-1) * Speed, 0);
 			}
 			if(Speed < 0) {
 				transform.Rotate(0, 1, 0);
 			}
-			else {
+			else if(Speed > 0) {
 				transform.Rotate(0, -1, 0);
 			}
 		}
@@ -113,7 +113,7 @@ public class DriveCarMe : MonoBehaviour {
 			if(Speed < 0) {
 				transform.Rotate(0, -1, 0);
 			}
-			else {
+			else if(Speed > 0) {
 				transform.Rotate(0, 1, 0);
 			}
 		}

@@ -12,7 +12,7 @@ public class MecaMagnitude : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        last_pos = transform.position;
     }
 
     // Update is called once per frame
@@ -23,7 +23,7 @@ public class MecaMagnitude : MonoBehaviour
             meca = gameObject.GetComponentInChildren<Animator>();
         }
 
-        else
+        else if (Time.deltaTime > 0)
         {
             calcul_velocity = (transform.position - last_pos) / Time.deltaTime;
             Magnitude = calcul_velocity.magnitude;

@@ -20,6 +20,7 @@ public class Parcticule_Collision : MonoBehaviour
 
 	void OnEnable()
 	{
+		ps = GetComponent<ParticleSystem> ();
 		if (ps != null) {
 			ParticleSystem.CollisionModule collisi = ps.collision;
 			collisi.collidesWith = layerMask;

@@ -143,7 +143,7 @@ public class Universe : MonoBehaviour
 	void Update ()
 	{
 
-		if (errorless)
+		if (errorless && grid != null)
 		{
 			if (endlessAlongX)
 			{
@@ -287,6 +287,7 @@ public class Universe : MonoBehaviour
 	void TryBuilding (int x, int y, int z)
 	{
 			
+		grid [x, y, z] = null;
 		ObjectType objType = ChooseObject();
 
 		if (objType != null)

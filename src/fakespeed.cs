@@ -2,7 +2,8 @@
  * Moves the car each LateUpdate: it yaws the rigidbody by easy.me.inpot[0].h degrees, adds 1.5 to
  * speed per frame up to move_max, and sets velocity from speed plus a boost that setboost raises
  * and that fades back to 0. A half-second timer adds speed/500 to easy.me.score until
- * easy.me.isfinish is set. A collision calls ondead.after_hit and then easy.me.finish.
+ * easy.me.isfinish is set. A collision of a car that is not a bot calls ondead.after_hit and then
+ * easy.me.finish.
  */
 using UnityEngine;
 using System.Collections;
@@ -73,7 +74,7 @@ public class fakespeed : MonoBehaviour
 		if (easy.me.isfinish) {
 			speed = 250;
 		}
-		rig.velocity = transform.forward * Time.deltaTime * (speed + boost);
+		rig.velocity = transform.forward * Time.fixedDeltaTime * (speed + boost);
 
 		boost = Mathf.MoveTowards(boost, 0, Time.deltaTime * 600);
 
@@ -81,8 +82,8 @@ public class fakespeed : MonoBehaviour
 
 	void OnCollisionEnter(Collision collision)
 	{
-		if (!bot) {
-
+		if (bot) {
+			return;
 		}
 
 		if (!easy.me.isfinish) 

@@ -158,7 +158,7 @@ public class instance_Random : MonoBehaviour
 		{
 			if (array[i].gameObject.tag == "Finish")
 			{
-				result = false;
+				result = true;
 			}
 		}
 		return result;

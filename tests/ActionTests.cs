@@ -146,6 +146,10 @@ public class ActionTests : World
         var meca = player.meca;
         Host.Run(0.5f);
         Assert.True(bot.meca.GetBool("atkb") && bot.meca.GetFloat("magnitude") > 0 && !player.GetComponent<MecaBot>());
+        Time.timeScale = 0;
+        Host.Step();
+        Time.timeScale = 1;
+        Assert.False(float.IsNaN(bot.meca.GetFloat("magnitude")));
 
         var z = ScriptableObject.CreateInstance<zmeca>();
         (z.use_action, z.use_at_start, z.shoot, z.setbool, z.canmove, z.idle) = (Paction.atk, "shoot", true, "jump", false, true);

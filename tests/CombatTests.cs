@@ -203,7 +203,8 @@ public class CombatTests : World
         Assert.True(body.velocity.z > 0);
 
         body.velocity = Vector3.zero;
-        var spray = Add<Parcticule_Collision>(Vector3.zero, p => { p.gameObject.AddComponent<ParticleSystem>(); (p.dmg, p.rig_boost) = (7, true); });
+        var spray = Add<Parcticule_Collision>(Vector3.zero, p => { p.gameObject.AddComponent<ParticleSystem>(); (p.dmg, p.rig_boost, p.layerMask) = (7, true, 1 << Ground); });
+        Assert.Equal(1 << Ground, spray.GetComponent<ParticleSystem>().collision.collidesWith.value);
         Host.Run(0.2f);
         var hit = new ParticleCollisionEvent(bot.transform.position, Vector3.right * 3);
         spray.GetComponent<ParticleSystem>().SetCollisionEvents(bot.gameObject, hit, hit);

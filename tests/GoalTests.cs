@@ -226,6 +226,9 @@ public class GoalTests : World
         Assert.False(far);
         Assert.True(back.gameObject.activeSelf && dead.GetComponent<Rigidbody>() && dead.GetComponent<BoxCollider>());
         Assert.Equal((0f, Quaternion.identity, 3.5f), (drop.transform.position.y, tilt.transform.rotation, tilt.transform.position.y));
+        tilt.gameObject.SetActive(false);
+        tilt.gameObject.SetActive(true);
+        Assert.Equal(3.5f, tilt.transform.position.y);
         Assert.Same(roof.transform, hang.transform.parent);
         Assert.Null(hang.GetComponent<getchild>());
         Assert.InRange(move.transform.position.x, 0.95f, 1.05f);

@@ -155,7 +155,7 @@ public class SpawnTests : World
         var rock = Host.Prefab("Rock");
         Add<PoolingSystem>(Vector3.zero, p => p.poolingItems = new[] { new PoolingSystem.PoolingItems { prefab = rock, amount = 3 } });
         var world = new GameObject("world");
-        Universe Grid(bool pool) => Add<Universe>(Vector3.zero, u =>
+        Universe Grid(bool pool, float x = 0) => Add<Universe>(Vector3.right * x, u =>
         {
             u.objectTypes.Add(new Universe.ObjectType { name = "rock", transform = rock.transform, chance = 1 });
             u.gridSize = new Vector3(3, 1, 1); u.endlessAlongY = u.endlessAlongZ = false; u.use_pool = pool; u.paret = world;
@@ -169,8 +169,14 @@ public class SpawnTests : World
         Assert.Equal(new[] { 0f, 5f, 10f }, rocks.Select(r => r.position.x).OrderBy(x => x));
         Assert.Equal(10f, rocks[0].position.x);
         Assert.Equal(3, Count("Rock(Clone)"));
+        (pooled.useMaxX, pooled.maxX) = (true, 10);
+        pooled.transform.position = Vector3.right * 10;
+        Host.Step();
+        pooled.transform.position = Vector3.right * 5;
+        Host.Step();
+        Assert.Equal(new[] { 0f, 5f, 10f }, rocks.Where(r => r.gameObject.activeSelf).Select(r => r.position.x).OrderBy(x => x));
 
-        Grid(false);
+        Grid(false, 20);
         Host.Run(0.5f);
         Assert.Equal(6, Count("Rock(Clone)"));
         Assert.Empty(Host.Errors);

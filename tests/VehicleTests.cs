@@ -29,6 +29,13 @@ public class VehicleTests : World
         var stop = car.transform.position;
         Host.Run(0.5f);
         Assert.Equal((0f, stop), (car.Speed, car.transform.position));
+        foreach (var key in new[] { "gauche", "droite" })
+        {
+            ETCInput.SetButton(key, true);
+            Host.Run(0.2f);
+            ETCInput.SetButton(key, false);
+            Assert.Equal(0f, car.transform.eulerAngles.y);
+        }
 
         ETCInput.SetButton("haut", true);
         ETCInput.SetButton("gauche", true);
@@ -84,6 +91,7 @@ public class VehicleTests : World
         });
         var wheel = Wheel(false);
         Host.Run(2f);
+        Host.Step(0.01f); // a faster frame keeps the same velocity
         var car = e.car.GetComponent<fakespeed>();
         Assert.Equal((1000f, 20f), (car.speed, car.rig.velocity.magnitude));
 
@@ -106,6 +114,10 @@ public class VehicleTests : World
         Host.Run(2f);
         Assert.Equal((0f, score + 8), (car.boost, e.score));
 
+        car.bot = true;
+        Hit(car, Body("Untagged"));
+        Assert.False(e.isfinish);
+        car.bot = false;
         Hit(car, Body("Untagged"));
         Host.Run(1f);
         Assert.Equal(("Crashed", true, 250f), (e.info, e.isfinish, car.speed));
