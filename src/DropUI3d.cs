@@ -73,7 +73,7 @@ public class DropUI3d : MonoBehaviour ,  IBeginDragHandler, IDragHandler, IEndDr
 		if (lastdrop.shop && !drop.shop) {
 			print ("Check buy");
 			invo.me.money -= loot.cost;
-			invo.me.Info2 ("buy" + loot.rname + " for +" + loot.sell);
+			invo.me.Info2 ("buy" + loot.rname + " for -" + loot.cost);
 
 			invo.me.son_sell.Play ();
 			drop.refresh ();

@@ -103,7 +103,7 @@ public class DropZone : MonoBehaviour,IDropHandler, IPointerEnterHandler, IPoint
             // Sorting by distance to the dragged card puts the card nearest the drop point first,
             // and that card is moved to the hand zone.
             igot = igot.OrderBy(x => Vector3.Distance(eventData.pointerDrag.transform.position, x.transform.position)).ToList();
-            DropZone previous = itemDragged.drop;
+            DropZone previous = itemDragged != null ? itemDragged.drop : this;
             previous.name += string.Empty;
             igot[0].transform.SetParent(invo.me.zone_hand.transform);
             igot[0].drop = invo.me.zone_hand;

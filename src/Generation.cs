@@ -71,9 +71,9 @@ public class Generation : MonoBehaviour {
 				int bonusj=(int)Random.Range((Count * 0.5f) + 0, Count)*Ilevel;
 				int bonusk=(int)Random.Range((Count * 0.5f) + 0, Count)*Ilevel;
 
-                pl.atk =base_agi+ bonusi;
-                pl.def=base_def + bonusj;
-                pl.mtk=base_str+ bonusk;
+                pl.atk =base_agi+ bonusi+ bonus_agi;
+                pl.def=base_def + bonusj + bonus_def;
+                pl.mtk=base_str+ bonusk+ bonus_str;
 
                 pl.iam = Count;
                 pl.id = Count;

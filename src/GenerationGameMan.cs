@@ -26,7 +26,7 @@ public class GenerationGameMan : MonoBehaviour {
 
 	public static void ShuffleArray<T>(T[] arr) {
 		for (int i = arr.Length - 1; i > 0; i--) {
-			int r = UnityEngine.Random.Range(0, i);
+			int r = UnityEngine.Random.Range(0, i + 1);
 			T tmp = arr[i];
 			arr[i] = arr[r];
 			arr[r] = tmp;

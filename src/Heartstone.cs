@@ -194,7 +194,7 @@ public class Heartstone : MonoBehaviour {
 		ind = Mathf.Clamp (ind, 0, select.Count);
 
 	List<int> index=new List<int>();
-	index.Add(ind);
+	index.Add(select.Count != 0 ? select[ind] : ind);
 	invo.me.Create_card (index,invo.me.zone_hand.transform,invo.me.carte,invo.bigtype.gem);
 		Canvas.ForceUpdateCanvases();
 		invo.me.refresh ();
@@ -202,9 +202,9 @@ public class Heartstone : MonoBehaviour {
 	public void create_bot(){
 		List<int> index=new List<int>();
 		// Chooses the bot card near the item level, e.g. ilvl 40 gives 25..54 before clamping to
-		// 0..all.Count.
+		// 0..all.Count - 1.
 		int ind = Random.Range (invo.me.ilvl - 15, invo.me.ilvl + 15);
-		ind = Mathf.Clamp (ind, 0, invo.me.all.Count);
+		ind = Mathf.Clamp (ind, 0, invo.me.all.Count - 1);
 		index.Add(ind);
 
 		invo.me.Create_card (index,pos_bot.transform,invo.me.carte,invo.bigtype.gem);

@@ -128,7 +128,7 @@ public class Item : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDragHandl
         // There is no funds check here: a shop card can only be dragged while money covers its
         // cost, and the click path checks the money before calling.
         invo.me.money -= loot.cost;
-        invo.me.Info2("buy" + loot.rname + " for +" + loot.sell);
+        invo.me.Info2("buy" + loot.rname + " for -" + loot.cost);
         invo.me.son_sell.Play();
 
         drop.refresh();
@@ -303,8 +303,6 @@ public class Item : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDragHandl
 
         }
           placeholder.transform.SetSiblingIndex(newSiblingIndex);
-
-        placeholder.transform.SetSiblingIndex(0);
 
 	}
 	public void OnEndDrag(PointerEventData eventData){

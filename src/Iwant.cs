@@ -25,7 +25,7 @@ public class Iwant : MonoBehaviour
         nitro = Random.Range(0, 50);
 
         if (Check_loot) {
-            need = Random.Range (0, invo.me.all_food.Count - 1);
+            need = Random.Range (0, invo.me.all_food.Count);
 
             img.sprite = invo.me.all_food [need].GetComponent <Loot>().icon;
 		} else if (img != null)
@@ -48,7 +48,7 @@ public class Iwant : MonoBehaviour
 		if(Check_loot)
 		{
 			
-			need = Random.Range (0, invo.me.all_food.Count - 1);
+			need = Random.Range (0, invo.me.all_food.Count);
 
 			img.sprite = invo.me.all_food [need].GetComponent <Loot>().icon;
 

@@ -175,7 +175,7 @@ public class Patient : MonoBehaviour
         }
 
 
-        if (GameManager.me.perso[iam].atk == 0)
+        if (iam != -1 && GameManager.me.perso[iam].atk == 0)
         {
             nav.Stop();
             dead = true;

@@ -28,9 +28,11 @@ public class batiement : MonoBehaviour {
 	public Use oncreate;
 
 	public bool canhit;
+	GameObject model;
 
 	IEnumerator  Start () 
 	{
+		model=craft;
 		if(pos==null)
 		{
 			pos=this.transform;
@@ -75,7 +77,7 @@ public class batiement : MonoBehaviour {
 
 	public void create()
 	{
-		GameObject pick=craft;
+		GameObject pick=model;
 		if(craft_random.Length!=0)
 		{
 			pick=craft_random[Random.Range(0,craft_random.Length)];

@@ -134,10 +134,13 @@ public class evo : MonoBehaviour
         create_oeuf();
         biberon();
 
-        create_dino(5, 1, block_pos[1].transform.position);
-        create_dino(5, 1, block_pos[1].transform.position);
-        create_dino(5, 1, block_pos[1].transform.position);
-        create_dino(5, 1, block_pos[1].transform.position);
+        if (igot_dino.Count == 0)
+        {
+            create_dino(5, 1, block_pos[1].transform.position);
+            create_dino(5, 1, block_pos[1].transform.position);
+            create_dino(5, 1, block_pos[1].transform.position);
+            create_dino(5, 1, block_pos[1].transform.position);
+        }
         create_boss();
         InvokeRepeating("spriterange", 0.1f, 0.1f);
         Debug.Log("Start FInish");
@@ -383,7 +386,7 @@ public class evo : MonoBehaviour
         }
         if (iam == 2)//dino
         {
-            create_dino(UnityEngine.Random.Range(0, 7), UnityEngine.Random.Range(1, 4), block_pos[0].center);
+            create_dino(UnityEngine.Random.Range(0, 7), UnityEngine.Random.Range(1, 4), block_pos[0].bounds.center);
         }
         else if (iam == 3) // food
         {

@@ -384,15 +384,15 @@ public class invo : MonoBehaviour {
 		}
 		else if (Base_Type == bigtype.food) {
 			int loot2 = UnityEngine.Random.Range(ilvl - 10, ilvl + 10);
-			loot2 = UnityEngine.Mathf.Clamp(loot2, 0, all.Count);
+			loot2 = UnityEngine.Mathf.Clamp(loot2, 0, all.Count - 1);
 			sh.Add(loot2);
 
 			loot2 = UnityEngine.Random.Range(ilvl - 10, ilvl + 10);
-			loot2 = UnityEngine.Mathf.Clamp(loot2, 0, all.Count);
+			loot2 = UnityEngine.Mathf.Clamp(loot2, 0, all.Count - 1);
 			sh.Add(loot2);
 
 			loot2 = UnityEngine.Random.Range(ilvl - 10, ilvl + 10);
-			loot2 = UnityEngine.Mathf.Clamp(loot2, 0, all.Count);
+			loot2 = UnityEngine.Mathf.Clamp(loot2, 0, all.Count - 1);
 			sh.Add(loot2);
 		}
 		else if (Base_Type == bigtype.skill) {
@@ -528,6 +528,7 @@ public class invo : MonoBehaviour {
 		zone_hand.igot.AddRange(zone_stuff.igot);
 		tmp2.AddRange(craft2.igot);
 		tmp2.AddRange(craft3.igot);
+		zone_hand.igot.AddRange(tmp2);
 
 		igot_food.Clear();
 		igot_gem.Clear();
@@ -543,6 +544,10 @@ public class invo : MonoBehaviour {
 
 			if (it.typ == bigtype.skill) {
 				igot_skill.Add(it.loot.id);
+			}
+
+			if (it.typ == Base_Type) {
+				igot.Add(it.loot.id);
 			}
 		}
 
@@ -814,7 +819,9 @@ public class invo : MonoBehaviour {
 		f2.Add(loot_me);
 		Create_card(f2, zone_hand.transform, carte, bigtype.gem);
 		Destroy(it.gameObject);
-		easy.me.scriptplayer.meca.SetBool("atk", true);
+		if (easy.me != null) {
+			easy.me.scriptplayer.meca.SetBool("atk", true);
+		}
 	}
 
 	public void Close_Bag() {
@@ -856,6 +863,7 @@ public class invo : MonoBehaviour {
 		Debug.Log("check_for_craft");
 		if (crafted != null) {
 			Destroy(crafted);
+			crafted = null;
 		}
 
 		craft2.igot = craft2.GetComponentsInChildren<Item>().ToList();

@@ -44,6 +44,19 @@ public class DuelTests : World
     }
 
     [Fact]
+    public void ThePlayerIsDealtOnlyEnabledCardsAndTheBotTheTopCardAboveTheList()
+    {
+        OpenMenu();
+        GameManager.me.ilvl = 100;
+        var d = Duel.Build(31);
+        d.s.inv.ibool = Enumerable.Range(0, 31).Select(i => i == 20).ToList();
+        Host.Run(1.5f);
+        Assert.Equal(new[] { 20, 20, 20 }, d.s.Cards(d.s.hand).Select(c => c.loot.id));
+        Assert.Equal(new[] { 30, 30, 30 }, d.s.Cards(d.bot).Select(c => c.loot.id));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ALostRoundCostsThePlayerALifeAndATieCostsNone()
     {
         foreach (var (player, bot, lives, botMana) in new[] { (0f, (float?)null, 2, 3), (5f, 5f, 3, 5) })

@@ -146,7 +146,7 @@ public class IdleTests : World
         e = IdleScenes.Evo();
         Host.Run(0.1f);
         Assert.Equal((42.5f, 7, 3, 4, 2), (e.fire, e.gem, e.Global_lvl, e.cost_buy[2], e.cost_lvl[4]));
-        Assert.Equal(8, Dinos(1).Count(u => u.iam == 5));
+        Assert.Equal(4, Dinos(1).Count(u => u.iam == 5));
         Assert.Equal(30, e.bigboss.vie);
         Assert.Empty(Host.Errors);
     }

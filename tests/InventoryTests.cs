@@ -35,7 +35,7 @@ public class InventoryTests : World
     {
         var gen = new GameObject("Generation").AddComponent<Generation>();
         var sprites = Enumerable.Range(0, 4).Select(i => new Sprite { name = "s" + i }).ToList();
-        (gen.spr, gen.obj, gen.Ilevel, gen.price, gen.usename, gen.base_name) = (sprites.ToList(), Host.Prefab("Card"), 3, new Vector3(10, 20, 1), true, " card ");
+        (gen.spr, gen.obj, gen.Ilevel, gen.price, gen.usename, gen.base_name, gen.boost_def) = (sprites.ToList(), Host.Prefab("Card"), 3, new Vector3(10, 20, 1), true, " card ", true);
         gen.obj.AddComponent<Loot>();
         gen.namegen = Enumerable.Range(0, 3).Select(i => new GameObject().AddComponent<Lexic.NameGenerator>()).ToArray();
         Host.Step();
@@ -47,6 +47,7 @@ public class InventoryTests : World
         Assert.All(loots, l => Assert.Equal((l.id / 10, (int)(l.cost / 2), l.id + " card " + l.rname), (l.ilvl, (int)l.sell, l.name)));
         Assert.All(loots, l => Assert.InRange(l.cost, 10 * (l.id % 4), 20 * (l.id % 4)));
         Assert.All(loots, l => Assert.InRange(l.atk, l.id / 2 * 3, l.id * 3));
+        Assert.All(loots, l => Assert.InRange(l.def, l.id / 2 * 4 + l.id, l.id * 5));
     }
 
     [Fact]
@@ -74,6 +75,27 @@ public class InventoryTests : World
     }
 
     [Fact]
+    public void AHandCardMovedDuringACraftTakesItsPlaceTheResultStaysAndQuitKeepsTheSlotsCards()
+    {
+        var s = Open(1000, 3, 4, 1, 2, 5);
+        s.inv.Open_craft();
+        Inventory.Click(s.Cards(s.hand)[0]);
+        Inventory.Click(s.Cards(s.hand)[0]);
+        var hand = s.Cards(s.hand);
+        for (int i = 0; i < 3; i++) hand[i].transform.position = new Vector3(100 * i, 0, 0);
+        var e = new PointerEventData(null) { position = new Vector2(150, 0) };
+        hand[0].OnBeginDrag(e); hand[0].OnDrag(e); hand[0].OnEndDrag(e);
+        Host.Step();
+        Assert.Equal(new[] { "Gem 2", "Gem 1", "Gem 5" }, s.Cards(s.hand).Select(c => c.loot.rname));
+        Assert.Equal(new[] { "Gem 7" }, Names(s.Cards(s.result)));
+
+        s.inv.tryquit();
+        Host.Run(1f);
+        foreach (var key in new[] { "igot_gem", "item_bag" }) Assert.Equal(new[] { 1, 2, 3, 4, 5 }, ES2.LoadList<int>(key).OrderBy(i => i));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ACardDraggedFromTheShopIsBoughtAndDraggedBackIsSold()
     {
         var s = Open(1000);
@@ -96,6 +118,18 @@ public class InventoryTests : World
         Assert.True(d3 == null);
         Assert.Equal(900f, s.inv.money);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AboveTheTopItemLevelTheFoodShopOffersTheTopFood()
+    {
+        OpenMenu();
+        GameManager.me.ilvl = 100;
+        var s = Inventory.Build();
+        s.inv.Base_Type = invo.bigtype.food;
+        Host.Run(0.2f);
+        s.inv.Open_shop();
+        Assert.Equal(new[] { "Food 2", "Food 2", "Food 2" }, Names(s.Cards(s.shop)));
     }
 
     [Fact]
@@ -166,6 +200,19 @@ public class InventoryTests : World
         Assert.Equal(new[] { invo.bigtype.gem, invo.bigtype.gem }, s.Cards(s.hand).Select(c => c.typ));
         Assert.InRange(level.score, 150, 299);
         Assert.True(level.scriptplayer.meca.GetBool("atk"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void DisenchantingOutsideALevelStillGivesTwoGemCards()
+    {
+        OpenMenu();
+        var s = Inventory.Build();
+        s.inv.Create_card(new List<int> { 2 }, s.hand.transform, s.inv.carte, invo.bigtype.food);
+        Host.Run(0.3f);
+        s.inv.Open_Dez();
+        Inventory.Click(s.Cards(s.hand)[0]);
+        Assert.Equal(new[] { invo.bigtype.gem, invo.bigtype.gem }, s.Cards(s.hand).Select(c => c.typ));
         Assert.Empty(Host.Errors);
     }
 

@@ -145,6 +145,15 @@ public class SpawnTests : World
         Host.Run(1.1f);
         barracks.hitme();
         Assert.Equal((3, 80), (Count("Soldier(Clone)"), GameManager.me.gemme));
+
+        var tower = Add<batiement>(Vector3.zero, b => { b.craft = Host.Prefab("Archer"); b.canhit = true; b.pos = spot.transform; });
+        foreach (var kill in new[] { false, false, true })
+        {
+            if (kill) Object.Destroy(tower.craft);
+            Host.Run(1.1f);
+            tower.hitme();
+        }
+        Assert.Equal(2, Count("Archer(Clone)"));
         Assert.Empty(Host.Errors);
     }
 

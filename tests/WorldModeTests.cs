@@ -49,6 +49,17 @@ public class WorldModeTests : World
     }
 
     [Fact]
+    public void AVisitorWithNoRosterPlaceWalksTheHospitalWithoutErrors()
+    {
+        IdleScenes.Hospital();
+        var visitor = new GameObject("visitor");
+        visitor.AddComponent<Animator>();
+        visitor.AddComponent<Patient>().iam = -1;
+        Host.Run(1f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void WorldMapShowsTheChosenCityBrowsesCountriesAndStartLoadsLevel1()
     {
         var map = IdleScenes.WorldMap();
