@@ -1,4 +1,4 @@
-// Job 11: action buttons, Use actions and animation helpers of the characters.
+// Action buttons, Use actions and animation helpers of the characters.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 3: GameManager.Calcul for each cc value, and txt_int's suffixes and decimals.
+// GameManager.Calcul for each cc value, and txt_int's suffixes and decimals.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 14: a level's cameras: the three trackers of the player, the special glide, the drag pan and zoom, the eased
+// A level's cameras: the three trackers of the player, the special glide, the drag pan and zoom, the eased
 // view, the render texture.
 using HedgehogTeam.EasyTouch;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 11: characters and combat: movement, targeting, damage and death, weapons.
+// Characters and combat: movement, targeting, damage and death, weapons.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 21: the checkerboard tactics board (damier, Block, rpg).
+// The checkerboard tactics board (damier, Block, rpg).
 using System.Collections.Generic;
 using System.Linq;
 using HedgehogTeam.EasyTouch;

@@ -1,4 +1,4 @@
-// Job 18: the card duel (Heartstone) on the inventory's cards: dealing, a click to attack, the bot's answer, lives, mana and refills.
+// The card duel (Heartstone) on the inventory's cards: dealing, a click to attack, the bot's answer, lives, mana and refills.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 23: football (Ballon and the match manager sport).
+// Football (Ballon and the match manager sport).
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 9: the level's goals (checkpoints, zones, parking, finish markers, lives) and hazards (damage, respawns, safety nets, placement).
+// The level's goals (checkpoints, zones, parking, finish markers, lives) and hazards (damage, respawns, safety nets, placement).
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

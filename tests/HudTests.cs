@@ -1,4 +1,4 @@
-// Job 13: the HUD in a level: texts, sliders and pips of game values, the UI groups, the objective arrow, the SUPER
+// The HUD in a level: texts, sliders and pips of game values, the UI groups, the objective arrow, the SUPER
 // toggle, the readouts, the counter's sound.
 using System.Collections.Generic;
 using System.Linq;

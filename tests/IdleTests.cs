@@ -1,4 +1,4 @@
-// Job 22: the egg-to-dino idle game (evo, oeuf, unit, food, gBoss, Txtevo, Iwant, Bluff).
+// The egg-to-dino idle game (evo, oeuf, unit, food, gBoss, Txtevo, Iwant, Bluff).
 using System.Linq;
 using HedgehogTeam.EasyTouch;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 17: the card inventory, its shop and craft, the cards' drags and clicks, Generation, StartInvo and PlayerLoot.
+// The card inventory, its shop and craft, the cards' drags and clicks, Generation, StartInvo and PlayerLoot.
 using System.Collections.Generic;
 using System.Linq;
 using HedgehogTeam.EasyTouch;

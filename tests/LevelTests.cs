@@ -1,4 +1,4 @@
-// Job 8: a run from easy's start to the end screen; Ending's totals, stars, level-up, save, ad and buttons; the timers.
+// A run from easy's start to the end screen; Ending's totals, stars, level-up, save, ad and buttons; the timers.
 using System;
 using System.IO;
 using System.Linq;

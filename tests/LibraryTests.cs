@@ -1,4 +1,4 @@
-// Jobs 27-30: random names (NameGenDemo, GenerationGameMan), named events (EventTriggerTest, Use), JSON, PropertyReader.
+// Random names (NameGenDemo, GenerationGameMan), named events (EventTriggerTest, Use), JSON, PropertyReader.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 16: the looks: ChangeLook and its buy buttons, picks by level, the ambiance, animated materials and effects,
+// The looks: ChangeLook and its buy buttons, picks by level, the ambiance, animated materials and effects,
 // the team colour, growing up, particles and animation overrides.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 4-6: the shop pages, the level grid with language and social buttons, purchases and ads, each through the menu's buttons.
+// The shop pages, the level grid with language and social buttons, purchases and ads, each through the menu's buttons.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// Job 20: the MOBA battle (moba, Mobu), the building panel (work, interfac, Extensions2) and the villagers (paysan).
+// The MOBA battle (moba, Mobu), the building panel (work, interfac, Extensions2) and the villagers (paysan).
 using System.Linq;
 using System.Reflection;
 using HedgehogTeam.EasyTouch;

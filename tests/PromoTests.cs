@@ -1,4 +1,4 @@
-// Job 7: MyCrossLoad brings in the cross-promotion once, in the menu only; Promo reads the promo server's config or falls back.
+// MyCrossLoad brings in the cross-promotion once, in the menu only; Promo reads the promo server's config or falls back.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

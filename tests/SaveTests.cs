@@ -1,4 +1,4 @@
-// Job 2: saveProgress then LoadData in a fresh world gives back the progress and the car/hero/weapon entries.
+// saveProgress then LoadData in a fresh world gives back the progress and the car/hero/weapon entries.
 using UnityEngine;
 using Xunit;
 

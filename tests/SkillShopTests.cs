@@ -1,4 +1,4 @@
-// Job 19: the skill screen (points from ilvl, levels bought up to 5, saved and loaded) and the train shop (buy, sell, save, load, pay-out).
+// The skill screen (points from ilvl, levels bought up to 5, saved and loaded) and the train shop (buy, sell, save, load, pay-out).
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 15: the sound manager kept from the menu into a level: kinds, one-shots, busy sources, its mixer group; sfx's effect.
+// The sound manager kept from the menu into a level: kinds, one-shots, busy sources, its mixer group; sfx's effect.
 using UnityEngine;
 using Xunit;
 using static LevelScene;

@@ -1,4 +1,4 @@
-// Job 10: spawning: timed loops, spawners, waves at respawn points, generated waves of flyers, crafting buildings, the endless grid.
+// Spawning: timed loops, spawners, waves at respawn points, generated waves of flyers, crafting buildings, the endless grid.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;

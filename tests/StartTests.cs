@@ -1,4 +1,4 @@
-// Job 1: the start brings in the managers, sets the language, loads the save, adds the offline bonus and sets up ads and billing.
+// The start brings in the managers, sets the language, loads the save, adds the offline bonus and sets up ads and billing.
 using System;
 using System.Globalization;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 12: vehicles and mounts: driving, the runner car and its wheel, traffic, getting in and out, riding, passengers, the prefab tools.
+// Vehicles and mounts: driving, the runner car and its wheel, traffic, getting in and out, riding, passengers, the prefab tools.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jobs 24-26: the hospital (Hospital, Patient), the world map (pays_camera, Pays, SetupVillage), the crowd match (fast_hit).
+// The hospital (Hospital, Patient), the world map (pays_camera, Pays, SetupVillage), the crowd match (fast_hit).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
