@@ -44,8 +44,8 @@ public class ApplyPerso : MonoBehaviour {
 	{
 		// Each call makes a new copy of car. The body copy takes the car's position, becomes its
 		// child with world rotation offset_rotation, and gives its clone name to the car copy.
-		GameObject car2 =(GameObject) Instantiate (car)  as GameObject;
-		GameObject Personnage  =(GameObject) Instantiate (o)  as GameObject;
+		GameObject car2 = Instantiate (car);
+		GameObject Personnage  = Instantiate (o);
 		Personnage.transform.position= car2.transform.position;
 		Personnage.transform.parent= car2.transform;
 		Personnage.transform.eulerAngles = offset_rotation;

@@ -60,18 +60,18 @@ public class Applycar : MonoBehaviour {
 	/// </summary>
 	public void Rccar(GameObject o)
 	{
-		GameObject Personnage  =(GameObject) Instantiate (o)  as GameObject;
-		GameObject car2 =(GameObject) Instantiate (body)  as GameObject;
+		GameObject copy  = Instantiate (o);
+		GameObject body_copy = Instantiate (body);
 		
-		car2.SetActive (true);
+		body_copy.SetActive (true);
 	}
 	public void create( GameObject o)
 	{
 		  
-		GameObject car2 =(GameObject) Instantiate (car)  as GameObject;
-		GameObject Personnage  =(GameObject) Instantiate (o)  as GameObject;
-		Transform car3 = car2.transform.Find("body"); 
-		GameObject parent = car3.gameObject;
+		GameObject car2 = Instantiate (car);
+		GameObject Personnage  = Instantiate (o);
+		Transform car_body = car2.transform.Find("body"); 
+		GameObject parent = car_body.gameObject;
 		// Hides break_L and break_R when present; Find without a path looks only among the model's
 		// direct children.
 		if (Personnage.transform.Find ("break_L") != null) {
@@ -108,39 +108,39 @@ public class Applycar : MonoBehaviour {
 		// Each match is removed before the next search so one part can't serve two wheels. Parts
 		// are compared by their local positions against each suspension's local position in the
 		// car.
-		GameObject p= proche (gg, r1.transform.localPosition);
-		gg.Remove (p);
-		GameObject h= proche (gg, r2.transform.localPosition);
-		gg.Remove (h);
-		GameObject d= proche (gg, r3.transform.localPosition);
-		gg.Remove (d);
-		GameObject f= proche (gg, r4.transform.localPosition);
+		GameObject part1= proche (gg, r1.transform.localPosition);
+		gg.Remove (part1);
+		GameObject part2= proche (gg, r2.transform.localPosition);
+		gg.Remove (part2);
+		GameObject part3= proche (gg, r3.transform.localPosition);
+		gg.Remove (part3);
+		GameObject part4= proche (gg, r4.transform.localPosition);
 		Debug.Log(""+o.name);
 
 		// With translate_roue, each suspension moves in world space to its matched part, so the
 		// car's wheel layout follows the model.
 		if(translate_roue)
 		{
-			r1.transform.position = p.transform.position;
-			r2.transform.position = h.transform.position;
-			r3.transform.position = d.transform.position;
-			r4.transform.position = f.transform.position;
+			r1.transform.position = part1.transform.position;
+			r2.transform.position = part2.transform.position;
+			r3.transform.position = part3.transform.position;
+			r4.transform.position = part4.transform.position;
 
 		}
 		// Each part then becomes a child of its tire, centred on it, and takes its own rotation
 		// from vA to vD.
-		p.transform.parent = roue_Bd.transform;
-		h.transform.parent = roue_Bg.transform;
-		d.transform.parent = roue_Ad.transform;
-		f.transform.parent = roue_Ag.transform;
-		p.transform.localPosition =Vector3.zero;
-		h.transform.localPosition =Vector3.zero;
-		d.transform.localPosition =Vector3.zero;
-		f.transform.localPosition =Vector3.zero;
-		p.transform.localEulerAngles = vA;
-		h.transform.localEulerAngles = vB;
-		d.transform.localEulerAngles = vC;
-		f.transform.localEulerAngles = vD;
+		part1.transform.parent = roue_Bd.transform;
+		part2.transform.parent = roue_Bg.transform;
+		part3.transform.parent = roue_Ad.transform;
+		part4.transform.parent = roue_Ag.transform;
+		part1.transform.localPosition =Vector3.zero;
+		part2.transform.localPosition =Vector3.zero;
+		part3.transform.localPosition =Vector3.zero;
+		part4.transform.localPosition =Vector3.zero;
+		part1.transform.localEulerAngles = vA;
+		part2.transform.localEulerAngles = vB;
+		part3.transform.localEulerAngles = vC;
+		part4.transform.localEulerAngles = vD;
 	}
 	/// <summary>
 	/// Picks the candidate with the smallest local-position distance under 1000, keeping the first
