@@ -13,15 +13,15 @@ public class Growup : MonoBehaviour {
 	}
 
 	void OnEnable (){
-		easy.OnClicked += new easy.ClickAction (Teleport);
+		easy.OnClicked += new easy.ClickAction (clicked);
 	}
 
 	void OnDisable (){
-		easy.OnClicked -= new easy.ClickAction (Teleport);
+		easy.OnClicked -= new easy.ClickAction (clicked);
 	}
 
 
-	void Teleport (){
+	void clicked (){
 		grow ();
 	}
 

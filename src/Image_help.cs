@@ -21,13 +21,13 @@ public class Image_help : MonoBehaviour {
 	public GameManager Gm;
 	private void OnEnable()
 	{
-		GameObject varg = Resources.Load("GameManager") as GameObject;
-		Gm =  varg.GetComponent<GameManager>();
+		GameObject prefab = Resources.Load("GameManager") as GameObject;
+		Gm =  prefab.GetComponent<GameManager>();
 	}
 	public void Restart () {
 		
-		GameObject varg = Resources.Load("GameManager") as GameObject;
-		Gm =  varg.GetComponent<GameManager>();
+		GameObject prefab = Resources.Load("GameManager") as GameObject;
+		Gm =  prefab.GetComponent<GameManager>();
 		switch (doo) {
 		case Do.basic:
 			if (Gm.image_buy != null) {

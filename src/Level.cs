@@ -77,26 +77,26 @@ public class Level : MonoBehaviour {
 			return;
 		}
 
-		bot[] find = FindObjectsOfType<bot>();
-		if ( find.Length == 0) {
+		bot[] bots = FindObjectsOfType<bot>();
+		if ( bots.Length == 0) {
 			count ++;
 			GameObject wave = Instantiate (lvl [count].spawn.gameObject, transform.position, Quaternion.identity);
 
 			if (lvl [count].boss) {
-				GameObject gameObject = lvl [count].obj;
-				GameObject obj = Instantiate (gameObject, transform.position, Quaternion.identity);
-				obj.GetComponent<bot> ().follow = wave.transform;
-				obj.GetComponent<bot> ().life = lvl [count].life + GameManager.me.inlevel ;
-				obj.GetComponent<bot> ().boss = true;
+				GameObject prefab = lvl [count].obj;
+				GameObject enemy = Instantiate (prefab, transform.position, Quaternion.identity);
+				enemy.GetComponent<bot> ().follow = wave.transform;
+				enemy.GetComponent<bot> ().life = lvl [count].life + GameManager.me.inlevel ;
+				enemy.GetComponent<bot> ().boss = true;
 			} else {
 				for (int i = 0; i <= lvl [count].count; i++) {
 					
-					GameObject gameObject = lvl [count].obj;
+					GameObject prefab = lvl [count].obj;
 
-					GameObject obj = Instantiate (gameObject, transform.position, Quaternion.identity);
-					obj.GetComponent<bot> ().life = lvl [count].life;
-					obj.GetComponent<bot> ().follow = wave.transform;
-					obj.GetComponent<bot> ().iam = i;
+					GameObject enemy = Instantiate (prefab, transform.position, Quaternion.identity);
+					enemy.GetComponent<bot> ().life = lvl [count].life;
+					enemy.GetComponent<bot> ().follow = wave.transform;
+					enemy.GetComponent<bot> ().iam = i;
 				}
 			}
 		}

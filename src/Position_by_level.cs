@@ -7,7 +7,7 @@ public class Position_by_level : MonoBehaviour {
 
 	public GameObject[] obj;
 	public Text txt;
-	int tt;
+	int total;
 	public bool ready;
 
 
@@ -31,7 +31,7 @@ public class Position_by_level : MonoBehaviour {
 		} 
 
 		yield return new WaitForSeconds(1);
-		tt = GameObject.FindGameObjectsWithTag ("Finish").Length;
+		total = GameObject.FindGameObjectsWithTag ("Finish").Length;
 	}
 	public void ok(){
 	
@@ -41,10 +41,10 @@ public class Position_by_level : MonoBehaviour {
 	void Update () {
 	
 	
-		int tm = GameObject.FindGameObjectsWithTag ("Finish").Length;
-		txt.text = tm.ToString() +"/"+tt.ToString();
+		int left = GameObject.FindGameObjectsWithTag ("Finish").Length;
+		txt.text = left.ToString() +"/"+total.ToString();
 
-		if (tm == 0) {
+		if (left == 0) {
 		
 			easy.me.finish ("se");
 
