@@ -93,8 +93,8 @@ public class follow : MonoBehaviour
 
 	private IEnumerator Start()
 	{
-		start_pos = base.transform.position;
-		start_rot = base.transform.eulerAngles;
+		start_pos = transform.position;
+		start_rot = transform.eulerAngles;
 		yield return new WaitForSeconds(wait);
 		ready = true;
 	}
@@ -104,8 +104,8 @@ public class follow : MonoBehaviour
 		// Clearing the target only lasts until the next tracking run, which takes it again from
 		// easy.me.iam.
 		target = null;
-		base.transform.position = start_pos;
-		base.transform.eulerAngles = start_rot;
+		transform.position = start_pos;
+		transform.eulerAngles = start_rot;
 	}
 
 	public void go_pos()
@@ -114,8 +114,8 @@ public class follow : MonoBehaviour
 		// The index wraps around: with three viewpoints, index 2 becomes (2 + 1) % 3 = 0. An empty
 		// all_see makes the modulo throw DivideByZeroException.
 		see_me = (see_me + 1) % all_see.Length;
-		base.transform.position = all_see[see_me].transform.position;
-		base.transform.rotation = all_see[see_me].transform.rotation;
+		transform.position = all_see[see_me].transform.position;
+		transform.rotation = all_see[see_me].transform.rotation;
 	}
 
 	protected virtual void Update()
@@ -166,7 +166,7 @@ public class follow : MonoBehaviour
 			// MoveTowards with deltaTime as its step moves offset toward move_offset at 1 unit per
 			// second.
 			offset = Vector3.MoveTowards(offset, move_offset, Time.deltaTime);
-			Vector3 position = base.transform.position;
+			Vector3 position = transform.position;
 			if (x)
 			{
 				position.x = target.transform.position.x;
@@ -179,47 +179,47 @@ public class follow : MonoBehaviour
 			{
 				position.z = target.transform.position.z;
 			}
-			Vector3 vector = position + offset;
+			Vector3 wanted_pos = position + offset;
 			// Clamping runs only when min is nonzero. On x, a bound of 0 means that side has no
 			// limit. On y and z, both bounds apply exactly as given.
 			if (min != Vector3.zero)
 			{
-				if (max.x != 0f && vector.x > max.x)
+				if (max.x != 0f && wanted_pos.x > max.x)
 				{
-					vector.x = max.x;
+					wanted_pos.x = max.x;
 				}
-				if (min.x != 0f && vector.x < min.x)
+				if (min.x != 0f && wanted_pos.x < min.x)
 				{
-					vector.x = min.x;
+					wanted_pos.x = min.x;
 				}
-				if (vector.y > max.y)
+				if (wanted_pos.y > max.y)
 				{
-					vector.y = max.y;
+					wanted_pos.y = max.y;
 				}
-				if (vector.y < min.y)
+				if (wanted_pos.y < min.y)
 				{
-					vector.y = min.y;
+					wanted_pos.y = min.y;
 				}
-				if (vector.z > max.z)
+				if (wanted_pos.z > max.z)
 				{
-					vector.z = max.z;
+					wanted_pos.z = max.z;
 				}
-				if (vector.z < min.z)
+				if (wanted_pos.z < min.z)
 				{
-					vector.z = min.z;
+					wanted_pos.z = min.z;
 				}
 			}
 			// These two placements run only when forward is 0, because the forward block below
 			// sets the position in that case.
 			if (speed_translate == 0f && forward == 0f)
 			{
-				base.transform.position = vector;
+				transform.position = wanted_pos;
 			}
 			if (speed_translate != 0f && forward == 0f)
 			{
 				// Each frame the object closes a deltaTime * speed_translate fraction of the
 				// remaining gap. At 60 fps with speed 6, that is 10% per frame.
-				base.transform.position = Vector3.Lerp(base.transform.position, vector, Time.deltaTime * speed_translate);
+				transform.position = Vector3.Lerp(transform.position, wanted_pos, Time.deltaTime * speed_translate);
 			}
 			if (rotat)
 			{
@@ -227,11 +227,11 @@ public class follow : MonoBehaviour
 				{
 					// offset_rotation is used only when the rotation snaps. The smoothed branch
 					// below turns toward the bare target rotation.
-					base.transform.rotation = target.transform.rotation * Quaternion.Euler(offset_rotation);
+					transform.rotation = target.transform.rotation * Quaternion.Euler(offset_rotation);
 				}
 				else
 				{
-					base.transform.rotation = Quaternion.Lerp(base.transform.rotation, target.transform.rotation, Time.deltaTime * speed_rotation);
+					transform.rotation = Quaternion.Lerp(transform.rotation, target.transform.rotation, Time.deltaTime * speed_rotation);
 				}
 			}
 			if (forward != 0f)
@@ -240,11 +240,11 @@ public class follow : MonoBehaviour
 				{
 					// Places the object forward units along the target's facing (a negative value
 					// puts it behind), plus offset. This ignores the axis flags and the clamp.
-					base.transform.position = target.transform.position + target.transform.forward * forward + offset;
+					transform.position = target.transform.position + target.transform.forward * forward + offset;
 				}
 				else
 				{
-					base.transform.position = Vector3.Lerp(base.transform.position, target.transform.position + target.transform.forward * forward + offset, Time.deltaTime * speed_translate);
+					transform.position = Vector3.Lerp(transform.position, target.transform.position + target.transform.forward * forward + offset, Time.deltaTime * speed_translate);
 				}
 			}
 			// The look steps run after rotat, so when both are set, the look direction wins.
@@ -252,13 +252,13 @@ public class follow : MonoBehaviour
 			{
 				if (speed_look_at == 0f)
 				{
-					base.transform.LookAt(target.transform.position + look_offset);
+					transform.LookAt(target.transform.position + look_offset);
 				}
 				else
 				{
-					Vector3 vector2 = target.transform.position + look_offset - base.transform.position;
-					Quaternion b = Quaternion.LookRotation(vector2);
-					base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, speed_look_at * Time.deltaTime);
+					Vector3 look_dir = target.transform.position + look_offset - transform.position;
+					Quaternion look_rot = Quaternion.LookRotation(look_dir);
+					transform.rotation = Quaternion.Lerp(transform.rotation, look_rot, speed_look_at * Time.deltaTime);
 				}
 			}
 			// Runs after lookat and overrides it. With a cib target closer than 25 units the
@@ -270,18 +270,18 @@ public class follow : MonoBehaviour
 				{
 					if (easy.me.scriptplayer.cib.Distance_from_Player < 25f)
 					{
-						base.transform.LookAt(easy.me.scriptplayer.cib.Target.transform.position + look_offset);
+						transform.LookAt(easy.me.scriptplayer.cib.Target.transform.position + look_offset);
 					}
 				}
 				else
 				{
-					base.transform.rotation = target.transform.rotation;
+					transform.rotation = target.transform.rotation;
 				}
 			}
 			// This step runs last, so facing the main camera overrides every other rotation step.
 			if (look_camera)
 			{
-				base.transform.LookAt(Camera.main.transform.position);
+				transform.LookAt(Camera.main.transform.position);
 			}
 		}
 		else if (easy.me.iam != null)
