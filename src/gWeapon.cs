@@ -81,14 +81,14 @@ public class gWeapon : MonoBehaviour {
 
 		if ( effect != null )
 		{
-			obj_effect = (GameObject)Instantiate (effect, shoot_pos.transform.position, shoot_pos.transform.rotation);
+			obj_effect = Instantiate (effect, shoot_pos.transform.position, shoot_pos.transform.rotation);
 			obj_effect.transform.parent = shoot_pos.transform;
 			StartCoroutine ("next_frame");
 		} else {
 		}
 
-		inf = (info)gameObject.transform.root.GetComponentInChildren <info> ();
-		cib = (cible)gameObject.transform.root.GetComponentInChildren <cible> ();
+		inf = gameObject.transform.root.GetComponentInChildren <info> ();
+		cib = gameObject.transform.root.GetComponentInChildren <cible> ();
 
 		layer = easy.me.team [ (inf.team + 1) % easy.me.team.Count].layerMask;
 
@@ -108,9 +108,9 @@ public class gWeapon : MonoBehaviour {
 		}
 	}
 
-	public void use_by_name(string ready)
+	public void use_by_name(string action)
 	{
-		if (ready == "shoot") {
+		if (action == "shoot") {
 			Invoke ("oneshoot",0.3f);
 		}
 	}
@@ -135,20 +135,20 @@ public class gWeapon : MonoBehaviour {
 			
 			if (missile != null) {
 			
-				GameObject mir = (GameObject)Instantiate (missile, shoot_pos.transform.position, shoot_pos.transform.rotation);
-				mir.SetActive (true);
-				if (mir.GetComponent<gMissile> () != null) {
-					mir.GetComponent<gMissile> ().speed = speed;
-					mir.GetComponent<gMissile> ().atk = atk;
-					mir.GetComponent<gMissile> ().root = root; 
-					mir.GetComponent<gMissile> ().homming = homming;
-					mir.GetComponent<gMissile> ().target = target;
+				GameObject projectile = Instantiate (missile, shoot_pos.transform.position, shoot_pos.transform.rotation);
+				projectile.SetActive (true);
+				if (projectile.GetComponent<gMissile> () != null) {
+					projectile.GetComponent<gMissile> ().speed = speed;
+					projectile.GetComponent<gMissile> ().atk = atk;
+					projectile.GetComponent<gMissile> ().root = root; 
+					projectile.GetComponent<gMissile> ().homming = homming;
+					projectile.GetComponent<gMissile> ().target = target;
 					if (inf != null) {
-						mir.GetComponent<gMissile> ().mono = inf;
+						projectile.GetComponent<gMissile> ().mono = inf;
 					}
 				}
 
-				Destroy (mir, 15f);
+				Destroy (projectile, 15f);
 			}
 			
 			Sonman.me.play_sound (son, transform.position);
@@ -161,7 +161,7 @@ public class gWeapon : MonoBehaviour {
 
 			if (instan != null) {
 				
-				GameObject canon = (GameObject)Instantiate (instan, shoot_pos.transform.position, shoot_pos.transform.rotation);
+				GameObject canon = Instantiate (instan, shoot_pos.transform.position, shoot_pos.transform.rotation);
 				canon.transform.SetParent (shoot_pos.transform);
 				Destroy (canon, 1f);
 			}
@@ -200,9 +200,9 @@ public class gWeapon : MonoBehaviour {
 
 			Debug.Log ("HIT SHOOT "+shootHit.transform.name);
 
-			info inf = shootHit.collider.GetComponent<info> ();
-			if (inf != null) {
-				inf.takethis (atk);
+			info victim = shootHit.collider.GetComponent<info> ();
+			if (victim != null) {
+				victim.takethis (atk);
 			}
 
 			if (obj_ray_hit != null) {
@@ -236,8 +236,8 @@ public class gWeapon : MonoBehaviour {
 		
 		if (Physics.Raycast (shootRay, out shootHit, range,layer)) 
 		{
-			info inf = shootHit.collider.GetComponent<info>();
-			if ( inf != null ){
+			info victim = shootHit.collider.GetComponent<info>();
+			if ( victim != null ){
 				shoot = true;
 			}else{
 				shoot = false;
