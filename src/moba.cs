@@ -124,60 +124,60 @@ public class moba : MonoBehaviour {
     						easy.me.finish(" Super End");
     				}
     	}
-    public void player_create(int ok){
-    				// Unit type ok costs (ok+1)*10, so type 0 costs 10 and type 2 costs 30. With
+    public void player_create(int unit_type){
+    				// unit_type costs (unit_type+1)*10, so type 0 costs 10 and type 2 costs 30. With
     				// too little money nothing happens.
-    				if (team[0].money >= (ok +1) * 10	) {
+    				if (team[0].money >= (unit_type +1) * 10	) {
     				}else{return;}
-    				team[0].money -= (ok+1) * 10;
+    				team[0].money -= (unit_type+1) * 10;
             // At least one object tagged Respawn must exist, otherwise the index into points is
             // out of range.
             GameObject[] points = GameObject.FindGameObjectsWithTag("Respawn");
             GameObject point = points[Random.Range(0,points.Length)];
             team[0].unit_count ++;
-            GameObject ww = Instantiate(team[0].unit[ok].gameObject,point.transform.position,point.transform.rotation);
-            ww.SetActive(true);
-            ww.SendMessage("Set_Team",0,SendMessageOptions.DontRequireReceiver);
-            ww.layer  = 8;
-            ww.name  = "pla";
-            team[0].all.Add(ww);
+            GameObject spawned = Instantiate(team[0].unit[unit_type].gameObject,point.transform.position,point.transform.rotation);
+            spawned.SetActive(true);
+            spawned.SendMessage("Set_Team",0,SendMessageOptions.DontRequireReceiver);
+            spawned.layer  = 8;
+            spawned.name  = "pla";
+            team[0].all.Add(spawned);
     }
-    public void bot_create(int ok){
-    	if (team[1].money >= (ok +1) * 10) {
+    public void bot_create(int unit_type){
+    	if (team[1].money >= (unit_type +1) * 10) {
 
     	}else{return;}
-    	team[1].money -= (ok+1) * 10;
+    	team[1].money -= (unit_type+1) * 10;
       GameObject[] points = GameObject.FindGameObjectsWithTag("Finish");
       GameObject point = points[Random.Range(0,points.Length)];
       // This extra deduction makes a bot unit cost one more than the matching player unit, so type
       // 0 costs 11.
       team[1].money --;
       team[1].unit_count ++;
-      GameObject ww = Instantiate(team[1].unit[ok].gameObject,point.transform.position,point.transform.rotation);
-      ww.SetActive(true);
-       ww.SendMessage("Set_Team",1,SendMessageOptions.DontRequireReceiver);
-      ww.layer  = 9;
-      ww.name = "bot";
-        team[1].all.Add(ww);
+      GameObject spawned = Instantiate(team[1].unit[unit_type].gameObject,point.transform.position,point.transform.rotation);
+      spawned.SetActive(true);
+       spawned.SendMessage("Set_Team",1,SendMessageOptions.DontRequireReceiver);
+      spawned.layer  = 9;
+      spawned.name = "bot";
+        team[1].all.Add(spawned);
     }
     public void invoque_boss(int t){
     	// Each boss slot t holds at most one live boss, and the slot stays taken while
     	// boss_life[t] still references it.
     	if(boss_life [t] != null) {return;}
         // The modulo keeps the stuff id inside obj, so item_stuff 7 with 3 prefabs selects obj[2].
-        GameObject iam = obj[GameManager.me.item_stuff[t]%obj.Count];
+        GameObject prefab = obj[GameManager.me.item_stuff[t]%obj.Count];
         GameObject[] points = GameObject.FindGameObjectsWithTag("Respawn");
         GameObject point = points[Random.Range(0,points.Length)];
         team[0].money --;
         team[0].unit_count ++;
-        GameObject ww = Instantiate(iam,point.transform.position,point.transform.rotation);
-        ww.SendMessage("Set_Boss",t,SendMessageOptions.DontRequireReceiver);
-        ww.SendMessage("Set_Team",0,SendMessageOptions.DontRequireReceiver);
-        ww.SetActive(true);
-        boss_life[t] = ww;
+        GameObject spawned = Instantiate(prefab,point.transform.position,point.transform.rotation);
+        spawned.SendMessage("Set_Boss",t,SendMessageOptions.DontRequireReceiver);
+        spawned.SendMessage("Set_Team",0,SendMessageOptions.DontRequireReceiver);
+        spawned.SetActive(true);
+        boss_life[t] = spawned;
        // Dims the matching ChangeLook image to half alpha while the boss is alive.
        change  [t].GetComponent<Image>().color = new Color(1,1,1,0.5f);
-        team[0].all.Add(ww);
+        team[0].all.Add(spawned);
     }
     
     public void create_fleche(int t){
@@ -189,22 +189,22 @@ public class moba : MonoBehaviour {
     				goal.x += Random.Range(-30,30);
     				goal.y = 0;
     				goal.z += Random.Range(-30,30);
-                GameObject wzz = Instantiate(grenadier,pos,Random.rotation);
-                ggrenade gzz = wzz.GetComponent<ggrenade>();
-                gzz.target = goal;
+                GameObject go = Instantiate(grenadier,pos,Random.rotation);
+                ggrenade grenade = go.GetComponent<ggrenade>();
+                grenade.target = goal;
     }
     public void player_def(){
     			StartCoroutine("use_def",0);
     }
     /// <summary>
-    /// Calls ondef four times, 0.15 seconds apart, on random members of team gg. The same unit can
+    /// Calls ondef four times, 0.15 seconds apart, on random members of team t. The same unit can
     /// be picked more than once.
     /// </summary>
-    public IEnumerator use_def(int gg){
+    public IEnumerator use_def(int t){
     	for (int i = 0; i < 4; i++) {
-            GameObject riam = team[gg].all[	Random.Range(0,team[gg].all.Count)	];
-            	Mobu perso = riam.GetComponent<Mobu>();
-            	perso.ondef(gg);
+            GameObject unit = team[t].all[	Random.Range(0,team[t].all.Count)	];
+            	Mobu perso = unit.GetComponent<Mobu>();
+            	perso.ondef(t);
             yield return new WaitForSeconds(0.15f);
         }
     }
