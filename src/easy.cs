@@ -296,10 +296,10 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
     public Tagg create_boss;
     public void Create_car()
     {
-        GameObject[] aa = GameObject.FindGameObjectsWithTag(create_car.ToString());
-        GameObject old = aa[GameManager.me.inlevel % aa.Length];
-        old = aa[0];
-        GameObject newobj = Instantiate(GameManager.me.car[GameManager.me.incar].iam, old.transform.position, old.transform.rotation);
+        GameObject[] points = GameObject.FindGameObjectsWithTag(create_car.ToString());
+        GameObject point = points[GameManager.me.inlevel % points.Length];
+        point = points[0];
+        GameObject newobj = Instantiate(GameManager.me.car[GameManager.me.incar].iam, point.transform.position, point.transform.rotation);
         newobj.SetActive(true);
         car = newobj;
         iam = newobj;
@@ -320,9 +320,9 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
 
     public void Create_Perso(int iam_int)
     {
-        GameObject[] aa = GameObject.FindGameObjectsWithTag(create_player.ToString());
-        GameObject old = aa[GameManager.me.inlevel % aa.Length];
-        GameObject newobj = Instantiate(GameManager.me.perso[GameManager.me.inperso].iam, old.transform.position, old.transform.rotation);
+        GameObject[] points = GameObject.FindGameObjectsWithTag(create_player.ToString());
+        GameObject point = points[GameManager.me.inlevel % points.Length];
+        GameObject newobj = Instantiate(GameManager.me.perso[GameManager.me.inperso].iam, point.transform.position, point.transform.rotation);
         newobj.SetActive(true);
         if (newobj.GetComponentInChildren<info>() != null)
         {
@@ -348,40 +348,40 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
     public void Create_Boss()
     {
         count_boss++;
-        GameObject[] aa = GameObject.FindGameObjectsWithTag(create_boss.ToString());
-        GameObject old = aa[UnityEngine.Random.Range(0, aa.Length)];
-        old = aa[0];
+        GameObject[] points = GameObject.FindGameObjectsWithTag(create_boss.ToString());
+        GameObject point = points[UnityEngine.Random.Range(0, points.Length)];
+        point = points[0];
         int getPersoboss = (GameManager.me.inperso + 1) % GameManager.me.perso.Count;
         getPersoboss = (GameManager.me.inlevel + 1) % GameManager.me.perso.Count;
-        GameObject newobj = GameManager.me.perso[getPersoboss].iam;
-        GameObject newobjObj = Instantiate(newobj, old.transform.position, old.transform.rotation);
-        newobjObj.SetActive(true);
-        if (newobjObj.GetComponentInChildren<info>() != null)
+        GameObject prefab = GameManager.me.perso[getPersoboss].iam;
+        GameObject newobj = Instantiate(prefab, point.transform.position, point.transform.rotation);
+        newobj.SetActive(true);
+        if (newobj.GetComponentInChildren<info>() != null)
         {
-            scriptboss = newobjObj.GetComponentInChildren<info>();
+            scriptboss = newobj.GetComponentInChildren<info>();
             boss = scriptboss.gameObject;
         }
         else
         {
-            boss = newobjObj.gameObject;
+            boss = newobj.gameObject;
         }
-        newobjObj.name = "Boss";
+        newobj.name = "Boss";
         inpot[count_boss].iam_perso = getPersoboss;
-        newobjObj.BroadcastMessage("Set_bot", true, SendMessageOptions.DontRequireReceiver);
-        newobjObj.BroadcastMessage("Set_boss", true, SendMessageOptions.DontRequireReceiver);
+        newobj.BroadcastMessage("Set_bot", true, SendMessageOptions.DontRequireReceiver);
+        newobj.BroadcastMessage("Set_boss", true, SendMessageOptions.DontRequireReceiver);
 
-        newobjObj.BroadcastMessage("Set_iam", count_boss, SendMessageOptions.DontRequireReceiver);
-        newobjObj.BroadcastMessage("Set_team", 1, SendMessageOptions.DontRequireReceiver);
+        newobj.BroadcastMessage("Set_iam", count_boss, SendMessageOptions.DontRequireReceiver);
+        newobj.BroadcastMessage("Set_team", 1, SendMessageOptions.DontRequireReceiver);
     }
 
     public void create_bot()
     {
         Debug.Log("Create_Bot");
-        GameObject[] aa = GameObject.FindGameObjectsWithTag(create_botag.ToString());
+        GameObject[] points = GameObject.FindGameObjectsWithTag(create_botag.ToString());
         if (isfinish) { return; }
-        GameObject old = aa[UnityEngine.Random.Range(0, aa.Length)];
-        GameObject newobjT = bot[UnityEngine.Random.Range(0, bot.Length)];
-        GameObject newobj = Instantiate(newobjT, old.transform.position, old.transform.rotation);
+        GameObject point = points[UnityEngine.Random.Range(0, points.Length)];
+        GameObject prefab = bot[UnityEngine.Random.Range(0, bot.Length)];
+        GameObject newobj = Instantiate(prefab, point.transform.position, point.transform.rotation);
         newobj.SetActive(true);
         newobj.BroadcastMessage("Set_bot", true, SendMessageOptions.DontRequireReceiver);
         newobj.BroadcastMessage("Set_iam", count_boss, SendMessageOptions.DontRequireReceiver);
@@ -497,19 +497,19 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
 
     public delegate void FastEvent(int gg);
 
-    public void Super_info(int me)
+    public void Super_info(int i)
     {
-        this.info = super_info[me % super_info.Length];
+        this.info = super_info[i % super_info.Length];
     }
 
-    public void Super_obj(int me)
+    public void Super_obj(int i)
     {
         foreach (GameObject go in super_obj)
         {
             go.SetActive(false);
         }
-        int aze = UnityEngine.Random.Range(0, super_obj.Length);
-        super_obj[aze].SetActive(true);
+        int pick = UnityEngine.Random.Range(0, super_obj.Length);
+        super_obj[pick].SetActive(true);
         Invoke(("superafter"), 1.5f);
     }
 
@@ -823,7 +823,7 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
 
     public GameObject loin(List<GameObject> arrayPlayers, Vector3 pos)
     {
-        GameObject closestBombPlayer = null;
+        GameObject farthest = null;
         float maximumDistance = -1000;
         foreach (GameObject player in arrayPlayers)
         {
@@ -832,23 +832,23 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
             if (distance > maximumDistance)
             {
                 maximumDistance = distance;
-                closestBombPlayer = player;
+                farthest = player;
             }
         }
-        return closestBombPlayer;
+        return farthest;
     }
 
 
 
     public Vector3 hit_the_ground(GameObject obj)
     {
-        RaycastHit ray;
+        RaycastHit hit;
         Vector3 posH = obj.transform.position;
         int layermasque = 1 << obj.layer;
         layermasque = ~layermasque;
-        if (Physics.Raycast(obj.transform.position, -obj.transform.up, out ray, 100, layermasque))
+        if (Physics.Raycast(obj.transform.position, -obj.transform.up, out hit, 100, layermasque))
         {
-            posH = ray.point;
+            posH = hit.point;
         }
         else
         {
@@ -861,8 +861,7 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
         float x = UnityEngine.Random.Range(bb.min.x, bb.max.x);
         float y = UnityEngine.Random.Range(bb.min.y, bb.max.y);
         float z = UnityEngine.Random.Range(bb.min.z, bb.max.z);
-        Vector3 target = new Vector3(x, y, z);
-        return target;
+        return new Vector3(x, y, z);
     }
     public List<dps_class> dps_list = new List<dps_class>();
 
@@ -870,10 +869,10 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
     {
         dmg = Mathf.Floor(dmg);
         last_dmg = dmg;
-        dps_class aaz = new dps_class();
-        aaz.timed = Time.time;
-        aaz.dmg = dmg;
-        dps_list.Add(aaz);
+        dps_class entry = new dps_class();
+        entry.timed = Time.time;
+        entry.dmg = dmg;
+        dps_list.Add(entry);
         total_dmg += (int)dmg;
         return dmg;
     }
@@ -902,7 +901,6 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
 
     public GameObject[] getpos(Tagg tagg)
     {
-        GameObject[] fd = GameObject.FindGameObjectsWithTag(tagg.ToString());
-        return fd;
+        return GameObject.FindGameObjectsWithTag(tagg.ToString());
     }
 }
