@@ -126,18 +126,18 @@ public class GameManager : MonoBehaviour {
         DateTime now = DateTime.Now;
         DateTime end = new DateTime(1983, 12, 5, 5, 47, 0);
         TimeSpan ts = end - now;
-        double tt = ts.TotalSeconds;
+        double travelTime = ts.TotalSeconds;
 
-        Debug.Log(tt + "travelTime: " + ts);
+        Debug.Log(travelTime + "travelTime: " + ts);
         
-        TimeSpan f = last_time_played - now;
-        double g = f.TotalHours;
-        Debug.Log("last game: " + g);
+        TimeSpan away = last_time_played - now;
+        double hours = away.TotalHours;
+        Debug.Log("last game: " + hours);
 
-        int gg = (int)Mathf.Abs((float)g);
-        pow = Mathf.Clamp(pow + gg, 0, 12);
+        int whole_hours = (int)Mathf.Abs((float)hours);
+        pow = Mathf.Clamp(pow + whole_hours, 0, 12);
 
-        gold_bonus = Mathf.Clamp(gg, 0, 12) * 100;
+        gold_bonus = Mathf.Clamp(whole_hours, 0, 12) * 100;
         money += gold_bonus;
 
         if (draw_bonus&&gold_bonus != 0) Give_money();
@@ -689,7 +689,7 @@ public int fakeloot = 0;
 
     public string txt_int(float txt)
     {
-        float tt = txt;
+        float original = txt;
         myNum = new List<string>();
         myNum.Add(string.Empty);
         myNum.Add("K");
@@ -707,7 +707,7 @@ public int fakeloot = 0;
         myNum.Add("D");
 
        
-        string sco = string.Empty;
+        string suffix = string.Empty;
         int count = 0;
         while (txt >= 1000)
         {
@@ -717,11 +717,11 @@ public int fakeloot = 0;
         }
         if (myNum.Count <= count)
         {
-            sco = "X";
+            suffix = "X";
         }
         else
         {
-            sco = myNum[count];
+            suffix = myNum[count];
         }
 
         string ts = txt.ToString("n0");
@@ -729,19 +729,19 @@ public int fakeloot = 0;
         {
             ts = "0";
         }
-        if (tt > 1000)
+        if (original > 1000)
         {
             if (ts.Length == 1) ts = txt.ToString("n2");
             if (ts.Length == 2) ts = txt.ToString("n1");
         }
-        return string.Format("{0} {1}", ts, sco);
+        return string.Format("{0} {1}", ts, suffix);
     }
 
 
     public float Calcul(cc doo)
     {
         float result = 0;
-        float ff = 1;
+        float base_dmg = 1;
 
 
         float tt = me.inlevel;
@@ -765,17 +765,17 @@ public int fakeloot = 0;
         {
             if(me.perso.Count > me.inperso)
             {
-                ff += me.perso[me.inperso].level + 1;
-                ff += (me.perso[me.inperso].atk+1) * 10;
+                base_dmg += me.perso[me.inperso].level + 1;
+                base_dmg += (me.perso[me.inperso].atk+1) * 10;
             }
-                ff *= me.inweapon + 1;
+                base_dmg *= me.inweapon + 1;
                 if (me.weapon.Count > me.inweapon)
                 {
                 }
-                float z = me.atk + ff;
+                float dmg = me.atk + base_dmg;
 
-             z *= me.inweapon + 1;
-            result = z;
+             dmg *= me.inweapon + 1;
+            result = dmg;
         }
 
         if(doo == cc.Boss_atk)
@@ -785,8 +785,8 @@ public int fakeloot = 0;
 
         if(doo == cc.Boss_Life)
         {
-            int ii = Mathf.Clamp(me.inlevel, 0, 25);
-            result = Calcul(cc.Player_dmg) * UnityEngine.Random.Range(25 + ii, 50 + ii) + def;
+            int capped_level = Mathf.Clamp(me.inlevel, 0, 25);
+            result = Calcul(cc.Player_dmg) * UnityEngine.Random.Range(25 + capped_level, 50 + capped_level) + def;
         }
         if (doo == cc.Bot_life)
         {
