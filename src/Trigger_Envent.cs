@@ -42,15 +42,15 @@ public class Trigger_Envent : MonoBehaviour {
 				easy.me.finish("trigger");
 			}
 
-			if(son != 0){
+			if(son != Sonnore.nothing){
 				Sonman.me.play_sound(son,transform.position);
 			}
 
 
 			
 			if(obj!= null){
-				GameObject oi=  (GameObject)Instantiate(obj , transform.position, transform.rotation);
-				Destroy(oi,3f);
+				GameObject fx=  Instantiate(obj , transform.position, transform.rotation);
+				Destroy(fx,3f);
 			}
 			
 			if(destroy!= -1){

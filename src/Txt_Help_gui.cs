@@ -170,11 +170,11 @@ public class Txt_Help_gui : MonoBehaviour {
 		} else if ( doo == Do.time ) {
 			temp = DateTime.Now.Hour.ToString()+":"+DateTime.Now.Minute.ToString();
 		} else if ( doo == Do.name_perso ) {
-			temp = GameManager.me.perso[GameManager.me.inperso].name.ToString();
+			temp = GameManager.me.perso[GameManager.me.inperso].name;
 		} else if ( doo == Do.name_car ) {
-			temp = GameManager.me.car[GameManager.me.incar].name.ToString();
+			temp = GameManager.me.car[GameManager.me.incar].name;
 		} else if ( doo == Do.name_weapon ) {
-			temp = GameManager.me.weapon[GameManager.me.inweapon].name.ToString();
+			temp = GameManager.me.weapon[GameManager.me.inweapon].name;
 		} else if (doo == Do.level_perso) {
 			temp = GameManager.me.perso[GameManager.me.inperso].level.ToString();
 		}
@@ -305,13 +305,13 @@ public class Txt_Help_gui : MonoBehaviour {
 					last = txt.text;
 				}
 			}else{
-				string magic = temp;
+				string shown = temp;
 				if ( use_special_string ){
-					float deux = 0;
-					float.TryParse(temp,out deux);
-					magic = GameManager.me.txt_int(deux);
+					float number = 0;
+					float.TryParse(temp,out number);
+					shown = GameManager.me.txt_int(number);
 				}
-				txt.text = str_before+magic+str_after;
+				txt.text = str_before+shown+str_after;
 				last = temp;
 			}
 		}

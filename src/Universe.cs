@@ -111,9 +111,9 @@ public class Universe : MonoBehaviour
 		if(bylevel){
 			return objectTypes[(GameManager.me.inlevel)%objectTypes.Count];
 		}else if (bydistance){
-			float ans = Vector3.Distance(transform.position, Vector3.zero);
-			int no = (int)ans / 100;
-			return objectTypes[no%objectTypes.Count];
+			float dist = Vector3.Distance(transform.position, Vector3.zero);
+			int index = (int)dist / 100;
+			return objectTypes[index%objectTypes.Count];
 		}else{
 			float r = Random.Range(0f, 1f);
 			for (int j = 0; j < objectTypes.Count; j++)
@@ -299,7 +299,7 @@ public class Universe : MonoBehaviour
 			if (InBounds (pos))
 			{
 				if(use_pool) grid [x, y, z] = poolingSystem.InstantiateAPS (string.Empty + objType.transform.name, pos, rot, paret).transform;
-				else grid [x, y, z] = (Transform)Instantiate (objType.transform, pos, rot,paret.transform);
+				else grid [x, y, z] = Instantiate (objType.transform, pos, rot,paret.transform);
 			}
 		}
 

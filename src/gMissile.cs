@@ -61,7 +61,7 @@ public class gMissile : MonoBehaviour
 	
 	public bool active;
 
-	private float tt;
+	private float elapsed;
 	
 	private Rigidbody rig;
 
@@ -72,10 +72,10 @@ public class gMissile : MonoBehaviour
 
 
 
-		tt += Time.deltaTime;
+		elapsed += Time.deltaTime;
 		float y = 0;
 		if(useY)
-		 y = curvey.Evaluate(Mathf.Clamp01(tt));
+		 y = curvey.Evaluate(Mathf.Clamp01(elapsed));
 
 		Vector3 tempVelocity = transform.forward * speed;
 		if(useY) tempVelocity.y = y;
@@ -119,9 +119,9 @@ public class gMissile : MonoBehaviour
 			Debug.Log("Missile other"+other.gameObject.name);
 			
 			if(prefab_destroy!= null){
-				GameObject plop = (GameObject)Instantiate(prefab_destroy,gameObject.transform.position,Quaternion.identity);
+				GameObject fx = Instantiate(prefab_destroy,gameObject.transform.position,Quaternion.identity);
 				
-				Destroy(plop,2);
+				Destroy(fx,2);
 				
 				Destroy(gameObject);
 				
@@ -143,9 +143,9 @@ public class gMissile : MonoBehaviour
 	public void OnImpact(){
 		
 		if(prefab_destroy!= null){
-			GameObject plop = (GameObject)Instantiate(prefab_destroy,gameObject.transform.position,Quaternion.identity);
+			GameObject fx = Instantiate(prefab_destroy,gameObject.transform.position,Quaternion.identity);
 			
-			Destroy(plop,2);
+			Destroy(fx,2);
 
 			Destroy(gameObject,0);
 			
@@ -225,9 +225,9 @@ public class gMissile : MonoBehaviour
 					Destroy(gameObject,0);
 					
 					if(prefab_destroy!= null){
-						GameObject plop = (GameObject)Instantiate(prefab_destroy,gameObject.transform.position,Quaternion.identity);
+						GameObject fx = Instantiate(prefab_destroy,gameObject.transform.position,Quaternion.identity);
 						
-						Destroy(plop,2);
+						Destroy(fx,2);
 						
 						Destroy(gameObject);
 						
