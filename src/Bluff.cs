@@ -25,9 +25,9 @@ public class Bluff : MonoBehaviour {
     }
     public IEnumerator routine(){
        
-        float tt=Random.Range(auto.x,auto.y);
+        float delay=Random.Range(auto.x,auto.y);
       
-        yield return new WaitForSeconds(tt);
+        yield return new WaitForSeconds(delay);
         GameManager.me.money+=money;
         GameManager.me.gemme+=gemme;
         GameManager.me.wood+=wood;

@@ -20,19 +20,19 @@ public class GroupUi : MonoBehaviour {
 	void Start () {
 		all = GetComponentsInChildren<Image>();
 		if ( gameObject.GetComponent<Image>() != null ) {
-			List<Image> leZ = all.ToList ();
-			leZ.Remove (gameObject.GetComponent<Image> ());
-			all = leZ.ToArray ();
+			List<Image> images = all.ToList ();
+			images.Remove (gameObject.GetComponent<Image> ());
+			all = images.ToArray ();
 		}
 	}
 	public int max;
 	public int last= -1;
-	public void change(int cw)
+	public void change(int amount)
 	{
 		if (all.Length == 0) {
 			all = GetComponentsInChildren<Image> ();
 		}
-		count = cw;
+		count = amount;
 		for (int i = 0; i < all.Length;i++) {
 			if ( all[i].gameObject != gameObject){
 				all [i].color = new Color (0,0,0,0);
@@ -50,12 +50,12 @@ public class GroupUi : MonoBehaviour {
 				all [i].color = Color.white;
 			}
 		}
-		last = cw;
+		last = amount;
 	}
 
 	
 	void Update () {
-		int ame = last;
+		int amount = last;
 
 		if (easy.me != null) {
 			if ( easy.me.isfinish ){
@@ -65,16 +65,16 @@ public class GroupUi : MonoBehaviour {
 
 		if ( doo == Do.life ) {
 			if ( easy.me.scriptplayer != null ) {
-				ame = (int)easy.me.scriptplayer.life;
+				amount = (int)easy.me.scriptplayer.life;
 			}
 		}
 		else if ( doo == Do.energie ) {
 			if ( easy.me.scriptplayer != null ) {
-				ame = (int)easy.me.scriptplayer.Energie;
+				amount = easy.me.scriptplayer.Energie;
 			}
 		}
-		if ( last != ame && doo != Do.nothing ){
-			change (ame);
+		if ( last != amount && doo != Do.nothing ){
+			change (amount);
 		}
 	}
 }

@@ -20,8 +20,8 @@ public class PlayerLoot : MonoBehaviour
     }
     public void rand()
     {
-        GameObject gg = MyExtentionMethod.Rand(GameObject.FindGameObjectsWithTag(tag.ToString()));
-        randpos = gg.transform.position;
+        GameObject spot = MyExtentionMethod.Rand(GameObject.FindGameObjectsWithTag(tag.ToString()));
+        randpos = spot.transform.position;
         Invoke("rand", Random.Range(1, 2));
         coll = GameObject.Find("ZONE").GetComponent<PolygonCollider2D>();
     }

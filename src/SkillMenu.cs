@@ -53,9 +53,9 @@ public class SkillMenu : MonoBehaviour
 
     }
 
-    public void Select(int num)
+    public void Select(int index)
     {
-        select = num;
+        select = index;
         refresh();
     }
 
@@ -103,9 +103,9 @@ public class SkillMenu : MonoBehaviour
         }
     }
 
-    public void selection(int selec)
+    public void selection(int index)
     {
-        select = selec;
+        select = index;
         refresh();
     }
 
@@ -115,11 +115,11 @@ public class SkillMenu : MonoBehaviour
         int x = 0;
         foreach (GameObject item in GameObject.FindGameObjectsWithTag("Respawn"))
         {
-            int temp = x;
-            ski[temp].gr = item.GetComponentInChildren<GroupUi>();
-            ski[temp].bt = item.GetComponent<Button>();
-            ski[temp].bt.onClick.AddListener(() => { selection(temp); });
-            ski[temp].gr.change(ski[temp].level);
+            int index = x;
+            ski[index].gr = item.GetComponentInChildren<GroupUi>();
+            ski[index].bt = item.GetComponent<Button>();
+            ski[index].bt.onClick.AddListener(() => { selection(index); });
+            ski[index].gr.change(ski[index].level);
 
             x++;
         }

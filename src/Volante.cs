@@ -36,13 +36,13 @@ public class Volante : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDragHa
 		public bool igot;
 	public void OnDrag(PointerEventData eventData)
 	{
-		Vector3 eu=rec.localEulerAngles ;
-		eu.z-=eventData.delta.x * Time.deltaTime*speed;
-		rec.localRotation=Quaternion.Euler(eu);
+		Vector3 euler=rec.localEulerAngles ;
+		euler.z-=eventData.delta.x * Time.deltaTime*speed;
+		rec.localRotation=Quaternion.Euler(euler);
 		igot=true;
 	
 	
-		float mov;
+		float step;
 		
 		Vector2 vect=eventData.delta;
 		vect.y=0;
@@ -51,14 +51,14 @@ public class Volante : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDragHa
 		// growing during one drag and returns to 0 only in OnEndDrag.
 		if(eventData.delta.x>0)
 		{
-			mov=eventData.delta.x/25;
+			step=eventData.delta.x/25;
 		}
 		else
 		{
-			mov=eventData.delta.x/25;
+			step=eventData.delta.x/25;
 		}
 		
-		move+=mov;
+		move+=step;
 		easy.me.inpot[0].h=move;
 
 		if(auto_walk)
@@ -94,11 +94,11 @@ public class Volante : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDragHa
 			
 			rig.rotation*=Quaternion.Euler(new Vector3(0,easy.me.inpot[0].h*Time.deltaTime*15,0));
 			
-			Vector3 vect= rig.transform.forward*Time.deltaTime*easy.me.inpot[0].v*250;
+			Vector3 velocity= rig.transform.forward*Time.deltaTime*easy.me.inpot[0].v*250;
 			// Velocity blends toward forward × v × 250 × deltaTime rather than jumping to it,
 			// which smooths starts and stops.
-			vect=Vector3.Lerp(rig.velocity,vect,Time.deltaTime*20);
-			rig.velocity=vect;
+			velocity=Vector3.Lerp(rig.velocity,velocity,Time.deltaTime*20);
+			rig.velocity=velocity;
 		}
 		if(igot==false)
 		{

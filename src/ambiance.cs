@@ -63,8 +63,8 @@ public class ambiance : MonoBehaviour
 
         if (Active_Update)
         {
-            Texture2D a = TextureMat[(int)(select % TextureMat.Count)];
-            Texture2D b = TextureMat[(int)(select + 1) % TextureMat.Count];
+            Texture2D a = TextureMat[select % TextureMat.Count];
+            Texture2D b = TextureMat[(select + 1) % TextureMat.Count];
             Shader.SetGlobalTexture("_ambiance", a);
             Shader.SetGlobalTexture("_ambiance2", b);
         }
@@ -152,12 +152,12 @@ public class ambiance : MonoBehaviour
 
     public void doson()
     {
-        AudioSource son2 = son[Random.Range(0, son.Count)];
-        son2.pitch = Random.Range(0.9f, 1.1f);
-        son2.volume = Random.Range(0.6f, 0.8f);
-        if (!son2.isPlaying)
+        AudioSource source = son[Random.Range(0, son.Count)];
+        source.pitch = Random.Range(0.9f, 1.1f);
+        source.volume = Random.Range(0.6f, 0.8f);
+        if (!source.isPlaying)
         {
-            son2.Play();
+            source.Play();
         }
 
         Invoke("doson", Random.Range(playsound.x, playsound.y));
@@ -174,11 +174,11 @@ public class ambiance : MonoBehaviour
         }
         float _distance = Vector3.Distance(Camera.main.transform.position, Vector3.zero);
 
-        float button = _distance / distance_change;
-        float decimalPart = Mathf.Floor(button);
-        lerp = Mathf.Abs(decimalPart - button);
+        float stage = _distance / distance_change;
+        float wholePart = Mathf.Floor(stage);
+        lerp = Mathf.Abs(wholePart - stage);
 
-        select = (int)decimalPart;
+        select = (int)wholePart;
 
         Shader.SetGlobalFloat("_lerp", lerp);
 
@@ -199,13 +199,13 @@ public class ambiance : MonoBehaviour
             RenderSettings.ambientSkyColor = Color.LerpUnclamped(RenderSettings.ambientSkyColor, cfog, lerp * Time.deltaTime);
         }
 
-        if (lastselect != (int)decimalPart)
+        if (lastselect != (int)wholePart)
         {
-            Texture2D a = TextureMat[(int)(select % TextureMat.Count)];
-            Texture2D b = TextureMat[(int)(select + 1) % TextureMat.Count];
+            Texture2D a = TextureMat[select % TextureMat.Count];
+            Texture2D b = TextureMat[(select + 1) % TextureMat.Count];
             Shader.SetGlobalTexture("_ambiance", a);
             Shader.SetGlobalTexture("_ambiance2", b);
-            lastselect = (int)decimalPart;            
+            lastselect = (int)wholePart;            
         }
     }
     int lastselect;

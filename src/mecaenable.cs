@@ -15,8 +15,8 @@ public class mecaenable : MonoBehaviour
 
     void Update()
     {
-        int cc = meca.GetCurrentAnimatorStateInfo(0).shortNameHash;
-        if (cc == Animator.StringToHash("atk"))
+        int hash = meca.GetCurrentAnimatorStateInfo(0).shortNameHash;
+        if (hash == Animator.StringToHash("atk"))
             value = Mathf.MoveTowards(value, 1f, Time.deltaTime * 3f);
         else
             value = Mathf.MoveTowards(value, 0f, Time.deltaTime * 3f);

@@ -26,7 +26,7 @@ public class see_angle : MonoBehaviour
 
     public GameObject proche(List<GameObject> arrayPlayers, Transform pos)
     {
-        GameObject butlike = null;
+        GameObject closest = null;
         distance = 1000f;
         foreach (GameObject player in arrayPlayers)
         {
@@ -35,18 +35,18 @@ public class see_angle : MonoBehaviour
             if (curDistance < distance)
             {
 
-                float temp = Vector3.Angle(transform.forward, player.transform.position - pos.transform.position);
+                float curAngle = Vector3.Angle(transform.forward, player.transform.position - pos.transform.position);
 
-                if (Mathf.Abs(temp) < 35)
+                if (Mathf.Abs(curAngle) < 35)
                 {
                     distance = curDistance;
-                    butlike = player;
-                    angle = temp;
+                    closest = player;
+                    angle = curAngle;
                 }
             }
 
         }
-        return butlike;
+        return closest;
     }
 
     void Update()
