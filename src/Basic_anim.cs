@@ -316,11 +316,11 @@ easy.me.finish("Basic Anime Food");
 }
 public void Gold(){
 stat.Energie = Mathf.Clamp(stat.Energie+1,0,100);
-Vector3 tem = (transform.position-last_gold);      // tt les 0.33 verif
+Vector3 step = (transform.position-last_gold);      // tt les 0.33 verif
 last_gold = transform.position;
 // add score by distance
 if(add_score_by_distance){
-easy.me.score_distance += (int)tem.magnitude;
+easy.me.score_distance += (int)step.magnitude;
 }
 
 
@@ -358,9 +358,9 @@ public GameObject hit_forward(){
 RaycastHit hit;
 int lm = 1 << this.gameObject.layer;
 lm = ~lm;
-Vector3 offset = transform.position;
-offset.y+=0.35f;
-if(Physics.Raycast(offset,transform.forward,out hit, 0.5f, lm)) {       // if you're close to the ground
+Vector3 origin = transform.position;
+origin.y+=0.35f;
+if(Physics.Raycast(origin,transform.forward,out hit, 0.5f, lm)) {       // if you're close to the ground
 surfaceNormal = Vector3.Lerp(surfaceNormal, hit.normal, lerpSpeed * Time.deltaTime);
 return hit.collider.gameObject; // ground hit and return gameObject
 }
@@ -368,37 +368,37 @@ return null;
 }
 
 public Vector3 direction_vector(Direction_vector direct){
-Vector3 le = Vector3.zero;
+Vector3 dir = Vector3.zero;
 if(direct == Direction_vector.nothing){
-le = Vector3.zero;
+dir = Vector3.zero;
 }
 else if(direct == Direction_vector.backward){
-le = -transform.forward;
+dir = -transform.forward;
 }
 else if(direct == Direction_vector.down){
-le = -transform.up;
+dir = -transform.up;
 }
 else if(direct == Direction_vector.forward){
-le = transform.forward;
+dir = transform.forward;
 }
 else if(direct == Direction_vector.hit){
 if(Target!=null){
-le = (Target.transform.position-transform.position).normalized;
+dir = (Target.transform.position-transform.position).normalized;
 }
 else {
-le = transform.forward;
+dir = transform.forward;
 }
 }
 else if(direct == Direction_vector.up){
-le = transform.up;
+dir = transform.up;
 }
 else if(direct == Direction_vector.right){
-le = transform.right;
+dir = transform.right;
 }
 else if(direct == Direction_vector.left){
-le = -transform.right;
+dir = -transform.right;
 }
-return le;
+return dir;
 }
 
 
@@ -450,8 +450,7 @@ onetime = true;
 Anim anim = toutletemps;
 Debug.Log(gameObject.name+"ATK" + anim.ready);
 if(anim.attackFX!=null){
-Vector3 tempoo = transform.position;
-GameObject fx = Instantiate(anim.attackFX,tempoo,transform.rotation) as GameObject;
+GameObject fx = Instantiate(anim.attackFX,transform.position,transform.rotation);
 fx.transform.parent = transform;                    // Attach it to the gameobject so it follows its position
 Destroy(fx,1.5f);
 }
@@ -488,20 +487,20 @@ gameObject.BroadcastMessage("ready_to_fight",false,SendMessageOptions.DontRequir
 }
 public void Explosion(GameObject expl){
 Debug.Log("Explosion");
-GameObject thisV = Instantiate(expl,transform.position,Quaternion.identity)as GameObject;
+GameObject explo = Instantiate(expl,transform.position,Quaternion.identity);
 RaycastHit[] hits = Physics.SphereCastAll(transform.position,15, transform.up, 15);
 for(int i = 0; i < hits.Length; i++){
 if(hits[i].collider.gameObject != gameObject){
 hits[i].collider.gameObject.transform.gameObject.SendMessage("dmg_explo", this,SendMessageOptions.DontRequireReceiver);
 }
 }
-thisV.name = "Explosion" +thisV.name;
+explo.name = "Explosion" +explo.name;
 }
 
 
 public void Shoot(GameObject obj){
-GameObject tempo = Instantiate(obj,transform.position+shootpos,transform.rotation)as GameObject;
-Destroy(tempo,1);
+GameObject shot = Instantiate(obj,transform.position+shootpos,transform.rotation);
+Destroy(shot,1);
 }
 
 public void begin_anim(){
@@ -522,8 +521,7 @@ public void begin_anim(){
 
 public void Jump_Start(){
 Debug.Log("Jump_Start");
-Vector3 tempo = transform.position;
-control.jump_start = tempo.y;
+control.jump_start = transform.position.y;
 }
 
 
@@ -580,9 +578,9 @@ control.gravity = false;
 public void dmg_explo(Basic_anim action){
 float tem = Vector3.Distance(transform.position,action.gameObject.transform.position);
 tem = Mathf.Clamp(10-tem,0,10);
-Vector3 armor_rein = (transform.position-action.gameObject.transform.position).normalized * tem/2;
-armor_rein.y *=tem;
-velocity_boost_on_impact+= armor_rein;
+Vector3 knockback = (transform.position-action.gameObject.transform.position).normalized * tem/2;
+knockback.y *=tem;
+velocity_boost_on_impact+= knockback;
 stat.life-=1;
 easy.me.score+= 25;
 check_if_life();
@@ -714,19 +712,19 @@ Target_now = Player[Random.Range(0,Player.Count)];
 }
 }
 else{
-GameObject[] posB;
-posB = GameObject.FindGameObjectsWithTag("Respawn");
-if(posB.Length!=0)
-Target_move = posB[Random.Range(0,posB.Length)];
+GameObject[] spawns;
+spawns = GameObject.FindGameObjectsWithTag("Respawn");
+if(spawns.Length!=0)
+Target_move = spawns[Random.Range(0,spawns.Length)];
 
-if(posB.Length!=0)
-Target_now = posB[Random.Range(0,posB.Length)];
+if(spawns.Length!=0)
+Target_now = spawns[Random.Range(0,spawns.Length)];
 }}
 public void bot_now(){
 if(bot_action.can_fear!= Tagg.nothing){
 Target_fear = GameObject.FindGameObjectWithTag(bot_action.can_fear.ToString());
-float tem = Vector3.Distance(transform.position,Target_fear.transform.position);
-if(tem < 300){
+float dist = Vector3.Distance(transform.position,Target_fear.transform.position);
+if(dist < 300){
 fear = true;
 Target_now = easy.me.loin(new List<GameObject>(GameObject.FindGameObjectsWithTag("Respawn")),Target_fear.transform.position);
 }
@@ -749,10 +747,10 @@ bv = 1;
 if(target_distance < bot_action.zone_aggro){
 bv = 0;
 }
-float num = 5;
+float gain = 5;
 Vector3 localTarget = transform.InverseTransformPoint(posVect);
 float angle = Mathf.Atan2(localTarget.x, localTarget.z) *Mathf.Rad2Deg;
-float clamp = Mathf.Clamp( angle * num, -1, 1) * Mathf.Sign(1);
+float clamp = Mathf.Clamp( angle * gain, -1, 1) * Mathf.Sign(1);
 bh = clamp;
 if(target_distance < bot_action.zone_aggro){
 bh = 0;
@@ -816,10 +814,10 @@ OnGroud = false;  // near ground test
 }
 
 public void replace(){
-GameObject[] posB;
-posB = GameObject.FindGameObjectsWithTag("Respawn");
-GameObject miniface = easy.me.proche(posB.ToList<GameObject>(), easy.me.iam.transform.position);
-transform.position = miniface.transform.position;
+GameObject[] spawns;
+spawns = GameObject.FindGameObjectsWithTag("Respawn");
+GameObject nearest = easy.me.proche(spawns.ToList<GameObject>(), easy.me.iam.transform.position);
+transform.position = nearest.transform.position;
 velocity = Vector3.zero ;
 }
 void LateUpdate(){
@@ -890,9 +888,9 @@ motion.y -= 9.6f * Time.deltaTime;
 if(jump_me!=0){
 motion.y = jump_me;
 }
-float ai = 0.333f * Time.deltaTime;
-boost = Mathf.Lerp(boost,0,ai);
-move_rotation.z = Mathf.Lerp(move_rotation.z,0,ai);
+float decay = 0.333f * Time.deltaTime;
+boost = Mathf.Lerp(boost,0,decay);
+move_rotation.z = Mathf.Lerp(move_rotation.z,0,decay);
 velocity_boost_on_impact = Vector3.MoveTowards(velocity_boost_on_impact,Vector3.zero,Time.deltaTime);
 velocity = Vector3.Lerp(velocity,new_velocity,Time.deltaTime*20) ;
 if(dead){
@@ -952,8 +950,8 @@ if(Target == null){
 return;
 }
 last_gold.y = 0;
-float tem = Vector3.Distance(transform.position,Target.transform.position);
-if(tem>1){
+float dist = Vector3.Distance(transform.position,Target.transform.position);
+if(dist>1){
 nav.SetDestination(Target.transform.position);
 }
 else{
@@ -981,19 +979,19 @@ Mount.SendMessage("Dis_Mount");
 can_move = false;
 max_speed.x = max_speed.y;
 }
-public void lookme(GameObject tt){
+public void lookme(GameObject aim){
 if(can_move==false)return;
-if(tt!=null&&inf.dead==false){
-Vector3 lookAtTarget = tt.transform.position - transform.position;
+if(aim!=null&&inf.dead==false){
+Vector3 lookAtTarget = aim.transform.position - transform.position;
 lookAtTarget.y = 0;
 Quaternion rot = Quaternion.LookRotation(lookAtTarget);
 transform.rotation = Quaternion.Lerp(transform.rotation,rot,(Time.deltaTime* move_rotation.x+ move_rotation.z));
 
-Vector3 tempo = transform.position;
-Vector3 tempo2 = tt.transform.position;
-tempo.y=0;
-tempo2.y=0;
-target_distance = Vector3.Distance(tempo,tempo2);
+Vector3 my_pos = transform.position;
+Vector3 aim_pos = aim.transform.position;
+my_pos.y=0;
+aim_pos.y=0;
+target_distance = Vector3.Distance(my_pos,aim_pos);
 }}
 public void inpout(){
 
@@ -1003,11 +1001,11 @@ public void inpout(){
 }
 public bool check_player(Vector3 pos,Vector3 look){
 bool hit = false;
-RaycastHit hit23;
+RaycastHit ray_hit;
 //[ Bit shift the index of the layer (8) to get a bit mask ]
 int layerMask = 1 << 8;
 // This would cast rays only against colliders in layer 8.
-if(Physics.Raycast(pos, look,out hit23, 100,layerMask)){
+if(Physics.Raycast(pos, look,out ray_hit, 100,layerMask)){
 hit  = true;
 }
 else{
@@ -1025,8 +1023,8 @@ public void botone(){
 }
 
 public void bot_meca(){
-foreach(string he in bot_action.bot_trigger){
-meca.SetBool(he,false);
+foreach(string trigger in bot_action.bot_trigger){
+meca.SetBool(trigger,false);
 }
 if(target_distance < bot_action.zone_aggro*2){
 if(can_atk){
