@@ -18,11 +18,11 @@ public class Obj_Explo : MonoBehaviour
 		// explodes at 51.
 		if (life < 0)
 		{
-			GameObject gameObject = Object.Instantiate(easy.me.explosion, base.transform.position, Quaternion.identity);
-			gameObject.name = gameObject.name;
+			GameObject explo = Object.Instantiate(easy.me.explosion, transform.position, Quaternion.identity);
+			explo.name = explo.name;
 			if (!player)
 			{
-				Object.Destroy(base.gameObject);
+				Object.Destroy(gameObject);
 			}
 		}
 	}
@@ -36,8 +36,8 @@ public class Obj_Explo : MonoBehaviour
 		life--;
 		if (life < 0)
 		{
-			GameObject gameObject = Object.Instantiate(easy.me.explosion, base.transform.position, Quaternion.identity);
-			gameObject.name = gameObject.name;
+			GameObject explo = Object.Instantiate(easy.me.explosion, transform.position, Quaternion.identity);
+			explo.name = explo.name;
 			easy.me.score += Random.Range(77, 111);
 		}
 	}

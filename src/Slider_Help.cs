@@ -43,7 +43,7 @@ public class Slider_Help : MonoBehaviour {
 
 	IEnumerator Start () {
 		if ( doo == Do.info ) {
-			inf = (info)transform.gameObject.transform.root.GetComponentInChildren <info> ();
+			inf = transform.gameObject.transform.root.GetComponentInChildren <info> ();
 		}
 		yield return new WaitForSeconds (0.1f);
 	}
@@ -87,9 +87,9 @@ public class Slider_Help : MonoBehaviour {
 		else if (doo == Do.player_life) {
 			if ( easy.me.scriptplayer != null )
 			{
-				float temp = easy.me.scriptplayer.life;
-				if ( slide.maxValue < temp ) {slide.maxValue = temp;}
-				value = (int)temp;
+				float life = easy.me.scriptplayer.life;
+				if ( slide.maxValue < life ) {slide.maxValue = life;}
+				value = (int)life;
 				slide.value = value;
 			}
 		}
@@ -97,17 +97,17 @@ public class Slider_Help : MonoBehaviour {
 		if (doo == Do.boss_life) {
 			if ( easy.me.scriptboss != null )
 			{
-				float temp = easy.me.scriptboss.life;
-				if ( slide.maxValue < temp ) {slide.maxValue = temp;}
-				value = (int)temp;
+				float life = easy.me.scriptboss.life;
+				if ( slide.maxValue < life ) {slide.maxValue = life;}
+				value = (int)life;
 				slide.value = value;
 			}	
 		}
 		else if (doo == Do.GameManagerLife) {
-			float temp = GameManager.me.life;
+			float life = GameManager.me.life;
 			
-			if ( slide.maxValue < temp ) {slide.maxValue = temp;}
-			slide.value = temp;
+			if ( slide.maxValue < life ) {slide.maxValue = life;}
+			slide.value = life;
 		}
 		else if (doo == Do.energie) {
 			if ( easy.me.scriptplayer != null )

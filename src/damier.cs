@@ -112,28 +112,28 @@ public class damier : MonoBehaviour {
 			ia = team[1].inplay[ UnityEngine.Random.Range(0,team[1].inplay.Count)].GetComponent<rpg>();
 		}
 		
-		rpg[]B = team[1].inplay.ToArray();
+		rpg[]bots = team[1].inplay.ToArray();
 		
 		
-		  GameObject ok = null;
-		if(B.Length > 1){
-		   ok = proche( B.Select(o => o.gameObject).ToList() ,ia.transform.position);
+		  GameObject near_bot = null;
+		if(bots.Length > 1){
+		   near_bot = proche( bots.Select(o => o.gameObject).ToList() ,ia.transform.position);
 		   
 		}	
-		if(ok!= null){
-		  ia_stategy = ok.GetComponent<rpg>();
+		if(near_bot!= null){
+		  ia_stategy = near_bot.GetComponent<rpg>();
 		}
 		
-		rpg[]A = team[0].inplay.ToArray() ;
+		rpg[]players = team[0].inplay.ToArray() ;
 		
-		rpg cible =A.OrderBy(b => b.life).FirstOrDefault();
+		rpg cible =players.OrderBy(b => b.life).FirstOrDefault();
 		
 	
 
-		GameObject pp = null;
+		GameObject near_player = null;
 
-		 if(A.Length > 0){
-		  pp = proche( A.Select(o => o.gameObject).ToList() ,ia.transform.position);
+		 if(players.Length > 0){
+		  near_player = proche( players.Select(o => o.gameObject).ToList() ,ia.transform.position);
 		 
 		}
 
@@ -142,7 +142,7 @@ public class damier : MonoBehaviour {
 
 		if(block == null){
 
-			 block = close( pp.GetComponent<rpg>().pos);
+			 block = close( near_player.GetComponent<rpg>().pos);
 
 		}
 		ia.move(block);
@@ -181,7 +181,7 @@ public class damier : MonoBehaviour {
 		for(int i = 0; i < x ; i++){
 			for(int a = 0; a < y ; a++){
 				
-				GameObject block  = (GameObject)Instantiate(this.block,new Vector3(i,-1,a) , Quaternion.identity);
+				GameObject block  = Instantiate(this.block,new Vector3(i,-1,a) , Quaternion.identity);
 				block.transform.parent = parent;
 				
 				block.GetComponent<Block>().dam =this;
@@ -231,30 +231,30 @@ public class damier : MonoBehaviour {
 					unit = bot_Ia;
 				}
 				
-				GameObject unitt =    Instantiate(unit,
+				GameObject clone =    Instantiate(unit,
 				                                  new Vector3(team[j].create[n].transform.position.x,0,team[j].create[n].transform.position.z)
 				                                  , Quaternion.identity);
 				
 				
-				unitt.GetComponent<rpg>().team = j;
-				unitt.GetComponent<rpg>().dam = this;
+				clone.GetComponent<rpg>().team = j;
+				clone.GetComponent<rpg>().dam = this;
 				
-				unitt.GetComponent<rpg>().pos= team[j].create[n];
+				clone.GetComponent<rpg>().pos= team[j].create[n];
 				
-				team[j].create[n].unit = unitt.GetComponent<rpg>();
+				team[j].create[n].unit = clone.GetComponent<rpg>();
 				
 				team[j].create[n].team = j;
 				
-				team[j].inplay.Add(unitt.GetComponent<rpg>());
+				team[j].inplay.Add(clone.GetComponent<rpg>());
 				
 				team[j].create.RemoveAt(n);
 				
-				onlyunit.Add(unitt.GetComponent<rpg>());
+				onlyunit.Add(clone.GetComponent<rpg>());
 				
 				
-				unitt.BroadcastMessage("set_iam",i,SendMessageOptions.DontRequireReceiver);
+				clone.BroadcastMessage("set_iam",i,SendMessageOptions.DontRequireReceiver);
 				
-				unitt.GetComponent<rpg>().enabled = true;
+				clone.GetComponent<rpg>().enabled = true;
 				
 			}
 		}
@@ -274,9 +274,9 @@ public class damier : MonoBehaviour {
 
 			CancelInvoke("ia");
 
-			for(int y = 0 ; y< team[0].inplay.Count ; y++){
+			for(int i = 0 ; i< team[0].inplay.Count ; i++){
 				
-				GameManager.me.perso[team[0].inplay[y].iam].level++;
+				GameManager.me.perso[team[0].inplay[i].iam].level++;
 
 			}
 			easy.me.finish("DAmier Check End");
@@ -305,10 +305,10 @@ public class damier : MonoBehaviour {
 		
 		Debug.Log("Close");
 		
-		List<Block>bb = block.block_hit.Where( b => b.team == -1).ToList();
+		List<Block>free = block.block_hit.Where( b => b.team == -1).ToList();
 		
-		if(bb.Count != 0){
-			Block pos = bb[UnityEngine.Random.Range(0,bb.Count)];
+		if(free.Count != 0){
+			Block pos = free[UnityEngine.Random.Range(0,free.Count)];
 
 			
 			return pos;

@@ -23,7 +23,7 @@ public class ggrenade : MonoBehaviour {
 	public void boom()
 	{
 		if ( sfx != null) {
-			GameObject fire = (GameObject)GameObject.Instantiate (sfx, transform.position, Quaternion.identity);
+			GameObject fire = GameObject.Instantiate (sfx, transform.position, Quaternion.identity);
 			Destroy (fire, 5f);
 		}
 		if ( easyparty != -1 ) {
@@ -32,8 +32,8 @@ public class ggrenade : MonoBehaviour {
 		Sonman.me.play_sound (son,transform.position );
 		Destroy (gameObject, 0f);
 
-		float ame = 2;
-		float explosionRadius=SizeExplosion*ame;
+		float mult = 2;
+		float explosionRadius=SizeExplosion*mult;
 
 		Collider[] colliders = Physics.OverlapSphere(transform.position, explosionRadius);
 		
@@ -49,7 +49,7 @@ public class ggrenade : MonoBehaviour {
 		}
 				
 		foreach (Rigidbody rb in rbs) {
-			rb.AddExplosionForce( explosionForce*ame, transform.position,explosionRadius,1f*ame,ForceMode.Impulse);
+			rb.AddExplosionForce( explosionForce*mult, transform.position,explosionRadius,1f*mult,ForceMode.Impulse);
 		}	
 	}
 	
@@ -63,8 +63,8 @@ public class ggrenade : MonoBehaviour {
 	}
 
 	public void Start () {
-		box = (Collider)gameObject.GetComponent<BoxCollider> ();
-		rig = (Rigidbody)gameObject.GetComponent<Rigidbody> ();
+		box = gameObject.GetComponent<BoxCollider> ();
+		rig = gameObject.GetComponent<Rigidbody> ();
 		rig.useGravity = false;
 		box.enabled = false;
 

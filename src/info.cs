@@ -74,13 +74,13 @@ public class info : MonoBehaviour {
         easy.me.team[team].unit.Add(this.gameObject);
 
         if(Canvas!=null){
-            GameObject cc= (GameObject)GameObject.Instantiate(Canvas,transform.position,Quaternion.identity);
-            cc.transform.SetParent(transform);
-            cc.SetActive(true);
+            GameObject canvas= GameObject.Instantiate(Canvas,transform.position,Quaternion.identity);
+            canvas.transform.SetParent(transform);
+            canvas.SetActive(true);
         }
 
         if(Skill!=null){
-            Skill= (GameObject)GameObject.Instantiate(Skill,transform.position,transform.rotation);
+            Skill= GameObject.Instantiate(Skill,transform.position,transform.rotation);
             Skill.transform.SetParent(transform);
             Skill.SetActive(true);
         }
@@ -108,7 +108,7 @@ public class info : MonoBehaviour {
             GameObject hand= meca.GetBoneTransform(HumanBodyBones.RightHand).gameObject;
             int addtenemy=0;if(bot){addtenemy=1;}
             GameObject which_weapon=GameManager.me.weapon[(GameManager.me.inweapon + addtenemy)%GameManager.me.weapon.Count].iam;
-            Transform sword= (Transform) Instantiate(which_weapon.transform , hand.transform.localPosition, Quaternion.identity);
+            Transform sword= Instantiate(which_weapon.transform , hand.transform.localPosition, Quaternion.identity);
             sword.transform.parent =hand.transform;
             sword.transform.localEulerAngles = Vector3.zero;
             sword.transform.localPosition = Vector3.zero;
@@ -169,7 +169,7 @@ public class info : MonoBehaviour {
         
     }
     public void takedmgb(){Hit(50);}
-      public void takethis(float dd){Hit(dd);}
+      public void takethis(float dmg){Hit(dmg);}
     public void takedmg(info action){
 
         if(action==this && dead==false){
@@ -245,9 +245,9 @@ public class info : MonoBehaviour {
             if(this.gameObject.GetComponentInChildren<instance_Random>()!=null){
                 instance_Random inst_con = this.gameObject.GetComponentInChildren<instance_Random>();
                 inst_con.transform.parent=null;
-                MeshRenderer me= inst_con.transform.GetComponentInChildren<MeshRenderer>();
-                me.gameObject.AddComponent<MeshCollider>();
-                me.gameObject.GetComponent<MeshCollider>().convex=true;
+                MeshRenderer mesh= inst_con.transform.GetComponentInChildren<MeshRenderer>();
+                mesh.gameObject.AddComponent<MeshCollider>();
+                mesh.gameObject.GetComponent<MeshCollider>().convex=true;
 
                 inst_con.gameObject.AddComponent<Rigidbody>();
                 inst_con.gameObject.GetComponent<Rigidbody>().AddExplosionForce(10f, inst_con.transform.position, 10f);
@@ -261,10 +261,10 @@ public class info : MonoBehaviour {
             }
             }
            
-            foreach(Rigidbody GG in this.gameObject.GetComponentsInChildren<Rigidbody>()){
-                GG.velocity = Vector3.zero;
-                GG.angularVelocity = Vector3.zero;
-                GG.useGravity = false;
+            foreach(Rigidbody rb in this.gameObject.GetComponentsInChildren<Rigidbody>()){
+                rb.velocity = Vector3.zero;
+                rb.angularVelocity = Vector3.zero;
+                rb.useGravity = false;
             }
 
            
