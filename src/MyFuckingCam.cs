@@ -167,10 +167,10 @@ public class MyFuckingCam : MonoBehaviour
 
 		// Set the position of the camera on the x-z plane to:
 		// distance meters behind the target
-		Vector3 pp = target.position + off_target - (currentRotation * Vector3.forward * distance);
+		Vector3 wantedPosition = target.position + off_target - (currentRotation * Vector3.forward * distance);
 		// The fraction heightDamping * deltaTime closes that share of the gap each frame: 2 at 60
 		// fps closes about 3.3 % per frame, so the camera trails the target.
-		transform.position = Vector3.Lerp (transform.position, pp, heightDamping * Time.deltaTime);
+		transform.position = Vector3.Lerp (transform.position, wantedPosition, heightDamping * Time.deltaTime);
 
 		Vector3 pos = new Vector3(transform.position.x,currentHeight,transform.position.z) + off;
 

@@ -58,24 +58,24 @@ public class PropertyReader
 	public static Variable[] getFields(Type type)
 	{
 		FieldInfo[] fields = type.GetFields();
-		Variable[] array = new Variable[fields.Length];
+		Variable[] vars = new Variable[fields.Length];
 		for (int i = 0; i < fields.Length; i++)
 		{
-			array[i].name = fields[i].Name;
-			array[i].type = fields[i].FieldType;
+			vars[i].name = fields[i].Name;
+			vars[i].type = fields[i].FieldType;
 		}
-		return array;
+		return vars;
 	}
 
 	public static Variable[] getProperties(Type type)
 	{
 		PropertyInfo[] properties = type.GetProperties();
-		Variable[] array = new Variable[properties.Length];
+		Variable[] vars = new Variable[properties.Length];
 		for (int i = 0; i < properties.Length; i++)
 		{
-			array[i].name = properties[i].Name;
-			array[i].type = properties[i].PropertyType;
+			vars[i].name = properties[i].Name;
+			vars[i].type = properties[i].PropertyType;
 		}
-		return array;
+		return vars;
 	}
 }

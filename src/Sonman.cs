@@ -65,18 +65,18 @@ public class Sonman : MonoBehaviour
 
 	public void oneshot(sonone so)
 	{
-		AudioSource ss = null;
+		AudioSource src = null;
 		if (so == sonone.click)
-			ss = action;
+			src = action;
 		if(so == sonone.buy)
-			ss = buy;
+			src = buy;
 		if(so == sonone.buynot)
-			ss = buynot;
+			src = buynot;
 		if(so == sonone.money)
-			ss = action;
+			src = action;
 
-		if (ss != null) {
-			ss.Play ();
+		if (src != null) {
+			src.Play ();
 		}
 	}
 
@@ -100,7 +100,7 @@ public class Sonman : MonoBehaviour
 			son_push_bonus.Play ();
 	}
 
-	public void play_sound(Sonnore so , Vector3 pp = new Vector3())
+	public void play_sound(Sonnore so , Vector3 pos = new Vector3())
 	{
 		if (so == Sonnore.nothing) {
 		
@@ -108,18 +108,18 @@ public class Sonman : MonoBehaviour
 		}
 
 		List <AudioSource> sources = null;
-		AudioSource que = null;
+		AudioSource src = null;
 
 		int val = (int)so ;
 		sources = All[val].son;
 
 		if (sources.Count != 0) {
-			que = sources [Random.Range (0, sources.Count)];
+			src = sources [Random.Range (0, sources.Count)];
 
-			if (!que.isPlaying || force_play) {
-				que.pitch = Random.Range (0.9f, 1.1f);
-				que.volume = Random.Range (0.6f, 0.8f);
-				que.PlayOneShot (que.clip);
+			if (!src.isPlaying || force_play) {
+				src.pitch = Random.Range (0.9f, 1.1f);
+				src.volume = Random.Range (0.6f, 0.8f);
+				src.PlayOneShot (src.clip);
 
 
 
