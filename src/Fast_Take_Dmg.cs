@@ -18,7 +18,7 @@ public class Fast_Take_Dmg : MonoBehaviour {
 			dead = true;
 			Transform tt =  transform;
 			
-			GameObject g  =  (GameObject)Instantiate(obj, tt.position, Quaternion.identity) as GameObject  ;
+			GameObject g  =  Instantiate(obj, tt.position, Quaternion.identity);
 			Destroy(g, 5);
 			Destroy (gameObject, destoyafter);
 		}

@@ -132,7 +132,7 @@ public class SwitchPerso : MonoBehaviour
             if(Car!=null)
             {
                 GameObject VehicleToSpawn = GameManager.me.car[Car_iam].iam;
-                GameObject newCar = Instantiate(VehicleToSpawn, Car.transform.position,Car.transform.rotation) as GameObject;
+                GameObject newCar = Instantiate(VehicleToSpawn, Car.transform.position,Car.transform.rotation);
                 easy.me.car=newCar;
                 Destroy(Car);
                 GameManager.me.incar=Car_iam;

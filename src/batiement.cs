@@ -88,7 +88,7 @@ public class batiement : MonoBehaviour {
 		if(cd<=0)
 		if(GameManager.me.gemme>=cost)
 		{
-			craft=Instantiate(pick,pos.position,pos.rotation) as GameObject;
+			craft=Instantiate(pick,pos.position,pos.rotation);
 			GameManager.me.gemme-=cost;
 			cd=1;
 			if(oncreate!=null)

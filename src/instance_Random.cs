@@ -78,7 +78,7 @@ public class instance_Random : MonoBehaviour
 
 	public void check_dis()
 	{
-		if (Vector3.Distance(easy.me.player.transform.position, base.transform.position) < (float)check_distance)
+		if (Vector3.Distance(easy.me.player.transform.position, transform.position) < (float)check_distance)
 		{
 			instance_one();
 		}
@@ -131,10 +131,10 @@ public class instance_Random : MonoBehaviour
 		if (!Active_Obj && gameObject != null)
 		{
 			// off is added in world space. euler is applied on top of this object's rotation.
-			GameObject gameObject2 = Object.Instantiate(gameObject, base.transform.position + off, base.transform.rotation * Quaternion.Euler(euler));
+			GameObject gameObject2 = Object.Instantiate(gameObject, transform.position + off, transform.rotation * Quaternion.Euler(euler));
 			if (set_parent)
 			{
-				gameObject2.transform.SetParent(base.transform);
+				gameObject2.transform.SetParent(transform);
 			}
 			gameObject2.SetActive(true);
 		}
@@ -153,7 +153,7 @@ public class instance_Random : MonoBehaviour
 	public bool checkzone()
 	{
 		bool result = false;
-		Collider[] array = Physics.OverlapSphere(base.transform.position, 10f);
+		Collider[] array = Physics.OverlapSphere(transform.position, 10f);
 		for (int i = 0; i < array.Length; i++)
 		{
 			if (array[i].gameObject.tag == "Finish")
@@ -183,8 +183,8 @@ public class instance_Random : MonoBehaviour
 
 	private void intance_only()
 	{
-		GameObject gameObject = Object.Instantiate(obj[Random.Range(0, obj.Length)], base.transform.position, base.transform.rotation);
-		gameObject.transform.SetParent(base.transform);
+		GameObject gameObject = Object.Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
+		gameObject.transform.SetParent(transform);
 	}
 
 	private void intance()
@@ -193,7 +193,7 @@ public class instance_Random : MonoBehaviour
 		{
 			for (int i = 0; i < count; i++)
 			{
-				GameObject gameObject = Object.Instantiate(obj[Random.Range(0, obj.Length)], base.transform.position, base.transform.rotation);
+				GameObject gameObject = Object.Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
 				gameObject.gameObject.tag = "Finish";
 				list_obj.Add(gameObject);
 			}

@@ -52,7 +52,7 @@ public class rpg : MonoBehaviour {
 		
 		meca = gameObject.GetComponentInChildren<Animator>();
 		
-		GameObject oi = (GameObject)Instantiate(dam.obj_action,transform.position , Quaternion.identity);
+		GameObject oi = Instantiate(dam.obj_action,transform.position , Quaternion.identity);
 		
 		oi.transform.parent = transform;
 		
@@ -200,7 +200,7 @@ public class rpg : MonoBehaviour {
 				meca.SetBool("atk",true);
 				
 				
-				GameObject dmg = (GameObject)Instantiate(dam.text_dmg,target.transform.position , Quaternion.identity);
+				GameObject dmg = Instantiate(dam.text_dmg,target.transform.position , Quaternion.identity);
 				
 				
 				TextMesh TT = dmg.GetComponentInChildren<TextMesh>();
@@ -243,7 +243,7 @@ public void shoot(List<rpg> target_all){
 			pos1.y= transform.position.y+ 0.5f;
 			
 
-			GameObject un = (GameObject)Instantiate(obj_shoot[skill],transform.position + new Vector3( 0f,0.5f,0),Quaternion.identity);	
+			GameObject un = Instantiate(obj_shoot[skill],transform.position + new Vector3( 0f,0.5f,0),Quaternion.identity);	
 
 			un.GetComponent<mijump>().move_to = pos1;
 
@@ -255,7 +255,7 @@ public void shoot(List<rpg> target_all){
 			target.meca.SetBool("hit",true);
 			
 			
-			GameObject dmg = (GameObject)Instantiate(dam.text_dmg,target.transform.position , Quaternion.identity);
+			GameObject dmg = Instantiate(dam.text_dmg,target.transform.position , Quaternion.identity);
 
 
 			TextMesh TT = dmg.GetComponentInChildren<TextMesh>();

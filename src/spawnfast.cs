@@ -85,7 +85,7 @@ public class spawnfast : MonoBehaviour
         easy.me.score += 1;
         GameObject target = spawn[Random.Range(0, spawn.Count)];
         GameObject target2 = obj[GameManager.me.inlevel % obj.Count];
-        GameObject a = Instantiate(target2, target.transform.position, target.transform.rotation) as GameObject;
+        GameObject a = Instantiate(target2, target.transform.position, target.transform.rotation);
         unit_count += 1;
         a.SetActive(true);
 

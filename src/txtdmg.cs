@@ -19,19 +19,19 @@ public class txtdmg : MonoBehaviour
 
 	private void Start()
 	{
-		base.transform.position += new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 1f), Random.Range(-0.5f, 0.5f));
-		text = base.gameObject.GetComponent<TextMesh>();
+		transform.position += new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 1f), Random.Range(-0.5f, 0.5f));
+		text = gameObject.GetComponent<TextMesh>();
 		if (iscritique)
 		{
 			text.fontSize *= 2;
 			text.color = Color.red;
 		}
-		text.text = st.ToString();
-		Object.Destroy(base.gameObject, 1.5f);
+		text.text = st;
+		Object.Destroy(gameObject, 1.5f);
 	}
 
 	private void Update()
 	{
-		base.transform.LookAt(Camera.main.transform.position);
+		transform.LookAt(Camera.main.transform.position);
 	}
 }
