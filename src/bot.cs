@@ -77,9 +77,9 @@ public class bot : MonoBehaviour {
 
 		count += Time.deltaTime;
 
-		float localy = aniY.Evaluate (count * speed);
-		Vector3 localOBBB = new Vector3 ((transform.position.x - 10f) * Time.deltaTime * speed, localy, 0);
-		transform.position = Vector3.Lerp (transform.position, localOBBB, Time.deltaTime);
+		float y = aniY.Evaluate (count * speed);
+		Vector3 dest = new Vector3 ((transform.position.x - 10f) * Time.deltaTime * speed, y, 0);
+		transform.position = Vector3.Lerp (transform.position, dest, Time.deltaTime);
 		if (transform.position.x < -150) {
 			des ();
 		}
@@ -94,8 +94,8 @@ public class bot : MonoBehaviour {
 			Instantiate (obj_spawn, transform.position, Quaternion.identity);
 		}
 		if (obj_destroy != null) {
-			GameObject localabj = Instantiate (obj_destroy, transform.position, Quaternion.identity);
-			Destroy (localabj, 5f);
+			GameObject effect = Instantiate (obj_destroy, transform.position, Quaternion.identity);
+			Destroy (effect, 5f);
 		}
 	}
 

@@ -22,11 +22,11 @@ public class food : MonoBehaviour
 
     public void drop()
     {
-        GameObject unit = proche(evo.me.bigone, this.transform.position);
+        GameObject nearest = proche(evo.me.bigone, this.transform.position);
         Debug.Log("drop food");
-        if (unit != null)
+        if (nearest != null)
         {
-            evo.me.bigdef[unit.GetComponent<global::unit>().iam]++;
+            evo.me.bigdef[nearest.GetComponent<unit>().iam]++;
             evo.me.son_food.Play();
             Destroy(this.gameObject);
             evo.me.food_obj = null;

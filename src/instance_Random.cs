@@ -99,44 +99,44 @@ public class instance_Random : MonoBehaviour
 		ready = false;
 		// The int wait is passed as a delay in seconds.
 		Invoke("after", wait);
-		GameObject gameObject = null;
+		GameObject prefab = null;
 		if (inperso)
 		{
 			// The modulo wraps the selected index into the list. For example, inperso 5 with 3
 			// entries picks entry 2.
-			gameObject = GameManager.me.perso[GameManager.me.inperso % GameManager.me.perso.Count].iam;
+			prefab = GameManager.me.perso[GameManager.me.inperso % GameManager.me.perso.Count].iam;
 		}
 		if (inweapon)
 		{
-			gameObject = GameManager.me.weapon[GameManager.me.inweapon % GameManager.me.weapon.Count].iam;
+			prefab = GameManager.me.weapon[GameManager.me.inweapon % GameManager.me.weapon.Count].iam;
 		}
 		if (random_perso)
 		{
-			gameObject = GameManager.me.perso[Random.Range(0, GameManager.me.perso.Count)].iam;
+			prefab = GameManager.me.perso[Random.Range(0, GameManager.me.perso.Count)].iam;
 		}
 		if (random_car)
 		{
-			gameObject = GameManager.me.car[Random.Range(0, GameManager.me.car.Count)].iam;
+			prefab = GameManager.me.car[Random.Range(0, GameManager.me.car.Count)].iam;
 		}
 		if (incar)
 		{
-			gameObject = GameManager.me.car[GameManager.me.incar % GameManager.me.car.Count].iam;
+			prefab = GameManager.me.car[GameManager.me.incar % GameManager.me.car.Count].iam;
 		}
 		if (random_Obj)
 		{
-			gameObject = obj[Random.Range(0, obj.Length)];
+			prefab = obj[Random.Range(0, obj.Length)];
 		}
 		// When Active_Obj is set, nothing is instantiated. Instead a random entry already in obj
 		// is switched on, and any pick made above is ignored.
-		if (!Active_Obj && gameObject != null)
+		if (!Active_Obj && prefab != null)
 		{
 			// off is added in world space. euler is applied on top of this object's rotation.
-			GameObject gameObject2 = Object.Instantiate(gameObject, transform.position + off, transform.rotation * Quaternion.Euler(euler));
+			GameObject clone = Object.Instantiate(prefab, transform.position + off, transform.rotation * Quaternion.Euler(euler));
 			if (set_parent)
 			{
-				gameObject2.transform.SetParent(transform);
+				clone.transform.SetParent(transform);
 			}
-			gameObject2.SetActive(true);
+			clone.SetActive(true);
 		}
 		if (Active_Obj)
 		{
@@ -153,10 +153,10 @@ public class instance_Random : MonoBehaviour
 	public bool checkzone()
 	{
 		bool result = false;
-		Collider[] array = Physics.OverlapSphere(transform.position, 10f);
-		for (int i = 0; i < array.Length; i++)
+		Collider[] hits = Physics.OverlapSphere(transform.position, 10f);
+		for (int i = 0; i < hits.Length; i++)
 		{
-			if (array[i].gameObject.tag == "Finish")
+			if (hits[i].gameObject.tag == "Finish")
 			{
 				result = true;
 			}
@@ -183,8 +183,8 @@ public class instance_Random : MonoBehaviour
 
 	private void intance_only()
 	{
-		GameObject gameObject = Object.Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
-		gameObject.transform.SetParent(transform);
+		GameObject clone = Object.Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
+		clone.transform.SetParent(transform);
 	}
 
 	private void intance()
@@ -193,9 +193,9 @@ public class instance_Random : MonoBehaviour
 		{
 			for (int i = 0; i < count; i++)
 			{
-				GameObject gameObject = Object.Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
-				gameObject.gameObject.tag = "Finish";
-				list_obj.Add(gameObject);
+				GameObject clone = Object.Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
+				clone.tag = "Finish";
+				list_obj.Add(clone);
 			}
 		}
 		Invoke("intance", Random.Range(1.5f, 7.5f));
@@ -204,15 +204,15 @@ public class instance_Random : MonoBehaviour
 	private void bylvl()
 	{
 		int ilvl = GameManager.me.ilvl;
-		List<GameObject> list = GameObject.FindGameObjectsWithTag("Respawn").ToList();
+		List<GameObject> spawns = GameObject.FindGameObjectsWithTag("Respawn").ToList();
 		for (int i = 0; i < Random.Range(3, 7); i++)
 		{
-			int index = Random.Range(0, list.Count);
-			int index2 = Random.Range(ilvl - 10, ilvl + 10);
-			index2 = Mathf.Clamp(index2, 0, invo.me.all.Count - 1);
-			GameObject gameObject = Object.Instantiate(obj[Random.Range(0, obj.Length)], list[index].transform.position, Quaternion.identity);
-			gameObject.GetComponent<SpriteRenderer>().sprite = invo.me.all[index2].GetComponent<Loot>().icon;
-			gameObject.GetComponent<PlayerLoot>().iam = invo.me.all[index2].GetComponent<Loot>().id;
+			int spot = Random.Range(0, spawns.Count);
+			int loot = Random.Range(ilvl - 10, ilvl + 10);
+			loot = Mathf.Clamp(loot, 0, invo.me.all.Count - 1);
+			GameObject clone = Object.Instantiate(obj[Random.Range(0, obj.Length)], spawns[spot].transform.position, Quaternion.identity);
+			clone.GetComponent<SpriteRenderer>().sprite = invo.me.all[loot].GetComponent<Loot>().icon;
+			clone.GetComponent<PlayerLoot>().iam = invo.me.all[loot].GetComponent<Loot>().id;
 		}
 	}
 

@@ -13,8 +13,8 @@ public class skillBar : MonoBehaviour
         fast=GetComponentsInChildren<btplay>();
         for (int i = 0; i < GameManager.me.igot_now_skill.Count; i++)
         {
-            var g = ico[GameManager.me.igot_now_skill[i]];
-            fast[i].GetComponent<UnityEngine.UI.Image>().sprite = g;
+            var icon = ico[GameManager.me.igot_now_skill[i]];
+            fast[i].GetComponent<UnityEngine.UI.Image>().sprite = icon;
             fast[i].action = i;
               fast[i].sevent = i;
         }

@@ -83,11 +83,11 @@ public class spawnfast : MonoBehaviour
     {
 
         easy.me.score += 1;
-        GameObject target = spawn[Random.Range(0, spawn.Count)];
-        GameObject target2 = obj[GameManager.me.inlevel % obj.Count];
-        GameObject a = Instantiate(target2, target.transform.position, target.transform.rotation);
+        GameObject spot = spawn[Random.Range(0, spawn.Count)];
+        GameObject prefab = obj[GameManager.me.inlevel % obj.Count];
+        GameObject clone = Instantiate(prefab, spot.transform.position, spot.transform.rotation);
         unit_count += 1;
-        a.SetActive(true);
+        clone.SetActive(true);
 
     }
 

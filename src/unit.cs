@@ -55,9 +55,9 @@ public class unit : MonoBehaviour {
         gameObject.transform.localScale = Vector3.zero;
         DOTween.Init();
 
-        DG.Tweening.Sequence my = DOTween.Sequence();
-        my.Append(transform.DOScale(new Vector3(size, size, size), 1f));
-        my.Play();
+        DG.Tweening.Sequence seq = DOTween.Sequence();
+        seq.Append(transform.DOScale(new Vector3(size, size, size), 1f));
+        seq.Play();
         if (lvl == 1)
             StartCoroutine("gospeed");
 
@@ -161,17 +161,17 @@ public class unit : MonoBehaviour {
             return;
 
         }
-        Vector3 mem = transform.position;
-        List<unit> tmp = FindObjectsOfType<unit>().ToList();
-        for (int x = 0; x < tmp.Count; x++)
+        Vector3 pos = transform.position;
+        List<unit> units = FindObjectsOfType<unit>().ToList();
+        for (int x = 0; x < units.Count; x++)
         {
-            if (Vector3.Distance(tmp[x].transform.position, mem) < 10)
+            if (Vector3.Distance(units[x].transform.position, pos) < 10)
             {
-                if ((tmp[x].iam == iam) && (tmp[x].lvl == lvl) && (tmp[x] != this))
+                if ((units[x].iam == iam) && (units[x].lvl == lvl) && (units[x] != this))
                 {
                     evo.me.play_sound();
                     LevelMe();
-                    Destroy(tmp[x].gameObject);
+                    Destroy(units[x].gameObject);
                     break;
                 }
             }
@@ -192,10 +192,10 @@ public class unit : MonoBehaviour {
         shitboss.vie -= Mathf.Clamp(atk - shitboss.def, 0, 999999);
         vie -= Mathf.Clamp(shitboss.atk - def, 0, 999999);
         evo.me.son_atk.Play();
-        GameObject go2 = Instantiate(evo.me.explo, shitboss.gameObject.transform.position, Quaternion.identity);
-        GameObject go3 = Instantiate(evo.me.magi, gameObject.transform.position, Quaternion.identity);
-        Destroy(go2, 0.75f);
-        Destroy(go3, 0.75f);
+        GameObject explo = Instantiate(evo.me.explo, shitboss.gameObject.transform.position, Quaternion.identity);
+        GameObject magi = Instantiate(evo.me.magi, gameObject.transform.position, Quaternion.identity);
+        Destroy(explo, 0.75f);
+        Destroy(magi, 0.75f);
         if (shitboss.vie <= 0)
         {
             shitboss.dead();
@@ -204,9 +204,9 @@ public class unit : MonoBehaviour {
         {
             gameObject.tag = "Untagged";
             DOTween.Init();
-            DG.Tweening.Sequence my = DOTween.Sequence();
-            my.Append(transform.DOScale(new Vector3(0, 0, 0), 0.5f));
-            my.Play();
+            DG.Tweening.Sequence seq = DOTween.Sequence();
+            seq.Append(transform.DOScale(new Vector3(0, 0, 0), 0.5f));
+            seq.Play();
         }
         yield return new WaitForSeconds(0.0f);
         if (myui != null)
