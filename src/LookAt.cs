@@ -21,13 +21,13 @@ public class LookAt :
 	public void Check_target()
 	{
 		
-				List<info> ss = new List<info> (FindObjectsOfType<info> ());
-				ss.Remove (inf);
-				ss = ss.Where(item => item.bot != inf.bot && !item.dead).ToList();
-				List<GameObject> ll = new List<GameObject>();
-				ll.AddRange(ss.Select(item => item.gameObject));
-				if (ll.Count != 0) {
-					target = easy.me.proche (ll , this.transform.position);
+				List<info> enemies = new List<info> (FindObjectsOfType<info> ());
+				enemies.Remove (inf);
+				enemies = enemies.Where(item => item.bot != inf.bot && !item.dead).ToList();
+				List<GameObject> candidates = new List<GameObject>();
+				candidates.AddRange(enemies.Select(item => item.gameObject));
+				if (candidates.Count != 0) {
+					target = easy.me.proche (candidates , this.transform.position);
 				
 				}
 

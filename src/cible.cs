@@ -43,8 +43,8 @@ public class cible : MonoBehaviour
 
         fake_target = new GameObject();
         fake_target.name = "fake_target_ " + name;
-        string ss = Tagg.GetName(typeof(Tagg), tt);
-        if (ss == "Untagged")
+        string tag_name = Tagg.GetName(typeof(Tagg), tt);
+        if (tag_name == "Untagged")
         {
             if (inf.bot)
             {
@@ -98,44 +98,44 @@ public class cible : MonoBehaviour
     }
     public void ChangeTarget()
     {
-        NavMeshHit hit2;
+        NavMeshHit hit;
         if (cible_nav_mesh)
         {
             Vector3 randompos = transform.position + Random.insideUnitSphere * 5f;
-            NavMesh.FindClosestEdge(randompos, out hit2, NavMesh.AllAreas);
-            fake_target.transform.position = hit2.position;
+            NavMesh.FindClosestEdge(randompos, out hit, NavMesh.AllAreas);
+            fake_target.transform.position = hit.position;
             Target = fake_target;
         }
 
         else if (cible_info)
         {
-            List<info> aaa = easy.me.all_info;
-            List<GameObject> testinf = new List<GameObject>();
-            for (int i = 0; i < aaa.Count; i++)
+            List<info> infos = easy.me.all_info;
+            List<GameObject> enemies = new List<GameObject>();
+            for (int i = 0; i < infos.Count; i++)
             {
-                if (aaa[i].team != inf.team)
+                if (infos[i].team != inf.team)
                 {
-                    testinf.Add(aaa[i].gameObject);
+                    enemies.Add(infos[i].gameObject);
                 }
             }
-            if (testinf.Count > 0)
+            if (enemies.Count > 0)
             {
-                Target = easy.me.proche(testinf, transform.position);
+                Target = easy.me.proche(enemies, transform.position);
             }
         }
         else
         {
-            string ss = Tagg.GetName(typeof(Tagg), tt);
-            if (GameObject.FindGameObjectsWithTag(ss).Length > 0)
+            string tag_name = Tagg.GetName(typeof(Tagg), tt);
+            if (GameObject.FindGameObjectsWithTag(tag_name).Length > 0)
             {
-                GameObject[] myass = GameObject.FindGameObjectsWithTag(ss);
+                GameObject[] tagged = GameObject.FindGameObjectsWithTag(tag_name);
                 if (cible_random)
                 {
-                    Target = myass[Random.Range(0, myass.Length)];
+                    Target = tagged[Random.Range(0, tagged.Length)];
                 }
                 if (cible_proche)
                 {
-                    Target = easy.me.proche(GameObject.FindGameObjectsWithTag(ss).ToList(), transform.position);
+                    Target = easy.me.proche(GameObject.FindGameObjectsWithTag(tag_name).ToList(), transform.position);
                 }
 
                 if (easy.me.iam != null)

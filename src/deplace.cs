@@ -146,19 +146,19 @@ public class deplace : MonoBehaviour
     void LateUpdate()
     {
         NavMeshHit hit;
-        NavMeshHit hit23;
+        NavMeshHit sample;
         if (limite_move_on_nav_mesh)
         {
             if (NavMesh.FindClosestEdge(transform.position, out hit, NavMesh.AllAreas))
             {
                 if (hit.distance < 1f)
                 {
-                    if (NavMesh.SamplePosition(transform.position, out hit23, 5.0f, NavMesh.AllAreas))
+                    if (NavMesh.SamplePosition(transform.position, out sample, 5.0f, NavMesh.AllAreas))
                     {
                         if (car != null)
-                            car.transform.position = Vector3.MoveTowards(transform.position, hit23.position, Time.deltaTime * 5f);
+                            car.transform.position = Vector3.MoveTowards(transform.position, sample.position, Time.deltaTime * 5f);
                         else
-                            transform.position = Vector3.MoveTowards(transform.position, hit23.position, Time.deltaTime * 5f);
+                            transform.position = Vector3.MoveTowards(transform.position, sample.position, Time.deltaTime * 5f);
                     }
                 }
             }
@@ -210,9 +210,9 @@ public class deplace : MonoBehaviour
 #pragma warning disable CS0219 // Variable is assigned but its value is never used
             float zz = 1;
 #pragma warning restore CS0219 // Variable is assigned but its value is never used
-            float testego = (normalizedOffsetX * Mathf.Sign(zz));
+            float steer = (normalizedOffsetX * Mathf.Sign(zz));
 
-            bv = -testego;
+            bv = -steer;
             if (cc.target_distance < zone_aggro)
             {
                 bv = 0;
@@ -334,11 +334,11 @@ public class deplace : MonoBehaviour
 
     }
     //LOOKME 3D
-    public void lookme(GameObject tt)
+    public void lookme(GameObject target)
     {
-        if (tt != null)
+        if (target != null)
         {
-            Vector3 camToHead = tt.transform.position - transform.position;
+            Vector3 camToHead = target.transform.position - transform.position;
             camToHead.y = 0;
             Quaternion rotationToHead = Quaternion.LookRotation(camToHead);
             transform.rotation = Quaternion.Lerp(transform.rotation, rotationToHead, Time.deltaTime * speed_rotation);
@@ -347,37 +347,37 @@ public class deplace : MonoBehaviour
 
     public GameObject hit_forward()
     {
-        RaycastHit hit235;
-        int myll235 = (1 << gameObject.layer);
-        myll235 = ~myll235;
-        Vector3 aa235 = transform.position;
-        aa235.y += 0.35f;
-        if (Physics.Raycast(aa235, transform.forward, out hit235, 0.5f, myll235))
+        RaycastHit hit;
+        int mask = (1 << gameObject.layer);
+        mask = ~mask;
+        Vector3 origin = transform.position;
+        origin.y += 0.35f;
+        if (Physics.Raycast(origin, transform.forward, out hit, 0.5f, mask))
         {
-            ground.surfaceNormal = Vector3.Lerp(ground.surfaceNormal, hit235.normal, ground.lerpSpeed * Time.deltaTime);
-            return hit235.collider.gameObject;
+            ground.surfaceNormal = Vector3.Lerp(ground.surfaceNormal, hit.normal, ground.lerpSpeed * Time.deltaTime);
+            return hit.collider.gameObject;
         }
         return null;
     }
         public void hit_ground()
         {
-            RaycastHit hit235;
+            RaycastHit hit;
 
-            int myll235 = (1 << gameObject.layer);
-            myll235 = ~myll235;
+            int mask = (1 << gameObject.layer);
+            mask = ~mask;
             Debug.DrawLine(transform.position + transform.up * 5f, transform.position - (transform.up * 5f), Color.green, 1f);
-            if (Physics.Raycast(transform.position + (Vector3.up * 5f), -Vector3.up, out hit235, 100f, ground.Layer_Ground))
+            if (Physics.Raycast(transform.position + (Vector3.up * 5f), -Vector3.up, out hit, 100f, ground.Layer_Ground))
             {
 
-                ground.hit_ground_distance = hit235.distance;
+                ground.hit_ground_distance = hit.distance;
 
-                if (hit235.distance > ground.hit_ground_distance_set_bool)
+                if (hit.distance > ground.hit_ground_distance_set_bool)
                 {
                 ground.OnGroud = false;
                 }
                 else
                 {
-               ground.surfaceNormal = Vector3.Lerp(ground.surfaceNormal, hit235.normal, ground.lerpSpeed * Time.deltaTime);
+               ground.surfaceNormal = Vector3.Lerp(ground.surfaceNormal, hit.normal, ground.lerpSpeed * Time.deltaTime);
 
                     ground.last_ground_hit = Time.time;
 
