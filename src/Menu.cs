@@ -246,22 +246,22 @@ public class Menu : MonoBehaviour
             {
                 GameManager.me.lvl[i] = 10;
             }
-            Menu_info[] t = FindObjectsOfType<Menu_info>();
-            foreach(Menu_info item in t)
+            Menu_info[] infos = FindObjectsOfType<Menu_info>();
+            foreach(Menu_info item in infos)
             {
                 item.Refresh();
             }
         }
 
-        bool itamecar = false;
+        bool owned = false;
 
-        if (buy_car) itamecar = GameManager.me.car[page].igot;
-        if (buy_perso) itamecar = GameManager.me.perso[page].igot;
-        if (buy_weapon) itamecar = GameManager.me.weapon[page].igot;
+        if (buy_car) owned = GameManager.me.car[page].igot;
+        if (buy_perso) owned = GameManager.me.perso[page].igot;
+        if (buy_weapon) owned = GameManager.me.weapon[page].igot;
 
-        if (bt_start != null) bt_start.SetActive(itamecar);
-        if (bt_buy != null) bt_buy.SetActive(!itamecar);
-        if (bt_inapp != null) bt_inapp.SetActive(!itamecar || GameManager.me.inapp);
+        if (bt_start != null) bt_start.SetActive(owned);
+        if (bt_buy != null) bt_buy.SetActive(!owned);
+        if (bt_inapp != null) bt_inapp.SetActive(!owned || GameManager.me.inapp);
     }
 
     public void Golevel()
@@ -292,8 +292,8 @@ public class Menu : MonoBehaviour
         if (menu_pre_select_level)
         {
             menu_pre_select_level = false;
-            Menu_info[] t = FindObjectsOfType<Menu_info>();
-            foreach (Menu_info item in t)
+            Menu_info[] infos = FindObjectsOfType<Menu_info>();
+            foreach (Menu_info item in infos)
             {
                 item.change(nu);
             }
@@ -515,7 +515,7 @@ public class Menu : MonoBehaviour
             
             if (buy_car)
             {
-                if (B == 0)
+                if (boost == Boost_type.atk)
                 {
                     if (GameManager.me.car[GameManager.me.incar].atk != max_boost)
                     {
@@ -527,7 +527,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 1)
+                else if (boost == Boost_type.def)
                 {
                     if (GameManager.me.car[GameManager.me.incar].def != max_boost)
                     {
@@ -539,7 +539,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 2)
+                else if (boost == Boost_type.speed)
                 {
                     if (GameManager.me.car[GameManager.me.incar].speed != max_boost)
                     {
@@ -551,7 +551,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 3)
+                else if (boost == Boost_type.nitro)
                 {
                     if (GameManager.me.car[GameManager.me.incar].nitro != max_boost)
                     {
@@ -567,7 +567,7 @@ public class Menu : MonoBehaviour
 
             if (buy_perso)
             {
-                if (B == 0)
+                if (boost == Boost_type.atk)
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].atk != max_boost)
                     {
@@ -579,7 +579,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 1)
+                else if (boost == Boost_type.def)
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].def != max_boost)
                     {
@@ -591,7 +591,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 2)
+                else if (boost == Boost_type.speed)
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].speed != max_boost)
                     {
@@ -603,7 +603,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 3)
+                else if (boost == Boost_type.nitro)
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].nitro != max_boost)
                     {
@@ -619,7 +619,7 @@ public class Menu : MonoBehaviour
 
             if (buy_weapon)
             {
-                if (B == 0)
+                if (boost == Boost_type.atk)
                 {
                     if (GameManager.me.weapon[GameManager.me.inweapon].atk != max_boost)
                     {
@@ -631,7 +631,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 1)
+                else if (boost == Boost_type.def)
                 {
                     if (GameManager.me.weapon[GameManager.me.inweapon].def != max_boost)
                     {
@@ -643,7 +643,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 2)
+                else if (boost == Boost_type.speed)
                 {
                     if (GameManager.me.weapon[GameManager.me.inweapon].speed != max_boost)
                     {
@@ -655,7 +655,7 @@ public class Menu : MonoBehaviour
                         Sonman.me.play_sound(Sonnore.buynot, transform.position);
                     }
                 }
-                else if (B == 3)
+                else if (boost == Boost_type.nitro)
                 {
                     if (GameManager.me.weapon[GameManager.me.inweapon].nitro != max_boost)
                     {
