@@ -42,7 +42,7 @@ public class SwitchPerso : MonoBehaviour
     }
 
     IEnumerator Start(){
-        yield return new WaitUntil(() => { bool result = true; return check() == result; });
+        yield return new WaitUntil(() => check());
         Perso=easy.me.player.GetComponentInChildren<Animator>();
 
         if(Check_Car){InvokeRepeating("checkCar",1f,1f);}
@@ -113,8 +113,8 @@ public class SwitchPerso : MonoBehaviour
     }
     public void checkCar()
     {
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Box");
-        GameObject result = easy.me.proche (array.ToList<GameObject>(),easy.me.player.transform.position);   
+        GameObject[] boxes = GameObject.FindGameObjectsWithTag("Box");
+        GameObject result = easy.me.proche (boxes.ToList<GameObject>(),easy.me.player.transform.position);   
         if (Vector3.Distance (easy.me.player.transform.position, result.transform.position) < 5f)
         {
             Car = result;
@@ -180,8 +180,8 @@ public class SwitchPerso : MonoBehaviour
         
         if(easy.me.player.GetComponent<info>()!=null){easy.me.scriptplayer=easy.me.player.GetComponent<info>();}
         if(Tag_out!=Tagg.nul){
-            GameObject[] array = GameObject.FindGameObjectsWithTag(Tag_out.ToString());
-            GameObject result = easy.me.proche (array.ToList<GameObject>(),easy.me.iam.transform.position);   
+            GameObject[] exits = GameObject.FindGameObjectsWithTag(Tag_out.ToString());
+            GameObject result = easy.me.proche (exits.ToList<GameObject>(),easy.me.iam.transform.position);   
             easy.me.player.transform.position=result.transform.position;
         }else{
              easy.me.player.transform.position=easy.me.car.transform.position+new Vector3(0,2,0);

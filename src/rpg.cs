@@ -203,21 +203,21 @@ public class rpg : MonoBehaviour {
 				GameObject dmg = Instantiate(dam.text_dmg,target.transform.position , Quaternion.identity);
 				
 				
-				TextMesh TT = dmg.GetComponentInChildren<TextMesh>();
+				TextMesh txt = dmg.GetComponentInChildren<TextMesh>();
 				
 				
-				TT.color = dam.team[team].color;
+				txt.color = dam.team[team].color;
 				
 				
 				
-				int aa = Mathf.Max(atk-target.def, 0)+ UnityEngine.Random.Range(1,3);
+				int amount = Mathf.Max(atk-target.def, 0)+ UnityEngine.Random.Range(1,3);
 				
-				TT.text = aa.ToString();
+				txt.text = amount.ToString();
 				
-				target.take_dmg(aa);
+				target.take_dmg(amount);
 				
 				
-				total_dmg_make += aa;
+				total_dmg_make += amount;
 				
 				
 				Destroy(dmg,1.5f);
@@ -243,9 +243,9 @@ public void shoot(List<rpg> target_all){
 			pos1.y= transform.position.y+ 0.5f;
 			
 
-			GameObject un = Instantiate(obj_shoot[skill],transform.position + new Vector3( 0f,0.5f,0),Quaternion.identity);	
+			GameObject shot = Instantiate(obj_shoot[skill],transform.position + new Vector3( 0f,0.5f,0),Quaternion.identity);	
 
-			un.GetComponent<mijump>().move_to = pos1;
+			shot.GetComponent<mijump>().move_to = pos1;
 
 			pos1.y= transform.position.y;
 			transform.LookAt(pos1);
@@ -258,21 +258,21 @@ public void shoot(List<rpg> target_all){
 			GameObject dmg = Instantiate(dam.text_dmg,target.transform.position , Quaternion.identity);
 
 
-			TextMesh TT = dmg.GetComponentInChildren<TextMesh>();
+			TextMesh txt = dmg.GetComponentInChildren<TextMesh>();
 			
 			
-			TT.color = dam.team[team].color;
+			txt.color = dam.team[team].color;
 			
 
 			
-			int aa = Mathf.Max(atk-target.def, 0)+ UnityEngine.Random.Range(1,3);
+			int amount = Mathf.Max(atk-target.def, 0)+ UnityEngine.Random.Range(1,3);
 			
-			TT.text = aa.ToString();
+			txt.text = amount.ToString();
 			
-			target.take_dmg(aa);
+			target.take_dmg(amount);
 
 
-			total_dmg_make += aa;
+			total_dmg_make += amount;
 			
 
 			Destroy(dmg,1.5f);
@@ -283,14 +283,14 @@ public void shoot(List<rpg> target_all){
 
 }
 
-	public void take_dmg(int take_dmg){
+	public void take_dmg(int amount){
 
-		life -= take_dmg;
+		life -= amount;
 		
-		total_dmg_take += take_dmg;
+		total_dmg_take += amount;
 
 
-		easy.me.score +=take_dmg;
+		easy.me.score +=amount;
 
 
 		if(life <= 0){
@@ -328,8 +328,8 @@ public void shoot(List<rpg> target_all){
 		if(iplay){
 			
 			
-			Vector3 pos = new Vector3(0,.5f,0);
-			Vector3 move =  this.pos.transform.position + pos;
+			Vector3 offset = new Vector3(0,.5f,0);
+			Vector3 move =  this.pos.transform.position + offset;
 			move.y = -0.5f;
 			transform.position = Vector3.MoveTowards( transform.position , move , Time.deltaTime * 15 );
 			
