@@ -113,7 +113,7 @@ public class ChangeLook : MonoBehaviour {
 			
 			Transform seeweapon = meca.GetBoneTransform(Ikpos);
 			
-			gotmask = (GameObject)Instantiate(Ikobj, seeweapon.transform.position, seeweapon.transform.rotation);
+			gotmask = Instantiate(Ikobj, seeweapon.transform.position, seeweapon.transform.rotation);
 			gotmask.transform.parent = seeweapon.transform;
 			
 			
@@ -182,14 +182,14 @@ public class ChangeLook : MonoBehaviour {
 	}
 	public void set_random_sprite(){
 		
-		img.sprite = spr[(int)Random.Range(0,spr.Length)];
+		img.sprite = spr[Random.Range(0,spr.Length)];
 		
 	}
 	
 	public void addpoids(int poids){
 		
-		int v1 = (int)(skin).GetBlendShapeWeight(1);
-		int v2 = (int)(skin).GetBlendShapeWeight(2);
+		int v1 = (int)skin.GetBlendShapeWeight(1);
+		int v2 = (int)skin.GetBlendShapeWeight(2);
 		
 		
 		v1 = Mathf.Clamp(v1+poids, 0, 100);
@@ -197,8 +197,8 @@ public class ChangeLook : MonoBehaviour {
 		
 		Debug.Log(v2+"Trop rigolo"+v1);
 		
-		(skin).SetBlendShapeWeight(1, v1);
-		(skin).SetBlendShapeWeight(2, v2);
+		skin.SetBlendShapeWeight(1, v1);
+		skin.SetBlendShapeWeight(2, v2);
 		
 		
 	}
@@ -243,7 +243,7 @@ public class ChangeLook : MonoBehaviour {
 		for(int i = 0; (i<mesh.blendShapeCount); i++){
 			blend.Add(0);
 			
-			GameObject insta = (GameObject)Instantiate(slide.gameObject);
+			GameObject insta = Instantiate(slide.gameObject);
 			insta.transform.SetParent(Root.transform);
 			insta.transform.localScale = Vector3.one;
 			Slider ss = insta.GetComponent<Slider>();
@@ -315,7 +315,7 @@ public class ChangeLook : MonoBehaviour {
 		GameObject takeobj = obj_mask[(select)%obj_mask.Length];
 		
 		
-		gotmask = (GameObject)Instantiate(takeobj, transform.position, transform.rotation);
+		gotmask = Instantiate(takeobj, transform.position, transform.rotation);
 		
 		gotmask.transform.parent = this.transform;
 		gotmask.SendMessage("Set_iam",iam,SendMessageOptions.DontRequireReceiver);
@@ -342,7 +342,7 @@ public class ChangeLook : MonoBehaviour {
 		GameObject takeobj = obj_mask[newobj];
 		
 		
-		gotmask = (GameObject)Instantiate(takeobj, head.transform.position, head.transform.rotation);
+		gotmask = Instantiate(takeobj, head.transform.position, head.transform.rotation);
 		
 		gotmask.transform.parent = this.head.transform;
 		gotmask.transform.localScale = takeobj.transform.localScale;
@@ -365,7 +365,7 @@ public class ChangeLook : MonoBehaviour {
 		GameObject takeobj = obj_mask[newobj];
 		
 		
-		gotmask = (GameObject)Instantiate(takeobj, head.transform.position, head.transform.rotation);
+		gotmask = Instantiate(takeobj, head.transform.position, head.transform.rotation);
 		
 		gotmask.transform.parent = this.head.transform;
 		gotmask.transform.position += takeobj.transform.position;
@@ -379,20 +379,20 @@ public class ChangeLook : MonoBehaviour {
 	
 	public void set_mat_random(){
 		
-		(skin).material = mat[Random.Range(0,mat.Length)];
+		skin.material = mat[Random.Range(0,mat.Length)];
 		
 		
 	}
 	
 	public void set_mat(){
 		
-		(skin).material = mat[GameManager.me.inlevel % mat.Length];
+		skin.material = mat[GameManager.me.inlevel % mat.Length];
 		
 	}
 
 	public void set_this_mat(int me){
 		
-		(skin).material = mat[me % mat.Length];
+		skin.material = mat[me % mat.Length];
 		
 		
 	}
@@ -402,7 +402,7 @@ public class ChangeLook : MonoBehaviour {
 		int mat_ch = (GameManager.me.inperso +1) % mat.Length ;
 		GameManager.me.inperso = mat_ch ;
 		
-		(skin).material = mat[GameManager.me.inperso];
+		skin.material = mat[GameManager.me.inperso];
 		
 		
 	}

@@ -100,10 +100,10 @@ public class Item : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDragHandl
         }
         if (txtatk != null)
         {
-            txtatk.text = GameManager.me.txt_int(loot.atk).ToString();
-            txtdef.text = GameManager.me.txt_int(loot.def).ToString();
-            txtmtk.text = GameManager.me.txt_int(loot.mtk).ToString();
-            txtpri.text = GameManager.me.txt_int(loot.cost).ToString();
+            txtatk.text = GameManager.me.txt_int(loot.atk);
+            txtdef.text = GameManager.me.txt_int(loot.def);
+            txtmtk.text = GameManager.me.txt_int(loot.mtk);
+            txtpri.text = GameManager.me.txt_int(loot.cost);
         }
 
         // Resetting lastdrop to the current parent zone means a later check_change only sees a

@@ -430,7 +430,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
         }
         if (Insta != null)
         {
-                GameObject go = Instantiate(Insta, transform.position + instant_offset, transform.rotation) as GameObject;
+                GameObject go = Instantiate(Insta, transform.position + instant_offset, transform.rotation);
                 if (set_parent)
                 {
                     go.transform.parent = transform;
@@ -439,7 +439,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
         }
         if (Insta_forever != null)
         {
-            GameObject go = Instantiate(Insta_forever, transform.position + instant_offset, transform.rotation) as GameObject;
+            GameObject go = Instantiate(Insta_forever, transform.position + instant_offset, transform.rotation);
             if (set_parent)
             {
                 go.transform.parent = transform;
@@ -652,7 +652,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
         {
             place = GameObject.FindGameObjectsWithTag("Respawn");
 
-            int rand = (int)Random.Range(0, place.Length);
+            int rand = Random.Range(0, place.Length);
 
             transform.root.position = place[rand].transform.position;
             transform.root.rotation = place[rand].transform.rotation;

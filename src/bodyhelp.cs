@@ -107,7 +107,7 @@ public class bodyhelp : MonoBehaviour {
 			nav.Stop();
 		}
 		
-		(this.gameObject.GetComponentInChildren<Animator>() as Animator ).enabled=false;
+		this.gameObject.GetComponentInChildren<Animator>().enabled=false;
 		foreach(Rigidbody ri in rig)
 		{
 			ri.isKinematic=false;

@@ -41,7 +41,7 @@ public class gBoss : MonoBehaviour
 
     public void create_gui()
     {
-        myui = Instantiate(evo.me.Canvas_unit, transform.position, Quaternion.identity) as GameObject;
+        myui = Instantiate(evo.me.Canvas_unit, transform.position, Quaternion.identity);
         myui.transform.SetParent(evo.me.Canvas_info.transform);
         myui.transform.localScale = new Vector3(-1, 1, 1);
         myui.GetComponent<WorldPositionUI>().worldObject = this.gameObject;

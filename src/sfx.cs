@@ -10,7 +10,7 @@ public class sfx : MonoBehaviour {
 	
 	}
     public void sf(){
-       GameObject o= (GameObject) GameObject.Instantiate(obj,this.transform.position,Quaternion.identity);
+       GameObject o= GameObject.Instantiate(obj,this.transform.position,Quaternion.identity);
        Destroy(o,3);
     }
 }
