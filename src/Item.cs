@@ -273,8 +273,7 @@ public class Item : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDragHandl
             return;
         }
         Vector3 newpos = eventData.position;
-        Vector3 newposx = newpos ;
-        this.transform.position = newposx;
+        this.transform.position = newpos;
         
 
         if (placeholder.transform.parent != placeholderParent)

@@ -324,7 +324,7 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
     public void after_hit()
     {
 
-        Debug.Log("TRY USE"+base.name);
+        Debug.Log("TRY USE"+name);
 
         if (rstat(money_cost) > GameManager.me.money)
         {
