@@ -111,10 +111,10 @@ public class ChangeLook : MonoBehaviour {
 				
 		if(meca != null && Ikobj != null){
 			
-			Transform seeweapon = meca.GetBoneTransform(Ikpos);
+			Transform bone = meca.GetBoneTransform(Ikpos);
 			
-			gotmask = Instantiate(Ikobj, seeweapon.transform.position, seeweapon.transform.rotation);
-			gotmask.transform.parent = seeweapon.transform;
+			gotmask = Instantiate(Ikobj, bone.transform.position, bone.transform.rotation);
+			gotmask.transform.parent = bone.transform;
 			
 			
 		}
@@ -390,9 +390,9 @@ public class ChangeLook : MonoBehaviour {
 		
 	}
 
-	public void set_this_mat(int me){
+	public void set_this_mat(int index){
 		
-		skin.material = mat[me % mat.Length];
+		skin.material = mat[index % mat.Length];
 		
 		
 	}
@@ -406,17 +406,17 @@ public class ChangeLook : MonoBehaviour {
 		
 		
 	}
-	public void slide_Update (int iam, Slider slid) {
+	public void slide_Update (int index, Slider slid) {
 		
 		
 		
-		Debug.Log(slid.name+"Slide Update"+iam);
+		Debug.Log(slid.name+"Slide Update"+index);
 		
-		int po =  int.Parse(slid.name) ;
+		int shape =  int.Parse(slid.name) ;
 		
-		skin.SetBlendShapeWeight(po,slid.value);
+		skin.SetBlendShapeWeight(shape,slid.value);
 		
-		blend[po] = (int)slid.value;
+		blend[shape] = (int)slid.value;
 		
 		GameManager.me.custom_skin = blend;
 		

@@ -64,21 +64,21 @@ public class Patient : MonoBehaviour
     }
     public void heal()
     {
-        int hh= Random.Range(-2, 2);
-        hh= Random.Range(-2, 2);
+        int change= Random.Range(-2, 2);
+        change= Random.Range(-2, 2);
          
-        GameManager.me.perso[iam].atk = Mathf.Clamp(GameManager.me.perso[iam].atk + hh, 0, 100);
-        hh= Random.Range(-2, 2);
-        GameManager.me.perso[iam].def = Mathf.Clamp(GameManager.me.perso[iam].def + hh, 0, 100);
-        hh= Random.Range(-2, 2);
-        GameManager.me.perso[iam].speed = Mathf.Clamp(GameManager.me.perso[iam].speed + hh, 0, 100);
-        hh= Random.Range(-2, 2);
-        GameManager.me.perso[iam].nitro = Mathf.Clamp(GameManager.me.perso[iam].nitro + hh, 0, 100);
-        hh= Random.Range(-2, 2);
-        GameManager.me.perso[iam].level = Mathf.Clamp(GameManager.me.perso[iam].level + hh, 0, 100);
-        hh= Random.Range(-2, 2);
-        GameManager.me.perso[iam].best = Mathf.Clamp(GameManager.me.perso[iam].best + hh, 0, 100);
-        hh= Random.Range(-2, 2);
+        GameManager.me.perso[iam].atk = Mathf.Clamp(GameManager.me.perso[iam].atk + change, 0, 100);
+        change= Random.Range(-2, 2);
+        GameManager.me.perso[iam].def = Mathf.Clamp(GameManager.me.perso[iam].def + change, 0, 100);
+        change= Random.Range(-2, 2);
+        GameManager.me.perso[iam].speed = Mathf.Clamp(GameManager.me.perso[iam].speed + change, 0, 100);
+        change= Random.Range(-2, 2);
+        GameManager.me.perso[iam].nitro = Mathf.Clamp(GameManager.me.perso[iam].nitro + change, 0, 100);
+        change= Random.Range(-2, 2);
+        GameManager.me.perso[iam].level = Mathf.Clamp(GameManager.me.perso[iam].level + change, 0, 100);
+        change= Random.Range(-2, 2);
+        GameManager.me.perso[iam].best = Mathf.Clamp(GameManager.me.perso[iam].best + change, 0, 100);
+        change= Random.Range(-2, 2);
     }
     public void Run()
     {
@@ -117,9 +117,9 @@ public class Patient : MonoBehaviour
         easy.me.car = Instantiate(gameObject, easy.me.objend.transform.position, easy.me.objend.transform.rotation);
         DestroyImmediate(easy.me.car.GetComponent<Patient>());
         easy.me.car.tag = "Untagged";
-        foreach (Transform go in easy.me.car.transform)
+        foreach (Transform child in easy.me.car.transform)
         {
-            go.gameObject.layer = 5;
+            child.gameObject.layer = 5;
         }
 
     }
@@ -156,12 +156,12 @@ public class Patient : MonoBehaviour
                 easy.me.boss.SetActive(true);
             }
         }
-        int hhh = (int)Mathf.PingPong(Time.time, 50) - 25;
+        int wave = (int)Mathf.PingPong(Time.time, 50) - 25;
         if (iam != -1)
         {
-            GameManager.me.perso[iam].def = Mathf.Clamp(50 + hhh, 0, 100);
-            float jj = Vector3.Distance(transform.position, nav.destination);
-            if (wait && jj < 5)
+            GameManager.me.perso[iam].def = Mathf.Clamp(50 + wave, 0, 100);
+            float dist = Vector3.Distance(transform.position, nav.destination);
+            if (wait && dist < 5)
             {
             }
         }
@@ -206,14 +206,14 @@ public class Patient : MonoBehaviour
                 if (other.gameObject.GetComponent<Use>() != null)
                 {
                     Debug.Log(" PLAY ");
-                    Use oo = other.gameObject.GetComponent<Use>();
+                    Use use = other.gameObject.GetComponent<Use>();
                     nav.enabled = false;
                     bpos = transform.position;
                     order = false;
-                    oo.iam = iam;
-                    oo.meca = meca;
-                    oo.send_Obj = this.gameObject;
-                    oo.after_hit();
+                    use.iam = iam;
+                    use.meca = meca;
+                    use.send_Obj = this.gameObject;
+                    use.after_hit();
 
                 }
             }

@@ -242,8 +242,8 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
         {
             if (meca!=null)
             {
-                int stateInfo = meca.GetCurrentAnimatorStateInfo(0).shortNameHash;
-                if (stateInfo == Animator.StringToHash(Play_Action))
+                int stateHash = meca.GetCurrentAnimatorStateInfo(0).shortNameHash;
+                if (stateHash == Animator.StringToHash(Play_Action))
                 {
                     if (!ready)
                     {
@@ -494,14 +494,14 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
 
         if (GameManager.me.car.Count != 0)
         {
-            int iam = GameManager.me.incar;
+            int incar = GameManager.me.incar;
 
-            GameManager.me.car[iam].atk = Mathf.Clamp(GameManager.me.car[iam].atk + bonus.car_atk, 0, 10);
-            GameManager.me.car[iam].def = Mathf.Clamp(GameManager.me.car[iam].def + bonus.car_def, 0, 10);
-            GameManager.me.car[iam].speed = Mathf.Clamp(GameManager.me.car[iam].speed + bonus.car_speed, 0, 10);
-            GameManager.me.car[iam].nitro = Mathf.Clamp(GameManager.me.car[iam].nitro + bonus.car_nitro, 0, 10);
-            GameManager.me.car[iam].level = Mathf.Clamp(GameManager.me.car[iam].level + bonus.car_level, 0, 10);
-            GameManager.me.car[iam].best = Mathf.Clamp(GameManager.me.car[iam].best + bonus.car_best, 0, 10);
+            GameManager.me.car[incar].atk = Mathf.Clamp(GameManager.me.car[incar].atk + bonus.car_atk, 0, 10);
+            GameManager.me.car[incar].def = Mathf.Clamp(GameManager.me.car[incar].def + bonus.car_def, 0, 10);
+            GameManager.me.car[incar].speed = Mathf.Clamp(GameManager.me.car[incar].speed + bonus.car_speed, 0, 10);
+            GameManager.me.car[incar].nitro = Mathf.Clamp(GameManager.me.car[incar].nitro + bonus.car_nitro, 0, 10);
+            GameManager.me.car[incar].level = Mathf.Clamp(GameManager.me.car[incar].level + bonus.car_level, 0, 10);
+            GameManager.me.car[incar].best = Mathf.Clamp(GameManager.me.car[incar].best + bonus.car_best, 0, 10);
         }
 
         if (combo)
@@ -559,17 +559,17 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
         {
             if (easy.me.iam!=null)
             {
-                NavMeshAgent nova = null;
+                NavMeshAgent nav = null;
                 if (easy.me.iam.GetComponent<NavMeshAgent>() != null)
                 {
-                    nova = easy.me.iam.GetComponent<NavMeshAgent>();
-                    nova.enabled = false;
+                    nav = easy.me.iam.GetComponent<NavMeshAgent>();
+                    nav.enabled = false;
                 }
                 easy.me.iam.transform.position = Move_Here.transform.position;
                 easy.me.iam.transform.rotation = Move_Here.transform.rotation;
-                if (nova != null)
+                if (nav != null)
                 {
-                    nova.enabled = true;
+                    nav.enabled = true;
                 }
             }
         }
@@ -628,10 +628,10 @@ public class Use : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IDragHa
 
         if (Send_Missile)
         {
-            RaycastHit2D[] enesmi = Physics2D.CircleCastAll(transform.position, 20, Vector2.up);
-            for (int i = 0; i < enesmi.Length; i++)
+            RaycastHit2D[] hits = Physics2D.CircleCastAll(transform.position, 20, Vector2.up);
+            for (int i = 0; i < hits.Length; i++)
             {
-                enesmi[i].collider.gameObject.transform.gameObject.SendMessage("atk", SendMessageOptions.DontRequireReceiver);
+                hits[i].collider.gameObject.transform.gameObject.SendMessage("atk", SendMessageOptions.DontRequireReceiver);
             }
         }
 
