@@ -22,8 +22,8 @@ public class Parcticule_Collision : MonoBehaviour
 	{
 		ps = GetComponent<ParticleSystem> ();
 		if (ps != null) {
-			ParticleSystem.CollisionModule collisi = ps.collision;
-			collisi.collidesWith = layerMask;
+			ParticleSystem.CollisionModule collision = ps.collision;
+			collision.collidesWith = layerMask;
 		}
 
 	}

@@ -65,14 +65,14 @@ public class ShopTrain : MonoBehaviour
         refresh();
     }
 
-    public void buy(int cc)
+    public void buy(int index)
     {
-        Debug.Log("buy"+cc);
-        if (GameManager.me.money>= ski[cc].level)
+        Debug.Log("buy"+index);
+        if (GameManager.me.money>= ski[index].level)
         {
-            GameManager.me.money -= ski[cc].level;
-            ski[cc].count++;
-            ski[cc].level +=Random.Range(2,4);
+            GameManager.me.money -= ski[index].level;
+            ski[index].count++;
+            ski[index].level +=Random.Range(2,4);
             Sonman.me.buy.Play();
         } else
         {
@@ -82,14 +82,14 @@ public class ShopTrain : MonoBehaviour
         refresh_txt();
     }
 
-    public void sell(int cc)
+    public void sell(int index)
     {
-        Debug.Log("sell" + cc);
-        if (ski[cc].count!=0)
+        Debug.Log("sell" + index);
+        if (ski[index].count!=0)
         {
-            GameManager.me.money += ski[cc].level;
-            ski[cc].count--;
-            ski[cc].level -= Random.Range(2, 4);
+            GameManager.me.money += ski[index].level;
+            ski[index].count--;
+            ski[index].level -= Random.Range(2, 4);
             Sonman.me.buy.Play();
             
         } else
@@ -108,10 +108,10 @@ public class ShopTrain : MonoBehaviour
 
     }
 
-    public void modify(int cc,int mod)
+    public void modify(int index,int mod)
     {
        
-        ski[cc].count += mod;
+        ski[index].count += mod;
 
     }
 
@@ -175,7 +175,7 @@ public class ShopTrain : MonoBehaviour
         int x = 0;
         foreach (GameObject item in GameObject.FindGameObjectsWithTag("Loot"))
         {
-            int gg = x;
+            int index = x;
 
 
             ski[x].buy = item.GetComponentsInChildren<Button>()[1];
@@ -183,8 +183,8 @@ public class ShopTrain : MonoBehaviour
             ski[x].rtxt = item.GetComponentInChildren<Text>();
             ski[x].level = Random.Range(150, 500);
          
-            ski[x].buy.onClick.AddListener(() => { buy(gg) ; });
-            ski[x].sell.onClick.AddListener(() => { sell(gg) ; });
+            ski[x].buy.onClick.AddListener(() => { buy(index) ; });
+            ski[x].sell.onClick.AddListener(() => { sell(index) ; });
             item.name = x.ToString();
 
             x++;

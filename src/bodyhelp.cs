@@ -84,7 +84,7 @@ public class bodyhelp : MonoBehaviour {
 			}
 		}
 		
-		bool b=ETCInput.GetButton("jump");
+		bool jump=ETCInput.GetButton("jump");
 		
 		if(meca.GetCurrentAnimatorStateInfo(0).shortNameHash==Animator.StringToHash("Base Layer.Moto"))
 		{
@@ -93,7 +93,7 @@ public class bodyhelp : MonoBehaviour {
 		
 		
 		meca.SetInteger("rand",Random.Range(0,4));
-		meca.SetBool("ready",b);
+		meca.SetBool("ready",jump);
 	}
 
 	/// <summary>
