@@ -84,7 +84,7 @@ public class bodyhelp : MonoBehaviour {
 			}
 		}
 		
-		bool b=ETCInput.GetButton("jump");
+		bool jump=ETCInput.GetButton("jump");
 		
 		if(meca.GetCurrentAnimatorStateInfo(0).shortNameHash==Animator.StringToHash("Base Layer.Moto"))
 		{
@@ -93,7 +93,7 @@ public class bodyhelp : MonoBehaviour {
 		
 		
 		meca.SetInteger("rand",Random.Range(0,4));
-		meca.SetBool("ready",b);
+		meca.SetBool("ready",jump);
 	}
 
 	/// <summary>
@@ -107,7 +107,7 @@ public class bodyhelp : MonoBehaviour {
 			nav.Stop();
 		}
 		
-		(this.gameObject.GetComponentInChildren<Animator>() as Animator ).enabled=false;
+		this.gameObject.GetComponentInChildren<Animator>().enabled=false;
 		foreach(Rigidbody ri in rig)
 		{
 			ri.isKinematic=false;
