@@ -119,7 +119,7 @@ public class Ballon : MonoBehaviour
 		if (Other.transform == b1.transform) 
 		{
 
-			GameObject ss =Instantiate (instance_When_Goal, this.transform.position,this.transform.rotation) as GameObject;
+			Instantiate (instance_When_Goal, this.transform.position,this.transform.rotation);
 			scor2 ++;
 
 			Reset();
@@ -129,7 +129,7 @@ public class Ballon : MonoBehaviour
 
 		if (Other.transform == b2.transform)
 		{
-			GameObject ss =Instantiate (instance_When_Goal, this.transform.position,this.transform.rotation) as GameObject;
+			Instantiate (instance_When_Goal, this.transform.position,this.transform.rotation);
 			scor1 ++;
 			Reset ();
 			easy.me.score += Random.Range (1000, 2500);

@@ -36,7 +36,7 @@ public class interfac : MonoBehaviour
                 op[a].img.sprite = wow.op[a].img;
                 op[a].bb.onClick.AddListener(delegate { Debug.Log(a); });
                 op[a].bb.onClick.AddListener(delegate { wow.setdo(a); });
-                op[a].bb.onClick.AddListener(delegate { wow.Invoke(wow.op[a].invo.ToString(), 0f); });
+                op[a].bb.onClick.AddListener(delegate { wow.Invoke(wow.op[a].invo, 0f); });
             }
         }
     }

@@ -290,9 +290,9 @@ public class invo : MonoBehaviour {
 	public System.Collections.IEnumerator Create_Loot(int me) {
 		Debug.Log("Create Loot " + me);
 		Panel_loot.SetActive(true);
-		GameObject obj = Instantiate(carte, transform.position, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(carte, transform.position, Quaternion.identity);
 		obj.transform.SetParent(Panel_loot.transform);
-		GameObject objitem = Instantiate(all[me], transform.position, Quaternion.identity) as GameObject;
+		GameObject objitem = Instantiate(all[me], transform.position, Quaternion.identity);
 		objitem.transform.SetParent(obj.transform);
 		obj.GetComponent<Item>().loot = objitem.GetComponent<Loot>();
 
@@ -711,13 +711,13 @@ public class invo : MonoBehaviour {
 			}
 			else {
 				Debug.Log(where.name + "Create_card" + go[i]);
-				GameObject cute = Instantiate(cart, transform.position, Quaternion.identity) as GameObject;
+				GameObject cute = Instantiate(cart, transform.position, Quaternion.identity);
 				cute.transform.SetParent(where);
 				cute.GetComponent<Item>().typ = typ;
 				List<GameObject> fr = get_typ(typ);
 				int lvl = go[i] % fr.Count;
 				var O = fr[lvl];
-				GameObject obj = Instantiate(O, transform.position, Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate(O, transform.position, Quaternion.identity);
 				obj.transform.SetParent(cute.transform);
 				cute.GetComponent<Item>().loot = obj.GetComponent<Loot>();
 				cute.name = go[i] + O.name;
