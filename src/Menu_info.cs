@@ -37,15 +37,15 @@ public class Menu_info : MonoBehaviour
 	{
 		// Multiplies the button's index, kept in its name, by facteur and then redraws the button
 		// with the new index.
-		base.name = (int.Parse(base.gameObject.name) * facteur).ToString();
+		name = (int.Parse(gameObject.name) * facteur).ToString();
 		Refresh();
 	}
 
 	public void Refresh()
 	{
-		if (GameManager.me.lvl[int.Parse(base.gameObject.name)] != 0)
+		if (GameManager.me.lvl[int.Parse(gameObject.name)] != 0)
 		{
-			txt_score.text = GameManager.me.lvl[int.Parse(base.gameObject.name)].ToString();
+			txt_score.text = GameManager.me.lvl[int.Parse(gameObject.name)].ToString();
 		}
 		else
 		{
@@ -55,8 +55,8 @@ public class Menu_info : MonoBehaviour
 		{
 			// Example: name "3" gives num 20 and the label "20", and the button unlocks when
 			// lvl[19] is nonzero. Name "1" gives 0, and the clamp makes it check lvl[0].
-			int num = (int.Parse(base.gameObject.name) - 1) * 10;
-			txt_level.text = string.Empty + (int.Parse(base.gameObject.name) - 1) * 10;
+			int num = (int.Parse(gameObject.name) - 1) * 10;
+			txt_level.text = string.Empty + (int.Parse(gameObject.name) - 1) * 10;
 			txt_score.text = string.Empty;
 			group.gameObject.SetActive(false);
 			if (GameManager.me.lvl[Mathf.Clamp(num - 1, 0, 3000)] != 0)
@@ -72,12 +72,12 @@ public class Menu_info : MonoBehaviour
 		}
 		else
 		{
-			txt_level.text = string.Empty + int.Parse(base.gameObject.name);
+			txt_level.text = string.Empty + int.Parse(gameObject.name);
 			group.gameObject.SetActive(true);
-			group.change(GameManager.me.lvl_star[int.Parse(base.gameObject.name)]);
-			if (int.Parse(base.gameObject.name) != 1)
+			group.change(GameManager.me.lvl_star[int.Parse(gameObject.name)]);
+			if (int.Parse(gameObject.name) != 1)
 			{
-				if (GameManager.me.lvl[int.Parse(base.gameObject.name) - 1] != 0)
+				if (GameManager.me.lvl[int.Parse(gameObject.name) - 1] != 0)
 				{
 					bouto.enabled = true;
 					cadena.SetActive(false);
@@ -93,7 +93,7 @@ public class Menu_info : MonoBehaviour
 			{
 				bouto.enabled = true;
 				cadena.SetActive(false);
-				txt_level.text = string.Empty + base.name;
+				txt_level.text = string.Empty + name;
 			}
 			if (Menu.me.Select_Team)
 			{
