@@ -160,7 +160,7 @@ public class evo : MonoBehaviour
     public void OnApplicationQuit()
     {
         var list = GameObject.FindGameObjectsWithTag("Player").ToList();
-        list = list.Where(EnemyChar => EnemyChar.GetComponent<unit>() != null).ToList();
+        list = list.Where(go => go.GetComponent<unit>() != null).ToList();
         igot_lvl = new List<int>();
         igot_dino = new List<int>();
         for (int i = 0; i < list.Count; i++)
@@ -173,22 +173,22 @@ public class evo : MonoBehaviour
 
     public void spriterange()
     {
-        var listcanvas = UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().ToList();
-        for (int i = 0; i < listcanvas.Count; i++)
+        var sprites = UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().ToList();
+        for (int i = 0; i < sprites.Count; i++)
         {
         }
     }
 
     public void checklvl()
     {
-        var li = UnityEngine.Object.FindObjectsOfType<unit>().ToList();
-        int test = 0;
+        var units = UnityEngine.Object.FindObjectsOfType<unit>().ToList();
+        int count = 0;
         float fire_in_sec = 0;
-        foreach (unit item in li)
+        foreach (unit item in units)
         {
             if (item != null)
             {
-                test++;
+                count++;
                 fire_in_sec += fire_by_lvl[item.iam];
             }
         }
@@ -230,20 +230,20 @@ public class evo : MonoBehaviour
 
     public Vector3 random_in_zone(BoxCollider bc)
     {
-        float aa = UnityEngine.Random.Range(bc.bounds.min.x, bc.bounds.max.x);
-        float bb = UnityEngine.Random.Range(bc.bounds.min.y, bc.bounds.max.y);
-        Vector3 cc = new Vector3(aa, bb, 0.1f);
-        return cc;
+        float x = UnityEngine.Random.Range(bc.bounds.min.x, bc.bounds.max.x);
+        float y = UnityEngine.Random.Range(bc.bounds.min.y, bc.bounds.max.y);
+        Vector3 pos = new Vector3(x, y, 0.1f);
+        return pos;
     }
 
-    public void chance_loot(Vector3 vv)
+    public void chance_loot(Vector3 pos)
     {
         if (UnityEngine.Random.Range(0, 100) >= 90)
         {
             gem++;
             son_win.Play();
-            GameObject test = Instantiate(loot_gem, vv, Quaternion.identity);
-            Destroy(test, 1.5f);
+            GameObject loot = Instantiate(loot_gem, pos, Quaternion.identity);
+            Destroy(loot, 1.5f);
         }
     }
 
@@ -251,14 +251,14 @@ public class evo : MonoBehaviour
 
     IEnumerator create_coffre()
     {
-        GameObject bb = GameObject.FindGameObjectWithTag("Finish");
-        GameObject test = Instantiate(obj_coffre, bb.transform.position, Quaternion.identity);
+        GameObject finish = GameObject.FindGameObjectWithTag("Finish");
+        GameObject chest = Instantiate(obj_coffre, finish.transform.position, Quaternion.identity);
         son_win.Play();
-        Destroy(test, 1.5f);
+        Destroy(chest, 1.5f);
         yield return new WaitForSeconds(0.5f);
         gem += 10 * Global_lvl;
-        GameObject test2 = Instantiate(loot_gem, bb.transform.position, Quaternion.identity);
-        Destroy(test2, 1.5f);
+        GameObject loot = Instantiate(loot_gem, finish.transform.position, Quaternion.identity);
+        Destroy(loot, 1.5f);
         yield return new WaitForSeconds(1f);
         create_boss();
         change_backround();
@@ -266,9 +266,9 @@ public class evo : MonoBehaviour
 
     public void create_text(int dmg)
     {
-        GameObject bb = GameObject.FindGameObjectWithTag("Finish");
-        GameObject ff = Instantiate(txt_dmg, bb.transform.position, Quaternion.identity);
-        ff.GetComponent<Txt>().Dmg = dmg;
+        GameObject finish = GameObject.FindGameObjectWithTag("Finish");
+        GameObject txt = Instantiate(txt_dmg, finish.transform.position, Quaternion.identity);
+        txt.GetComponent<Txt>().Dmg = dmg;
     }
 
 
@@ -412,42 +412,42 @@ public class evo : MonoBehaviour
     public void create_oeuf()
     {
         var list = GameObject.FindGameObjectsWithTag("Player").ToList();
-        list = list.Where(EnemyChar => EnemyChar.GetComponent<oeuf>() != null).ToList();
+        list = list.Where(go => go.GetComponent<oeuf>() != null).ToList();
         if (list.Count >= 20)
         {
             return;
         }
-        GameObject temp = oeuf[UnityEngine.Random.Range(0, oeuf.Count)];
+        GameObject prefab = oeuf[UnityEngine.Random.Range(0, oeuf.Count)];
         BoxCollider bc = block_pos[0].GetComponent<BoxCollider>();
-        float aa = UnityEngine.Random.Range(bc.bounds.min.x, bc.bounds.max.x);
-        float bb = UnityEngine.Random.Range(bc.bounds.min.y, bc.bounds.max.y);
-        Vector3 cc = new Vector3(aa, bb, 0.1f);
-        GameObject tt = Instantiate(temp, cc, Quaternion.identity);
-        tt.GetComponent<oeuf>().iam = UnityEngine.Random.Range(0, 7);
-        GameObject xx = Instantiate(super, cc, Quaternion.identity);
-        xx.name = "super" + xx.name;
+        float x = UnityEngine.Random.Range(bc.bounds.min.x, bc.bounds.max.x);
+        float y = UnityEngine.Random.Range(bc.bounds.min.y, bc.bounds.max.y);
+        Vector3 pos = new Vector3(x, y, 0.1f);
+        GameObject egg = Instantiate(prefab, pos, Quaternion.identity);
+        egg.GetComponent<oeuf>().iam = UnityEngine.Random.Range(0, 7);
+        GameObject fx = Instantiate(super, pos, Quaternion.identity);
+        fx.name = "super" + fx.name;
     }
     public void create_boss()
     {
-        GameObject temp = boss[Global_lvl % boss.Count];
+        GameObject prefab = boss[Global_lvl % boss.Count];
 
-        GameObject bb = GameObject.FindGameObjectWithTag("Finish");
-        Vector3 cc = new Vector3(bb.transform.position.x, bb.transform.position.y, 0.1f);
-        GameObject tt = Instantiate(temp, cc, Quaternion.identity);
-        bigboss = tt.GetComponent<gBoss>();
-        GameObject xx = Instantiate(super, cc, Quaternion.identity);
-        xx.name = "super" + xx.name;
+        GameObject finish = GameObject.FindGameObjectWithTag("Finish");
+        Vector3 pos = new Vector3(finish.transform.position.x, finish.transform.position.y, 0.1f);
+        GameObject obj = Instantiate(prefab, pos, Quaternion.identity);
+        bigboss = obj.GetComponent<gBoss>();
+        GameObject fx = Instantiate(super, pos, Quaternion.identity);
+        fx.name = "super" + fx.name;
     }
 
-    public GameObject create_dino(int iam, int lvl, Vector3 vv)
+    public GameObject create_dino(int iam, int lvl, Vector3 pos)
     {
         Debug.Log(iam + "Create Dino" + lvl);
-        GameObject temp = me.dino[iam].unit[lvl - 1];
-        GameObject tt = Instantiate(temp, vv, Quaternion.identity);
-        tt.transform.localScale = temp.transform.localScale;
-        GameObject xx = Instantiate(super, vv, Quaternion.identity);
-        xx.name = "super" + xx.name;
-        return tt;
+        GameObject prefab = me.dino[iam].unit[lvl - 1];
+        GameObject obj = Instantiate(prefab, pos, Quaternion.identity);
+        obj.transform.localScale = prefab.transform.localScale;
+        GameObject fx = Instantiate(super, pos, Quaternion.identity);
+        fx.name = "super" + fx.name;
+        return obj;
     }
 
     public void create_food()
@@ -567,15 +567,15 @@ public class evo : MonoBehaviour
             var list = GameObject.FindGameObjectsWithTag("Player").ToList();
             if (inpos == 0)
             {
-                list = list.Where(EnemyChar => EnemyChar.GetComponent<oeuf>() != null).ToList();
+                list = list.Where(go => go.GetComponent<oeuf>() != null).ToList();
             }
-            GameObject test = easy.me.proche(list, pos);
-            if (test != null)
+            GameObject nearest = easy.me.proche(list, pos);
+            if (nearest != null)
             {
-                float d = Vector3.Distance(test.transform.position, pos);
+                float d = Vector3.Distance(nearest.transform.position, pos);
                 if (d < 10)
                 {
-                    Select = test;
+                    Select = nearest;
                 }
             }
         }
