@@ -246,9 +246,9 @@ public class invo : MonoBehaviour {
 			}
 		}
 
-		List<int> f2 = new List<int>();
-		f2.Add(free[UnityEngine.Random.Range(0, free.Count)]);
-		Create_card(f2, pshop.transform, carte, Base_Type);
+		List<int> ids = new List<int>();
+		ids.Add(free[UnityEngine.Random.Range(0, free.Count)]);
+		Create_card(ids, pshop.transform, carte, Base_Type);
 	}
 
 	public void drop_loot() {
@@ -265,9 +265,9 @@ public class invo : MonoBehaviour {
 		StartCoroutine("Create_Loot", loot_me);
 		if (Loot_Direct == true) {
 			igot.Add(loot_me);
-			List<int> f2 = new List<int>();
-			f2.Add(loot_me);
-			Create_card(f2, zone_hand.transform, carte, Base_Type);
+			List<int> ids = new List<int>();
+			ids.Add(loot_me);
+			Create_card(ids, zone_hand.transform, carte, Base_Type);
 		}
 	}
 
@@ -280,19 +280,19 @@ public class invo : MonoBehaviour {
 
 		if (Loot_Direct == true) {
 			igot.Add(iam);
-			List<int> f2 = new List<int>();
-			f2.Add(iam);
-			Create_card(f2, zone_hand.transform, carte, Base_Type);
+			List<int> ids = new List<int>();
+			ids.Add(iam);
+			Create_card(ids, zone_hand.transform, carte, Base_Type);
 		}
 	}
 
 
-	public System.Collections.IEnumerator Create_Loot(int me) {
-		Debug.Log("Create Loot " + me);
+	public System.Collections.IEnumerator Create_Loot(int iam) {
+		Debug.Log("Create Loot " + iam);
 		Panel_loot.SetActive(true);
 		GameObject obj = Instantiate(carte, transform.position, Quaternion.identity);
 		obj.transform.SetParent(Panel_loot.transform);
-		GameObject objitem = Instantiate(all[me], transform.position, Quaternion.identity);
+		GameObject objitem = Instantiate(all[iam], transform.position, Quaternion.identity);
 		objitem.transform.SetParent(obj.transform);
 		obj.GetComponent<Item>().loot = objitem.GetComponent<Loot>();
 
@@ -524,11 +524,11 @@ public class invo : MonoBehaviour {
 		craft3.igot = craft3.GetComponentsInChildren<Item>().ToList();
 
 		igot.Clear();
-		List<Item> tmp2 = new List<Item>();
+		List<Item> in_craft = new List<Item>();
 		zone_hand.igot.AddRange(zone_stuff.igot);
-		tmp2.AddRange(craft2.igot);
-		tmp2.AddRange(craft3.igot);
-		zone_hand.igot.AddRange(tmp2);
+		in_craft.AddRange(craft2.igot);
+		in_craft.AddRange(craft3.igot);
+		zone_hand.igot.AddRange(in_craft);
 
 		igot_food.Clear();
 		igot_gem.Clear();
@@ -636,25 +636,25 @@ public class invo : MonoBehaviour {
 			}
 		}
 
-		List<Item> f2 = new List<Item>();
+		List<Item> pair = new List<Item>();
 		int nbleft = havelevels.Count;
 		for (int i = 0; i < nbleft; i++) {
 			for (int j = 0; j < nbleft; j++) {
 				if (i != j) {
 					if ((w.need) == ((havelevels[i]) + (havelevels[j]))) {
-						f2.Add(item[i]);
-						f2.Add(item[j]);
+						pair.Add(item[i]);
+						pair.Add(item[j]);
 						break;
 					}
 				}
 			}
 		}
 
-		if (f2.Count != 0) {
-			f2[0].gameObject.transform.position = craft2.transform.position;
-			f2[0].gameObject.transform.SetParent(craft2.transform);
-			f2[1].gameObject.transform.position = craft3.transform.position;
-			f2[1].gameObject.transform.SetParent(craft3.transform);
+		if (pair.Count != 0) {
+			pair[0].gameObject.transform.position = craft2.transform.position;
+			pair[0].gameObject.transform.SetParent(craft2.transform);
+			pair[1].gameObject.transform.position = craft3.transform.position;
+			pair[1].gameObject.transform.SetParent(craft3.transform);
 			iwant = w;
 			Debug.Log("J AI UNE SOLUTION ");
 		}
@@ -704,32 +704,32 @@ public class invo : MonoBehaviour {
 	}
 
 
-	public void Create_card(List<int> go, Transform where, GameObject cart, bigtype typ) {
-		for (int i = 0; i < go.Count; i++) {
-			if (go[i] == -1) {
+	public void Create_card(List<int> ids, Transform where, GameObject cart, bigtype typ) {
+		for (int i = 0; i < ids.Count; i++) {
+			if (ids[i] == -1) {
 				// pass
 			}
 			else {
-				Debug.Log(where.name + "Create_card" + go[i]);
-				GameObject cute = Instantiate(cart, transform.position, Quaternion.identity);
-				cute.transform.SetParent(where);
-				cute.GetComponent<Item>().typ = typ;
-				List<GameObject> fr = get_typ(typ);
-				int lvl = go[i] % fr.Count;
-				var O = fr[lvl];
-				GameObject obj = Instantiate(O, transform.position, Quaternion.identity);
-				obj.transform.SetParent(cute.transform);
-				cute.GetComponent<Item>().loot = obj.GetComponent<Loot>();
-				cute.name = go[i] + O.name;
-				cute.SetActive(true);
-				cute.GetComponent<Item>().result_craft = where.GetComponent<DropZone>().result_craft;
-				Lastcraft = cute;
+				Debug.Log(where.name + "Create_card" + ids[i]);
+				GameObject card = Instantiate(cart, transform.position, Quaternion.identity);
+				card.transform.SetParent(where);
+				card.GetComponent<Item>().typ = typ;
+				List<GameObject> prefabs = get_typ(typ);
+				int lvl = ids[i] % prefabs.Count;
+				var prefab = prefabs[lvl];
+				GameObject obj = Instantiate(prefab, transform.position, Quaternion.identity);
+				obj.transform.SetParent(card.transform);
+				card.GetComponent<Item>().loot = obj.GetComponent<Loot>();
+				card.name = ids[i] + prefab.name;
+				card.SetActive(true);
+				card.GetComponent<Item>().result_craft = where.GetComponent<DropZone>().result_craft;
+				Lastcraft = card;
 
 
 				if (where == zone_stuff.transform) {
-					atk += cute.GetComponent<Item>().loot.atk;
-					def += cute.GetComponent<Item>().loot.def;
-					mtk += cute.GetComponent<Item>().loot.mtk;
+					atk += card.GetComponent<Item>().loot.atk;
+					def += card.GetComponent<Item>().loot.def;
+					mtk += card.GetComponent<Item>().loot.mtk;
 				}
 			}
 		}
@@ -810,14 +810,14 @@ public class invo : MonoBehaviour {
 			easy.me.score += UnityEngine.Random.Range(150, 300);
 		}
 
-		List<int> f2 = new List<int>();
+		List<int> ids = new List<int>();
 		int loot_me = UnityEngine.Random.Range(it.iam - 10, it.iam + 10);
 		loot_me = UnityEngine.Mathf.Clamp(loot_me, 0, 1000);
-		f2.Add(loot_me);
+		ids.Add(loot_me);
 		loot_me = UnityEngine.Random.Range(it.iam - 10, it.iam + 10);
 		loot_me = UnityEngine.Mathf.Clamp(loot_me, 0, 1000);
-		f2.Add(loot_me);
-		Create_card(f2, zone_hand.transform, carte, bigtype.gem);
+		ids.Add(loot_me);
+		Create_card(ids, zone_hand.transform, carte, bigtype.gem);
 		Destroy(it.gameObject);
 		if (easy.me != null) {
 			easy.me.scriptplayer.meca.SetBool("atk", true);
@@ -881,7 +881,7 @@ public class invo : MonoBehaviour {
 
 		if (crafted == null) {
 			son_craft.Play();
-			List<int> f2 = new List<int>();
+			List<int> ids = new List<int>();
 			int level = UnityEngine.Mathf.Min(craft2t, craft3t);
 			int level2 = UnityEngine.Mathf.Max(craft2t, craft3t);
 			int newone = level + level2;
@@ -889,18 +889,18 @@ public class invo : MonoBehaviour {
 				newone = UnityEngine.Mathf.Clamp(newone + 1, 0, all.Count - 1);
 			}
 
-			f2.Add(newone);
-			Create_card(f2, result.transform, carte, craft_typ);
+			ids.Add(newone);
+			Create_card(ids, result.transform, carte, craft_typ);
 			crafted = Lastcraft;
 		}
 	}
 
-	public void Check_If_Iwant(Item me) {
+	public void Check_If_Iwant(Item it) {
 		if (iwant != null) {
 			money += UnityEngine.Random.Range(1500, 3000);
 			gem += UnityEngine.Random.Range(1500, 3000);
 			Sonman.me.play_sound(Sonnore.atk, transform.position);
-			Destroy(me.gameObject);
+			Destroy(it.gameObject);
 			iwant.change();
 			iwant = null;
 		}
