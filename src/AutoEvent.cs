@@ -41,32 +41,32 @@ public class AutoEvent : MonoBehaviour
 
 	}
 
-	public IEnumerator routine(int wait ){
-		yield return new WaitForSeconds(this.op[wait].wait);
+	public IEnumerator routine(int i ){
+		yield return new WaitForSeconds(this.op[i].wait);
 		// Zeroed so the restarted loops skip the initial wait.
-		this.op [wait].wait = 0;
+		this.op [i].wait = 0;
 		// The float Random.Range includes both ends: auto (2, 5) waits between 2 and 5 seconds.
-		float tt = Random.Range (op [wait].auto.x, op [wait].auto.y);
-		yield return new WaitForSeconds(tt);
-		op [wait].eve.Invoke();
+		float delay = Random.Range (op [i].auto.x, op [i].auto.y);
+		yield return new WaitForSeconds(delay);
+		op [i].eve.Invoke();
 		// The next cycle starts now and waits on its own, while this run goes on to finish the
 		// spawn.
-		StartCoroutine ("routine",wait);
-		if (op[wait].obj != null && op[wait].obj.Length != 0) {
+		StartCoroutine ("routine",i);
+		if (op[i].obj != null && op[i].obj.Length != 0) {
 
 			// The tag searched is the enum member's name, so the scene's tags must be spelled the
 			// same.
-			string xx = System.Enum.GetName (typeof(Tagg), op [wait].tt);
+			string tag_name = System.Enum.GetName (typeof(Tagg), op [i].tt);
 		
-			if (GameObject.FindGameObjectsWithTag (xx).Length != 0) {
-				GameObject[] zz = GameObject.FindGameObjectsWithTag (xx);
-				GameObject pp = zz [Random.Range (0, zz.Length)];
+			if (GameObject.FindGameObjectsWithTag (tag_name).Length != 0) {
+				GameObject[] points = GameObject.FindGameObjectsWithTag (tag_name);
+				GameObject point = points [Random.Range (0, points.Length)];
 
 
-				easy.me.Create_new (op [wait].obj [Random.Range (0, op [wait].obj.Length)], pp.transform.position, Quaternion.identity, true, op[wait].team);
-				if (op [wait].destroy_pos) {
+				easy.me.Create_new (op [i].obj [Random.Range (0, op [i].obj.Length)], point.transform.position, Quaternion.identity, true, op[i].team);
+				if (op [i].destroy_pos) {
 					// Removing the spawn point means each tagged point is used only once.
-					Destroy (pp);
+					Destroy (point);
 				}
 					
 			}

@@ -90,11 +90,11 @@ public class Ending : MonoBehaviour {
 			
 			Canva = new List<Canvas>(FindObjectsOfType<Canvas>());   
 			
-			Canva = Canva.Where(EnemyChar => EnemyChar.gameObject != this.gameObject ).ToList();
+			Canva = Canva.Where(c => c.gameObject != this.gameObject ).ToList();
 			
-			foreach(var mat in Canva){
+			foreach(var canvas in Canva){
 				
-				mat.gameObject.SetActive(false);
+				canvas.gameObject.SetActive(false);
 				
 			}			
 			
@@ -103,15 +103,15 @@ public class Ending : MonoBehaviour {
 		
 		if(destroy_boss){
 			
-			var matt = FindObjectsOfType<info>().ToList();   
+			var bots = FindObjectsOfType<info>().ToList();   
 			
-			matt = matt.Where(EnemyChar => EnemyChar.bot == true ).ToList();
+			bots = bots.Where(inf => inf.bot == true ).ToList();
 			
-			foreach(var mat in matt){
+			foreach(var inf in bots){
 				
-				if(mat.bot){
+				if(inf.bot){
 					
-					Destroy(mat.transform.root.gameObject);
+					Destroy(inf.transform.root.gameObject);
 				}
 				
 			}
@@ -167,9 +167,9 @@ public class Ending : MonoBehaviour {
 		}
 		if(!restart_level){
 			
-			foreach(var mat in Canva){
-				if(mat != null){
-					mat.gameObject.SetActive(true);				
+			foreach(var canvas in Canva){
+				if(canvas != null){
+					canvas.gameObject.SetActive(true);				
 				}
 			}
 			

@@ -54,25 +54,25 @@ public class Fast_Replace : MonoBehaviour {
 			use.transform.position = this.transform.position;
 			use.after_hit();
 		}
-		GameObject [] t= GameObject.FindGameObjectsWithTag(tt.ToString() ); 
-		if (t.Length == 0 && Last_Pos != null)
-			t = new GameObject[] { Last_Pos };
-		if (t.Length == 0)
+		GameObject [] spawns= GameObject.FindGameObjectsWithTag(tt.ToString() ); 
+		if (spawns.Length == 0 && Last_Pos != null)
+			spawns = new GameObject[] { Last_Pos };
+		if (spawns.Length == 0)
 			return;
 		// With bylvl the level number wraps over the spawn points, so level 7 with three points
 		// picks index 1.
-		int i =Random.Range(0, t.Length);
+		int i =Random.Range(0, spawns.Length);
 		if (bylvl)
-			i = GameManager.me.inlevel % t.Length;
+			i = GameManager.me.inlevel % spawns.Length;
 		if (UseRoot) {
-			transform.root.position = t [i].transform.position;
-			transform.root.rotation = t [i].transform.rotation;
+			transform.root.position = spawns [i].transform.position;
+			transform.root.rotation = spawns [i].transform.rotation;
 		} else {
-			transform.position = t[i].transform.position;
-			transform.rotation = t [i].transform.rotation;
+			transform.position = spawns[i].transform.position;
+			transform.rotation = spawns [i].transform.rotation;
 		}
 		if (hide_spawn) {
-			t[i].SetActive(false);
+			spawns[i].SetActive(false);
 		}
 		// FindGameObjectsWithTag returns only active objects, so with hide_spawn the point just
 		// used can't be picked again while another is left. The previous point is shown again
@@ -80,7 +80,7 @@ public class Fast_Replace : MonoBehaviour {
 		if (Last_Pos != null) {
 			Last_Pos.SetActive(true);
 		}
-		Last_Pos = t [i];
+		Last_Pos = spawns [i];
 		Rigidbody[] rds = transform.root.gameObject.GetComponentsInChildren<Rigidbody>();
 		foreach (Rigidbody rd in rds)
 		{
@@ -93,7 +93,7 @@ public class Fast_Replace : MonoBehaviour {
 			GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 		}
 		if (set_parent) {
-			transform.parent = t [i].transform;
+			transform.parent = spawns [i].transform;
 		}
 	}
 	public void OnTriggerEnter(Collider other)
