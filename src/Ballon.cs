@@ -57,14 +57,14 @@ public class Ballon : MonoBehaviour
 	{
 		
 				
-		Vector3 dirToB1 = this.transform.InverseTransformPoint( b1.transform.position);		
-		float azimuth = Mathf.Atan2(dirToB1.x,dirToB1.z) *  Mathf.Rad2Deg;
+		Vector3 dir = this.transform.InverseTransformPoint( b1.transform.position);		
+		float azimuth = Mathf.Atan2(dir.x,dir.z) *  Mathf.Rad2Deg;
 		
 		angle1 = azimuth;		
 		
-		dirToB1 = this.transform.InverseTransformPoint( b2.transform.position);			
+		dir = this.transform.InverseTransformPoint( b2.transform.position);			
 		
-		azimuth = Mathf.Atan2(dirToB1.x,dirToB1.z) *  Mathf.Rad2Deg;
+		azimuth = Mathf.Atan2(dir.x,dir.z) *  Mathf.Rad2Deg;
 		
 		angle2 = azimuth;
 

@@ -40,10 +40,10 @@ public class Heartstone : MonoBehaviour {
 	public void start_atk(){
 		can_play = false;
 		Debug.Log ("start_atk");
-		Item[] a=pos_bot.GetComponentsInChildren<Item> ();
-		int ind = Random.Range (0, a.Length);
-		a [ind].transform.SetParent (atk_bot.transform);
-		a[ind].transform.position = Vector3.zero;
+		Item[] cards=pos_bot.GetComponentsInChildren<Item> ();
+		int ind = Random.Range (0, cards.Length);
+		cards [ind].transform.SetParent (atk_bot.transform);
+		cards[ind].transform.position = Vector3.zero;
 		Canvas.ForceUpdateCanvases();
 		invo.me.refresh ();
 		StartCoroutine ("fight");

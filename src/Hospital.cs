@@ -16,8 +16,8 @@ public class Hospital : MonoBehaviour {
 		Spawnpos = GameObject.FindGameObjectsWithTag ("Respawn");
 		int count  = 0;
 		foreach (var item in GameManager.me.perso) {
-			GameObject gj = Instantiate (item.iam , Spawnpos [UnityEngine.Random.Range (0, Spawnpos.Length)].transform.position, Quaternion.identity);
-			gj.GetComponent<Patient> ().iam = count;
+			GameObject patient = Instantiate (item.iam , Spawnpos [UnityEngine.Random.Range (0, Spawnpos.Length)].transform.position, Quaternion.identity);
+			patient.GetComponent<Patient> ().iam = count;
 			count++;
 			if (count == 0) {
 				next_cam ();
@@ -60,17 +60,17 @@ public class Hospital : MonoBehaviour {
 	}
 
 	public void win () {
-		int all_word = 0;
+		int total = 0;
 
 		foreach (var item in GameManager.me.perso) {
 			
-			all_word += item.nitro;
-			all_word += item.atk;
-			all_word += item.def;
-			all_word += item.speed;
+			total += item.nitro;
+			total += item.atk;
+			total += item.def;
+			total += item.speed;
 		}
 
-		GameManager.me.money = all_word;
+		GameManager.me.money = total;
 	}
 
 	public void clic () {
@@ -78,13 +78,13 @@ public class Hospital : MonoBehaviour {
 
 
 	public void next_cam () {
-		GameObject[] find = GameObject.FindGameObjectsWithTag ("Player");
+		GameObject[] players = GameObject.FindGameObjectsWithTag ("Player");
 
-		incam = (incam + 1) % find.Length;
-		easy.me.iam = find [incam];
-		find [incam].GetComponent<Patient> ().hitme ();
+		incam = (incam + 1) % players.Length;
+		easy.me.iam = players [incam];
+		players [incam].GetComponent<Patient> ().hitme ();
 
-		Camera.main.GetComponent<follow> ().target = find [incam];
+		Camera.main.GetComponent<follow> ().target = players [incam];
 	}
 
 	public void bonus (int bonus) {

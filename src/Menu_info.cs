@@ -53,13 +53,13 @@ public class Menu_info : MonoBehaviour
 		}
 		if (Menu.me.menu_pre_select_level)
 		{
-			// Example: name "3" gives num 20 and the label "20", and the button unlocks when
+			// Example: name "3" gives first_lvl 20 and the label "20", and the button unlocks when
 			// lvl[19] is nonzero. Name "1" gives 0, and the clamp makes it check lvl[0].
-			int num = (int.Parse(gameObject.name) - 1) * 10;
+			int first_lvl = (int.Parse(gameObject.name) - 1) * 10;
 			txt_level.text = string.Empty + (int.Parse(gameObject.name) - 1) * 10;
 			txt_score.text = string.Empty;
 			group.gameObject.SetActive(false);
-			if (GameManager.me.lvl[Mathf.Clamp(num - 1, 0, 3000)] != 0)
+			if (GameManager.me.lvl[Mathf.Clamp(first_lvl - 1, 0, 3000)] != 0)
 			{
 				bouto.enabled = true;
 				cadena.SetActive(false);

@@ -41,10 +41,10 @@ public static class Extensions2
 	public static List<MethodInfo> GetMethods(this GameObject go, Type returnType, Type[] paramTypes, BindingFlags flags)
 	{
 		var mbs = go.GetComponents<MonoBehaviour>();
-		var miss = new List<MethodInfo>();
+		var methods = new List<MethodInfo>();
 		foreach (var mb in mbs)
-			miss.AddRange(GetMethods(mb, returnType, paramTypes, flags));
-		return miss;
+			methods.AddRange(GetMethods(mb, returnType, paramTypes, flags));
+		return methods;
 	}
 
 	/// <summary>

@@ -10,17 +10,17 @@ public class matbylvl : MonoBehaviour {
 	public int plus;
 	public int onmat;
 	void Start () {
-		Material[] bb = gameObject.GetComponent<Renderer> ().materials;
+		Material[] mats = gameObject.GetComponent<Renderer> ().materials;
 		if (bylvl) {
 			// Level 4 with plus 1 and three materials gives (4+1)%3, which uses mat[2].
-			bb [onmat] = mat [(GameManager.me.inlevel+plus) % mat.Length];
+			mats [onmat] = mat [(GameManager.me.inlevel+plus) % mat.Length];
 		} else {
-			bb [onmat] = mat [UnityEngine.Random.Range (0, mat.Length)];
+			mats [onmat] = mat [UnityEngine.Random.Range (0, mat.Length)];
 
 		}
 		// Renderer.materials hands back a copy of the array, so the edited array has to be
 		// assigned back.
-		gameObject.GetComponent<Renderer>().materials = bb;
+		gameObject.GetComponent<Renderer>().materials = mats;
 	}
 	public static void ShuffleArray<T>(T[] arr) {
 		for (int i = arr.Length - 1; i > 0; i--) {
