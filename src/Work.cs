@@ -29,7 +29,7 @@ public static class Extensions2
 		return mb.GetType()
 				.GetMethods(flags)
 				.Where(m => m.ReturnType == returnType)
-				.Select(m => new cn<MethodInfo, ParameterInfo[]>(m, m.GetParameters()))
+				.Select(m => new { m, Params = m.GetParameters() })
 				.Where(x => paramTypes == null ? x.Params.Length == 0 : x.Params.Length == paramTypes.Length && x.Params.Select(p => p.ParameterType).ToArray().IsEqualTo(paramTypes))
 				.Select(x => x.m)
 				.ToList();
